@@ -1,7 +1,6 @@
 namespace Selrivik.EbidFile
 {
     using Selrivik.EbidFile.Config;
-    using Selrivik.EbidFile.ExceptionEx;
     using Selrivik.EbidFile.Helper;
     using Selrivik.EbidFile.QdCheck;
     using Selrivik.EbidFile.ValidateData;

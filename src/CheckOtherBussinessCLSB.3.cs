@@ -11,7 +11,7 @@ namespace Selrivik.EbidFile
     /// <summary>
     /// 其他项目数据校验业务
     /// </summary>
-    public class CheckOtherBussinessCLSB : Business.ICheckOther
+    public partial class CheckOtherBussinessCLSB : Business.ICheckOther
     {
         /// <summary>
         /// 2018年版本

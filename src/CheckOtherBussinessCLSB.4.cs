@@ -11,7 +11,7 @@ using Selrivik.EbidFile.Business;
 using Selrivik.EbidFile.ValidateData;
 namespace Selrivik.EbidFile
 {
-    public class CheckOtherBussinessCLSB : ICheckOther
+    public partial class CheckOtherBussinessCLSB : ICheckOther
     {
         /// <summary>
         /// Runs the package-type checks and returns every failure message, one per line; an empty

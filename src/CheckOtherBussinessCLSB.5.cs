@@ -15,7 +15,7 @@ namespace Selrivik.EbidFile
     /// Checks that apply only to the procurement tender package type. Other checks run elsewhere.
     /// Problems are returned as one text block, and an empty string means everything passed.
     /// </summary>
-    public class CheckOtherBussinessCLSB : ICheckOther
+    public partial class CheckOtherBussinessCLSB : ICheckOther
     {
 
         #region 其它校验

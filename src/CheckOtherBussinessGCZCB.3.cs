@@ -1,12 +1,6 @@
 using Selrivik.EbidFile.Business;
-using Selrivik.EbidFile.Extensions;
 using Selrivik.EbidFile.Helper;
-using Selrivik.EbidFile.Model;
-using Selrivik.EbidFile.Serialize;
-using Selrivik.EbidFile.Utility;
 using Selrivik.EbidFile.ValidateData;
-using Selrivik.Ebs.Security;
-using Selrivik.WSS.EbidFile;
 using System;
 using System.Collections.Generic;
 using System.Linq;

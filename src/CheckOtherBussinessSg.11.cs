@@ -6,15 +6,10 @@ using System.Xml.Linq;
 using System.IO;
 using Selrivik.EbidFile;
 using Selrivik.EbidFile.Business;
-using Selrivik.EbidFile.BcLogic;
 using Selrivik.EbidFile.Validate;
 using Selrivik.EbidFile.Dict;
 using Selrivik.EbidFile.Helper;
-using Selrivik.EbidFile.Other;
-using Selrivik.EbidFile.Common;
 using Selrivik.EbidFile.ValidateData;
-using Selrivik.PDE.Bc;
-using Selrivik.EbidFile.XmlData;
 
 
 namespace Selrivik.EbidFile
@@ -22,7 +17,7 @@ namespace Selrivik.EbidFile
     /// <summary>
     /// 施工类其他业务规则检查
     /// </summary>
-    public class CheckOtherBussinessSg : ICheckOther
+    public partial class CheckOtherBussinessSg : ICheckOther
     {
         /// <summary>
         /// 电子投标文件文件夹及文件的检查

@@ -6,7 +6,7 @@ using System.Xml;
 
 namespace Selrivik.EbidFile
 {
-    public class CheckOtherBussinessSg:ICheckOther
+    public partial class CheckOtherBussinessSg:ICheckOther
     {
         public static void GetXmxxFromQdwj(Stream qdwjStream, XmxxInfo qdwjXmxx,string qdVersion)
         {

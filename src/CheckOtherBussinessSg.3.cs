@@ -1,7 +1,6 @@
 using Selrivik.EbidFile;
 using Selrivik.EbidFile.Business;
 using Selrivik.EbidFile.Helper;
-using Selrivik.EbidFile.Model;
 using Selrivik.EbidFile.ValidateData;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Xml.Linq;
 using Selrivik.EbidFile.Helper;
 using Selrivik.EbidFile.ValidateData;
 using System.Data;
-using static Selrivik.EbidFile.Helper.CheckHelper;
 using Selrivik.EbidFile.Business;
 
 namespace Selrivik.EbidFile

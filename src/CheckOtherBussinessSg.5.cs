@@ -12,7 +12,7 @@ namespace Selrivik.EbidFile
     /// <summary>
     /// 上海—sg
     /// </summary>
-    public class CheckOtherBussinessSg:ICheckOther
+    public partial class CheckOtherBussinessSg:ICheckOther
     {
         /// <summary>
         /// v115其他特殊校验

@@ -12,7 +12,7 @@ namespace Selrivik.EbidFile
     /// Checks construction-package rules that generic per-column validation cannot express, such as
     /// version-dependent required items and cross-field value pairs.
     /// </summary>
-    public class CheckOtherBussinessSg : Business.ICheckOther
+    public partial class CheckOtherBussinessSg : Business.ICheckOther
     {
         /// <summary>
         /// Returns all messages joined with line breaks; an empty string means no extra rule

@@ -4,11 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Selrivik.EbidFile.Entity;
 
 namespace Selrivik.EbidFile
 {
-    public class CheckOtherBussinessSg : ICheckOther
+    public partial class CheckOtherBussinessSg : ICheckOther
     {
         /// <summary>
         /// 施工相关错误常量提示

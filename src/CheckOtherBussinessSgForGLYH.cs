@@ -1,6 +1,5 @@
 using Selrivik.EbidFile.Business;
 using Selrivik.EbidFile.Dict;
-using Selrivik.EbidFile.FormatCheck;
 using System;
 using System.Collections.Generic;
 using System.IO;

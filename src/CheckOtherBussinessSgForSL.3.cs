@@ -13,7 +13,7 @@ namespace Selrivik.EbidFile
     /// <summary>
     /// 工程类后台其他校验类
     /// </summary>
-    public class CheckOtherBussinessSgForSL : ICheckOther
+    public partial class CheckOtherBussinessSgForSL : ICheckOther
     {
         /// <summary>
         /// 4.6 其他检验

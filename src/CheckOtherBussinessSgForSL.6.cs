@@ -13,7 +13,7 @@ namespace Selrivik.EbidFile
     /// rows; every failure is appended to errMsg and the check goes on, so one run reports all
     /// problems.
     /// </summary>
-    public class CheckOtherBussinessSgForSL : Business.ICheckOther
+    public partial class CheckOtherBussinessSgForSL : Business.ICheckOther
     {
         /// <summary>
         /// err starts true and is only ever set to false; the return is "000" when nothing failed

@@ -9,7 +9,7 @@ namespace Selrivik.EbidFile
     /// Builds the list of parties that must sign a package, chosen by its package type; a package
     /// of any other type yields an empty list, never null.
     /// </summary>
-    public class CheckOtherBussinessSgForSL : ICheckOther
+    public partial class CheckOtherBussinessSgForSL : ICheckOther
     {
         /// <summary>
         /// dataList holds the package's data elements; every lookup reads the code attribute

@@ -7,7 +7,6 @@ using System.Xml;
 using System.Xml.Linq;
 using Selrivik.EbidFile.Config;
 using Selrivik.EbidFile.Helper;
-using Selrivik.EbidFile.PortalFile;
 using Selrivik.EbidFile.ValidateData;
 
 namespace Selrivik.EbidFile

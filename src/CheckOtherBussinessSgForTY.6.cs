@@ -13,7 +13,7 @@ using System.Xml;
 
 namespace Selrivik.EbidFile
 {
-    public class CheckOtherBussinessSgForTY: ICheckOther
+    public partial class CheckOtherBussinessSgForTY: ICheckOther
     {
         /// <summary>
         /// Validates a bid file against the tender file it was built from; returns "000" when every

@@ -10,7 +10,7 @@ namespace Selrivik.EbidFile
     /// type has its own block. The order of the blocks matters because later signers take their
     /// affiliated company from earlier ones.
     /// </summary>
-    public class CheckOtherBussinessSgForTY : Selrivik.EbidFile.Business.ICheckOther
+    public partial class CheckOtherBussinessSgForTY : Selrivik.EbidFile.Business.ICheckOther
     {
         /// <summary>
         /// 获取签名人信息的列表

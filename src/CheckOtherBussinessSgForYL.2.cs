@@ -9,7 +9,7 @@ using System.Xml.Linq;
 
 namespace Selrivik.EbidFile
 {
-    public class CheckOtherBussinessSgForYL : ICheckOther
+    public partial class CheckOtherBussinessSgForYL : ICheckOther
     {
         /// <summary>
         /// Checks the qualification data under answer D.5.28, using the item code that belongs to

@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using System.Data;
 using Selrivik.EbidFile.Business;
 using System.Linq;
-using Selrivik.EbidFile.Model_Sg;
 using Selrivik.EbidFile.Dict;
 
 namespace Selrivik.EbidFile
@@ -15,7 +14,7 @@ namespace Selrivik.EbidFile
     /// <summary>
     /// 园林工程施工企业数据其他业务检验
     /// </summary>
-    public class CheckOtherBussinessSgForYL : ICheckOther
+    public partial class CheckOtherBussinessSgForYL : ICheckOther
     {
         /// <summary>
         /// 3.19版本

@@ -11,7 +11,7 @@ namespace Selrivik.EbidFile
     /// tables. The rules differ by package type: tender, bid, prequalification notice or
     /// prequalification application.
     /// </summary>
-    public class CheckOtherBussinessSgForYL: ICheckOther
+    public partial class CheckOtherBussinessSgForYL: ICheckOther
     {
         /// <summary>
         /// Signers are added in a fixed order: organisations first, then the persons attributed to

@@ -7,10 +7,8 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Selrivik.EbidFile.Common.Entity;
 using Selrivik.EbidFile.Config;
 using Selrivik.EbidFile.Helper;
-using Selrivik.EbidFile.Helper.Entity.TbEnum;
 using Selrivik.EbidFile.ValidateData;
 
 namespace Selrivik.EbidFile

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Selrivik.EbidFile.Model;
 using Selrivik.EbidFile.Helper;
 
 namespace Selrivik.EbidFile.Config

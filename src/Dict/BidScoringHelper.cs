@@ -3,9 +3,7 @@ using System.Text;
 using System.Xml.Linq;
 using System.Collections.Generic;
 using System.Linq;
-using Selrivik.EbidFile.Extensions;
 using Selrivik.EbidFile.Helper;
-using Selrivik.EbidFile.Offce;
 
 namespace Selrivik.EbidFile.Dict
 {

@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using System.Text;
 using System.Data;
 using System.Web.Script.Serialization;
-using Selrivik.EbidFile.Search.CQSearch;
 
 namespace Selrivik.EbidFile.QdCheck
 {
