@@ -932,7 +932,7 @@ namespace Selrivik.EbidFile
             {
                 //验证必交子文件夹
 
-                folder = dirList.FirstOrDefault(c => c.Substring(c.LastIndexOf(@"\") + 1) == dir.Name);
+                folder = dirList.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
 
                 if (dir.Required)
                 {
@@ -1045,9 +1045,9 @@ namespace Selrivik.EbidFile
                     {
                         // A nested folder is allowed only when it has the same name as its parent
                         // folder. Any other subfolder name is reported.
-                        if (foldUnder.Substring(foldUnder.LastIndexOf(@"\") + 1) != dir.Name)
+                        if (Path.GetFileName(foldUnder) != dir.Name)
                         {
-                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + foldUnder.Substring(foldUnder.LastIndexOf(@"\") + 1) + "】不是规定的文件夹");
+                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + Path.GetFileName(foldUnder) + "】不是规定的文件夹");
                             err = false;
                         }
                     }
@@ -1057,9 +1057,9 @@ namespace Selrivik.EbidFile
             //验证是否有不是规定的文件夹
             foreach (var buf in dirList)
             {
-                if (verInfo.DirectoryList.Count(c => c.Name == buf.Substring(buf.LastIndexOf(@"\") + 1)) == 0)
+                if (verInfo.DirectoryList.Count(c => c.Name == Path.GetFileName(buf)) == 0)
                 {
-                    errMsg.AppendLine("文件夹【" + buf.Substring(buf.LastIndexOf(@"\") + 1) + "】不是规定的文件夹");
+                    errMsg.AppendLine("文件夹【" + Path.GetFileName(buf) + "】不是规定的文件夹");
                     err = false;
                 }
             }

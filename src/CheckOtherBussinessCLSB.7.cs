@@ -172,7 +172,7 @@ namespace Selrivik.EbidFile
             {
                 // Folders are matched by the text after the last backslash, and the match is
                 // case-sensitive, unlike the file names.
-                dir = fiList.FirstOrDefault(c => c.Substring(c.LastIndexOf('\\') + 1) == details.Name);
+                dir = fiList.FirstOrDefault(c => Path.GetFileName(c) == details.Name);
                 if (details.Required)
                 {
                     #region 必须要的文件夹
@@ -278,9 +278,9 @@ namespace Selrivik.EbidFile
                     {
                         // Any subfolder of a listed folder is reported unless it has the same name
                         // as the folder itself.
-                        if (itemS.Substring(itemS.LastIndexOf('\\') + 1) != details.Name)
+                        if (Path.GetFileName(itemS) != details.Name)
                         {
-                            errMsg.AppendLine(string.Format("文件夹【{0}】下的文件夹【{1}】不是规定的文件夹", details.Name, itemS.Substring(itemS.LastIndexOf('\\') + 1)));
+                            errMsg.AppendLine(string.Format("文件夹【{0}】下的文件夹【{1}】不是规定的文件夹", details.Name, Path.GetFileName(itemS)));
                             err = false;
                         }
                     }
@@ -292,9 +292,9 @@ namespace Selrivik.EbidFile
             // folders have been checked.
             foreach (var folder in fiList)
             {
-                if (vinfo.DirectoryList.Count(c => c.Name == folder.Substring(folder.LastIndexOf('\\') + 1)) == 0)
+                if (vinfo.DirectoryList.Count(c => c.Name == Path.GetFileName(folder)) == 0)
                 {
-                    errMsg.AppendLine(string.Format("文件夹【{0}】不是规定的文件夹", folder.Substring(folder.LastIndexOf('\\') + 1)));
+                    errMsg.AppendLine(string.Format("文件夹【{0}】不是规定的文件夹", Path.GetFileName(folder)));
                     err = false;
                 }
             }

@@ -2204,7 +2204,7 @@ namespace Selrivik.EbidFile
             {
 
                 // A folder is matched by its last path segment, compared with case.
-                findPath = filedirs.FirstOrDefault(c => c.Substring(c.LastIndexOf('\\') + 1) == dir.Name);
+                findPath = filedirs.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)
                 {
                     if (filedirs.Count == 0 || string.IsNullOrEmpty(findPath))
@@ -2289,9 +2289,9 @@ namespace Selrivik.EbidFile
                     {
                         // Only a subfolder carrying the same name as its parent is accepted; any
                         // other subfolder is reported.
-                        if (str.Substring(str.LastIndexOf('\\') + 1) != dir.Name)
+                        if (Path.GetFileName(str) != dir.Name)
                         {
-                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + str.Substring(str.LastIndexOf('\\') + 1) + "】不是规定的文件夹");
+                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + Path.GetFileName(str) + "】不是规定的文件夹");
                             err = false;
                         }
                     }
@@ -2300,9 +2300,9 @@ namespace Selrivik.EbidFile
             // Top-level folders not listed in the version configuration are reported.
             foreach (var folder in filedirs)
             {
-                if (verInfo.DirectoryList.Count(c => c.Name == folder.Substring(folder.LastIndexOf('\\') + 1)) == 0)
+                if (verInfo.DirectoryList.Count(c => c.Name == Path.GetFileName(folder)) == 0)
                 {
-                    errMsg.AppendLine("文件夹【" + folder.Substring(folder.LastIndexOf('\\') + 1) + "】不是规定的文件夹");
+                    errMsg.AppendLine("文件夹【" + Path.GetFileName(folder) + "】不是规定的文件夹");
                     err = false;
                 }
             }

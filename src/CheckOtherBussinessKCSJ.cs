@@ -1794,7 +1794,7 @@ namespace Selrivik.EbidFile
             {
                 // Folders are matched by the text after the last backslash, so this check expects
                 // Windows-style paths.
-                path = folders.FirstOrDefault(c => c.Substring( c.LastIndexOf('\\')+1) == dir.Name);
+                path = folders.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)//必要项
                 {
                     if (folders.Count == 0 || string.IsNullOrEmpty(path))
@@ -1882,9 +1882,9 @@ namespace Selrivik.EbidFile
                     {
                         // A subfolder is accepted only when it has the same name as its parent
                         // folder.
-                        if (dir1.Substring(dir1.LastIndexOf('\\')+1) != dir.Name)
+                        if (Path.GetFileName(dir1) != dir.Name)
                         {
-                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + dir1.Substring(dir1.LastIndexOf('\\')+1) + "】不是规定的文件夹");
+                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + Path.GetFileName(dir1) + "】不是规定的文件夹");
                             err = false;
                         }
                     }
@@ -1893,9 +1893,9 @@ namespace Selrivik.EbidFile
             //以上都检验通过后，目录下不能含有非规定的文件夹
             foreach (var floder in folders)
             {
-                if (verifyInfo.DirectoryList.Count(c => c.Name == floder.Substring(floder.LastIndexOf('\\')+1)) == 0)
+                if (verifyInfo.DirectoryList.Count(c => c.Name == Path.GetFileName(floder)) == 0)
                 {
-                    errMsg.AppendLine("文件夹【" + floder.Substring(floder.LastIndexOf('\\') + 1) + "】不是规定的文件夹");
+                    errMsg.AppendLine("文件夹【" + Path.GetFileName(floder) + "】不是规定的文件夹");
                     err = false;
                 }
             }

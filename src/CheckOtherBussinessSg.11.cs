@@ -244,7 +244,7 @@ namespace Selrivik.EbidFile
             {
                 // The folder is matched by the last segment of its path, split on a backslash,
                 // with an exact, case-sensitive name comparison.
-                cwjj = dirs.FirstOrDefault(c => c.Substring(c.LastIndexOf('\\') + 1) == item.Name);
+                cwjj = dirs.FirstOrDefault(c => Path.GetFileName(c) == item.Name);
                 if (item.Required)
                 {
                     #region 必备文件夹
@@ -375,7 +375,7 @@ namespace Selrivik.EbidFile
                     string itemName = "";
                     foreach (string folderD in items)
                     {
-                        itemName = folderD.Substring(folderD.LastIndexOf('\\') + 1);
+                        itemName = Path.GetFileName(folderD);
                         //是否为第二章商务和技术数据表中定义的特殊文件夹
                         if (item.Name == "其他附件资料文件")
                         {
@@ -391,7 +391,7 @@ namespace Selrivik.EbidFile
                         //文件夹名称应在规则中找到
                         if (itemName != item.Name)
                         {
-                            errMsg.AppendLine("文件夹【" + item.Name + "】下的文件夹【" + folderD.Substring(folderD.LastIndexOf('\\') + 1) + "】不是规定的文件夹");
+                            errMsg.AppendLine("文件夹【" + item.Name + "】下的文件夹【" + Path.GetFileName(folderD) + "】不是规定的文件夹");
                             err = false;
                         }
                     }
@@ -416,9 +416,9 @@ namespace Selrivik.EbidFile
             {
                 // Top-level folders not named in the configuration are reported. Files at the top
                 // level are not checked.
-                if (rootNode.DirectoryList.Count(c => c.Name == folder.Substring(folder.LastIndexOf('\\') + 1)) == 0)
+                if (rootNode.DirectoryList.Count(c => c.Name == Path.GetFileName(folder)) == 0)
                 {
-                    errMsg.AppendLine("文件夹【" + folder.Substring(folder.LastIndexOf('\\') + 1) + "】不是规定的文件夹");
+                    errMsg.AppendLine("文件夹【" + Path.GetFileName(folder) + "】不是规定的文件夹");
                     err = false;
                 }
             }

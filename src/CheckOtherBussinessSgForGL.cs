@@ -2164,7 +2164,7 @@ namespace Selrivik.EbidFile
             foreach (VerifyDirectory dir in verInfo.DirectoryList) {
                 // msg is reused here to hold the full path of the matching subfolder, or null when
                 // no subfolder of that name exists.
-                msg = lstDir.FirstOrDefault(c => c.Substring(c.LastIndexOf('\\') + 1) == dir.Name);
+                msg = lstDir.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
 
                 if (dir.Required) {
                     if (lstDir.Count == 0 || string.IsNullOrEmpty(msg)) {
@@ -2255,8 +2255,8 @@ namespace Selrivik.EbidFile
                     foreach (var c in lst) {
                         // A nested folder is accepted only if it has the same name as its parent
                         // folder.
-                        if (c.Substring(c.LastIndexOf('\\') + 1) != dir.Name) {
-                            errMsg.AppendLine($"文件夹【{dir.Name}】下的文件夹【{c.Substring(c.LastIndexOf('\\') + 1)}】不是规定的文件夹");
+                        if (Path.GetFileName(c) != dir.Name) {
+                            errMsg.AppendLine($"文件夹【{dir.Name}】下的文件夹【{Path.GetFileName(c)}】不是规定的文件夹");
                             err = false;
                         }
                     }
@@ -2265,8 +2265,8 @@ namespace Selrivik.EbidFile
 
             //环境中有，但是不是规定的文件夹
             foreach (string folder in lstDir) {
-                if (verInfo.DirectoryList.Count(c => c.Name == folder.Substring(folder.LastIndexOf('\\') + 1)) == 0) {
-                    errMsg.AppendLine($"文件夹【{folder.Substring(folder.LastIndexOf('\\') + 1)}】不是规定的文件夹");
+                if (verInfo.DirectoryList.Count(c => c.Name == Path.GetFileName(folder)) == 0) {
+                    errMsg.AppendLine($"文件夹【{Path.GetFileName(folder)}】不是规定的文件夹");
                     err = false;
                 }
             }

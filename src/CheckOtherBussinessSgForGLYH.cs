@@ -2512,7 +2512,7 @@ namespace Selrivik.EbidFile
             {
                 // Folders are matched by the last path segment after '\\', so this relies on
                 // Windows separators.
-                subPath = folder.FirstOrDefault(c => c.Substring(c.LastIndexOf('\\') + 1) == dir.Name);
+                subPath = folder.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 // Each required folder must exist. Each required named file inside it must be
                 // called report number + section number + name + extension, compared without
                 // regard to case.
@@ -2628,9 +2628,9 @@ namespace Selrivik.EbidFile
 
                     foreach (var item in folder1)
                     {
-                        if (item.Substring(item.LastIndexOf('\\') + 1) != dir.Name)
+                        if (Path.GetFileName(item) != dir.Name)
                         {
-                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + item.Substring(item.LastIndexOf('\\') + 1) + "】不是规定的文件夹");
+                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + Path.GetFileName(item) + "】不是规定的文件夹");
                             err = false;
                         }
                     }
@@ -2640,9 +2640,9 @@ namespace Selrivik.EbidFile
             //检验
             foreach (var item in folder)
             {
-                if (verify.DirectoryList.Count(c => c.Name == item.Substring(item.LastIndexOf('\\') + 1)) == 0)
+                if (verify.DirectoryList.Count(c => c.Name == Path.GetFileName(item)) == 0)
                 {
-                    errMsg.AppendLine("文件夹【" + item.Substring(item.LastIndexOf('\\') + 1) + "】不是规定的文件夹");
+                    errMsg.AppendLine("文件夹【" + Path.GetFileName(item) + "】不是规定的文件夹");
                     err = false;
                 }
             }

@@ -221,7 +221,7 @@ namespace Selrivik.EbidFile
             {
                 // Takes the text after the last backslash as the folder name, which assumes
                 // Windows path separators.
-                folderPath = dirList.FirstOrDefault(c => c.Substring(c.LastIndexOf('\\') + 1) == dir.Name);
+                folderPath = dirList.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)
                 {
                     // A required folder that is missing is reported here, and each of its required
@@ -343,7 +343,7 @@ namespace Selrivik.EbidFile
                     var dirListNew = Directory.GetDirectories(folderPath).ToList();
                     foreach(var d in dirListNew)
                     {
-                        otherDirName = d.Substring(d.LastIndexOf('\\') + 1);
+                        otherDirName = Path.GetFileName(d);
                         if (dir.Name == "其他附件资料文件")
                         {
                             // Subfolders listed in the chapter table are marked as found and
@@ -357,7 +357,7 @@ namespace Selrivik.EbidFile
                         
                         if (otherDirName != dir.Name)
                         {
-                            errMsg.AppendLine($"文件夹【{dir.Name}】下的文件夹【{d.Substring(d.LastIndexOf('\\') + 1)}】不是规定的文件夹");err = false;
+                            errMsg.AppendLine($"文件夹【{dir.Name}】下的文件夹【{Path.GetFileName(d)}】不是规定的文件夹");err = false;
                         }
                     }
                 }
@@ -379,9 +379,9 @@ namespace Selrivik.EbidFile
             {
                 // Any top-level folder with no matching rule name is reported, whether or not it
                 // contains anything.
-                if (verifyInfo.DirectoryList.Count(c => c.Name == folder.Substring(folder.LastIndexOf('\\') + 1)) == 0)
+                if (verifyInfo.DirectoryList.Count(c => c.Name == Path.GetFileName(folder)) == 0)
                 {
-                    errMsg.AppendLine($"文件夹【{folder.Substring(folder.LastIndexOf('\\') + 1)}】不是规定的文件夹");err = false;
+                    errMsg.AppendLine($"文件夹【{Path.GetFileName(folder)}】不是规定的文件夹");err = false;
                 }
             }
 

@@ -167,7 +167,7 @@ namespace Selrivik.EbidFile
             {
                 // Folders are matched by the last path segment after a backslash, so this relies
                 // on Windows-style paths.
-                mlDir = mls.FirstOrDefault(c => c.Substring(c.LastIndexOf('\\') + 1) == dir.Name);
+                mlDir = mls.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)//必填
                 {
                     // A missing required folder is reported here. The file checks below still run,

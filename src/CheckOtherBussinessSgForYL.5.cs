@@ -217,7 +217,7 @@ namespace Selrivik.EbidFile
             foreach (VerifyDirectory dir in veriInfo.DirectoryList)
             {
                 //判断规定的文件夹是否存在
-                folder = verFolderList.FirstOrDefault(c => c.Substring(c.LastIndexOf('\\') + 1) == dir.Name);
+                folder = verFolderList.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)
                 {
                     // Required files are still checked after this message, so a missing required
@@ -337,7 +337,7 @@ namespace Selrivik.EbidFile
                     List<string> dirList = Directory.GetDirectories(folder).ToList();
                     foreach (string str in dirList)
                     {
-                        string temp = str.Substring(str.LastIndexOf('\\') + 1);
+                        string temp = Path.GetFileName(str);
                         // Under the other-attachment folder, a subfolder named in the chapter
                         // table is accepted and marked as found; any other subfolder is rejected
                         // unless it carries the parent folder's own name.
@@ -351,7 +351,7 @@ namespace Selrivik.EbidFile
                         }
                         if (temp != dir.Name)
                         {
-                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + str.Substring(str.LastIndexOf('\\') + 1) + "】不是规定的文件夹");
+                            errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件夹【" + Path.GetFileName(str) + "】不是规定的文件夹");
                             err = false;
                         }
                     }
@@ -379,9 +379,9 @@ namespace Selrivik.EbidFile
             {
                 // Any top-level folder that is not in the verification list is reported, even when
                 // every required folder is present.
-                if (veriInfo.DirectoryList.Count(c => c.Name == folder1.Substring(folder1.LastIndexOf('\\') + 1)) == 0)
+                if (veriInfo.DirectoryList.Count(c => c.Name == Path.GetFileName(folder1)) == 0)
                 {
-                    errMsg.AppendLine("文件夹【" + folder1.Substring(folder1.LastIndexOf('\\') + 1) + "】不是规定的文件夹");
+                    errMsg.AppendLine("文件夹【" + Path.GetFileName(folder1) + "】不是规定的文件夹");
                     err = false;
                 }
             }

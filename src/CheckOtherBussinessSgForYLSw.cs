@@ -131,7 +131,7 @@ namespace Selrivik.EbidFile
             {
                 // Matching is on the last path segment only, and the comparison is exact and
                 // case-sensitive, so a folder whose name differs only in case counts as not found.
-                DirName = dirs.FirstOrDefault(c => c.Substring(c.LastIndexOf('\\') + 1) == dir.Name);
+                DirName = dirs.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)
                 {
                     //必选
