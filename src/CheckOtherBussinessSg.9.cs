@@ -26,7 +26,7 @@ namespace Selrivik.EbidFile
 
             List<XElement> xTableList = null;
             ValidateConfig valConfig;
-            if (packInfo.PackageType == PackageInfo.WjType.CZB)
+            if (packInfo.PackageType == WjType.CZB)
             {
                 xElement = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01010173");
                 XElement xElementTemp = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01010187");
@@ -41,7 +41,7 @@ namespace Selrivik.EbidFile
                     }
                 }
             }
-            else if (packInfo.PackageType == PackageInfo.WjType.CTB)
+            else if (packInfo.PackageType == WjType.CTB)
             {
                 // When CT01010011 is "是", an empty CT01020047 is flagged. Otherwise a filled one
                 // is flagged. If CT01020047 is absent, neither branch adds it.
@@ -145,7 +145,7 @@ namespace Selrivik.EbidFile
 
             List<XElement> xTableList = null;
             ValidateConfig valConfig;
-            if (packInfo.PackageType == PackageInfo.WjType.CZB)
+            if (packInfo.PackageType == WjType.CZB)
             {
                 xElement = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01020057");
                 if (xElement != null && !string.IsNullOrEmpty(xElement.Value))
@@ -204,7 +204,7 @@ namespace Selrivik.EbidFile
                     }
                 }
             }
-            else if (packInfo.PackageType == PackageInfo.WjType.CTB)
+            else if (packInfo.PackageType == WjType.CTB)
             {
                 //只有当【是否接受不合格联合体（CT01010050）】为‘是’时须填，为 否/空  时不填
                 if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT01010050" && c.Value == "是") > 0)

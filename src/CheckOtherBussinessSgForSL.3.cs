@@ -139,6 +139,7 @@ namespace Selrivik.EbidFile
             }
             else if (packInfo.PackageType == WjType.CZY)
             {
+                decimal bxpsd = 0;
                 // These CZY rules run only when a data version is present and compares lower than
                 // C_Ver4_11_2021; an empty version skips them all.
                 if (!String.IsNullOrEmpty(packInfo.verInfo.dataVersion) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver4_11_2021") < 0)
