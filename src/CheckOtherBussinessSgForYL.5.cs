@@ -25,7 +25,7 @@ namespace Selrivik.EbidFile
         /// <param name="err">是否通过</param>
         /// <param name="errMsg">提示信息</param>
         /// <returns>B002-校验未通过，000-校验通过</returns>
-        public string CheckFileName(List<XElement> dataList, PackageInfo packInfo, string dstPath, out bool err, out StringBuilder errMsg)
+        public virtual string CheckFileName(List<XElement> dataList, PackageInfo packInfo, string dstPath, out bool err, out StringBuilder errMsg)
         {
             err = true;
             errMsg = new StringBuilder();
