@@ -1,0 +1,143 @@
+using Selrivik.EbidFile.Business;
+using Selrivik.EbidFile.Config;
+using Selrivik.EbidFile.Helper;
+using Selrivik.EbidFile.ValidateData;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+
+namespace Selrivik.EbidFile
+{
+    public partial class CheckOtherBussinessGCZCB : ICheckOther
+    {
+        /// <summary>
+        /// 工程总承包项目一致性检查方法：投标文件与选入的招标文件
+        /// </summary>
+        /// <param name="xmlStream">XML数据文件</param>
+        /// <param name="qdwjStream">工程量清单XML数据文件</param>
+        /// <param name="packInfo">包对象</param>
+        /// <param name="packPath">解压目录，招标文件解压在其下的zbwj中</param>
+        /// <param name="jsbTbwjPath">商务标内技术标投标文件的路径</param>
+        /// <param name="err">是否通过</param>
+        /// <param name="msg">提示信息</param>
+        /// <returns>B002-校验未通过，000-校验通过</returns>
+        public static string CheckXmyzx(Stream xmlStream, Stream qdwjStream, PackageInfo packInfo, string packPath, string jsbTbwjPath, out bool err, out string msg)
+        {
+            err = true;
+            msg = "";
+            StringBuilder msgSB = new StringBuilder();
+
+            xmlStream.Seek(0, SeekOrigin.Begin);
+            xmlStream.Position = 0;
+            XElement el = null;
+            XmxxInfo xmInfo = new XmxxInfo();
+            string code = "";
+            string zbBjbh = "";//招标文件报建编号
+            string zbBdh = "";//招标文件标段号
+            string zbBzwbbh = "";//招标文件标准文本版本号
+
+            // The tender is read only for a bid; it was unpacked under packPath\zbwj.
+            if (packInfo.PackageType == WjType.QTB)
+            {
+                string[] zbFileArray = Directory.GetFiles(packPath + "\\zbwj\\工程总承包电子招标正文");
+                string zbFileName = zbFileArray.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
+                if (zbFileArray.Length == 0)
+                {
+                    msgSB.AppendLine("工程总承包招标电子文件中工程总承包电子招标XML数据文件不存在");
+                    err = false;
+                }
+                try
+                {
+                    XElement zbelRoot = XElement.Load(zbFileName);
+                    zbBzwbbh = zbelRoot.Attribute("标准文本版本号").Value;
+                    el = zbelRoot.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "QZ01000001");
+                    if (el != null) zbBjbh = el.Value;
+                    el = zbelRoot.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "QZ01000002");
+                    if (el != null) zbBdh = el.Value;
+                }
+                catch (Exception ex)
+                {
+                    msgSB.AppendLine("读取工程总承包招标电子文件中工程总承包电子招标XML数据文件中的报建编号标段号出现异常：" + ex.Message);
+                    err = false;
+                }
+            }
+
+            using (XmlReader xr = XmlReader.Create(xmlStream))
+            {
+                XElement elRoot = XElement.Load(xr);
+                try
+                {
+                    xmInfo.version = new VerInfo();
+                    xmInfo.version.dataVersion = elRoot.Attribute("标准文本版本号").Value;
+
+                    code = packInfo.PackageType == WjType.QZB ? "QZ01000001" : "QT01000001";
+                    el = elRoot.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == code);
+                    if (el != null) xmInfo.ReportCode = el.Value;
+
+                    code = packInfo.PackageType == WjType.QZB ? "QZ01000002" : "QT01000002";
+                    el = elRoot.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == code);
+                    if (el != null) xmInfo.BidSectionNo = el.Value;
+                }
+                finally
+                {
+                    elRoot.RemoveAll();
+                    elRoot = null;
+                }
+            }
+
+            if (packInfo.PackageType == WjType.QTB)
+            {
+                // The version agreement check is skipped when either version is empty.
+                if (!string.IsNullOrEmpty(zbBzwbbh) && !string.IsNullOrEmpty(xmInfo.version.dataVersion))
+                {
+                    // A null list means the versions must be equal, an empty list means the bid may
+                    // not be older than the tender, otherwise the tender's version must be listed.
+                    List<string> verRanges = VerConfigGCZCB.GetFileVersionForCheckTbwjAndZbwjAgreement(xmInfo.version.dataVersion);
+                    if (verRanges == null)
+                    {
+                        if (zbBzwbbh != xmInfo.version.dataVersion)
+                        {
+                            msgSB.AppendLine(string.Format("投标文件的标准文本版本号（{0}）与选入的招标文件的标准文本版本号（{1}）需保持一致", xmInfo.version.dataVersion, zbBzwbbh));
+                            err = false;
+                        }
+                    }
+                    else if (verRanges.Count == 0)
+                    {
+                        if (CheckHelper.FileVersionDbForYs(xmInfo.version.dataVersion, zbBzwbbh) < 0)
+                        {
+                            msgSB.AppendLine(string.Format("投标文件的标准文本版本号（{0}）不能低于选入的招标文件的标准文本版本号（{1}）", xmInfo.version.dataVersion, zbBzwbbh));
+                            err = false;
+                        }
+                    }
+                    else
+                    {
+                        if (!verRanges.Contains(zbBzwbbh))
+                        {
+                            msgSB.AppendLine(string.Format("选入招标文件的标准文本版本号（{0}）不在当前投标文件（{1}）允许的版本号内（{2}）", zbBzwbbh, xmInfo.version.dataVersion, string.Join("、", verRanges)));
+                            err = false;
+                        }
+                    }
+                }
+                //报建编号
+                if (xmInfo.ReportCode != zbBjbh)
+                {
+                    msgSB.AppendLine("数据项【报建编号QT01000001（" + xmInfo.ReportCode + "）】 与选入的招标文件下数据项【报建编号QZ01000001（" + zbBjbh + "）】不一致");
+                    err = false;
+                }
+                //标段号
+                if (xmInfo.BidSectionNo != zbBdh)
+                {
+                    msgSB.AppendLine("数据项【标段号QT01000002（" + xmInfo.BidSectionNo + "）】 与选入的招标文件下数据项【标段号QZ01000002（" + zbBdh + "）】不一致");
+                    err = false;
+                }
+            }
+
+            msg = msgSB.ToString();
+            return err ? "000" : "B002";
+        }
+    }
+}
