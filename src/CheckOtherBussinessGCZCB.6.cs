@@ -28,9 +28,10 @@ namespace Selrivik.EbidFile
             string bjbh = "";//报建编号
             string bdh = "";//标段号
             const string qtCode = "其他附件资料文件";//其他
-            // From Q_Ver1_7_2023 a bid's 其他附件资料文件 is packed with its own subfolders (see
-            // FilePack), so they are not reported there.
-            bool isQtbV17 = packInfo.PackageType == WjType.QTB && !string.IsNullOrEmpty(packInfo.verInfo.dataVersion) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "Q_Ver1_7_2023") >= 0;
+            // A commercial bid, and from Q_Ver1_7_2023 any bid, keeps the subfolders of its
+            // 其他附件资料文件 as packed (see FilePack), so they are not reported there.
+            bool isSwb = packInfo.PackageType == WjType.QTB && packInfo.TbwjlType == EnumClass.TbwjType.商务标;
+            bool keepQtTree = isSwb || (packInfo.PackageType == WjType.QTB && !string.IsNullOrEmpty(packInfo.verInfo.dataVersion) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "Q_Ver1_7_2023") >= 0);
             string bjbhCode = "QZ01000001";
             string bdhCode = "QZ01000002";
             if (packInfo.PackageType == WjType.QTB)
@@ -125,9 +126,33 @@ namespace Selrivik.EbidFile
                         }
                     }
                 }
+                else if (dir.Name == qtCode && isSwb)
+                {
+                    // A commercial bid carries its technical bid under 其他附件资料文件; the files
+                    // beside the technical bid's XML are named 报建编号 + 标段号 + "TB".
+                    string verifyCodeName;
+                    string tbZwFilePath = CheckHelper.GetJsbZwFile(dstPath, packInfo, out verifyCodeName);
+                    if (!string.IsNullOrEmpty(verifyCodeName))
+                    {
+                        errMsg.AppendLine(verifyCodeName);
+                        err = false;
+                    }
+                    else
+                    {
+                        DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(tbZwFilePath));
+                        foreach (FileInfo item in dirInfo.GetFiles("*.*", SearchOption.TopDirectoryOnly))
+                        {
+                            if (item.Name.ToUpper() != (bjbh + bdh + "TB" + item.Extension).ToUpper())
+                            {
+                                errMsg.AppendLine("文件夹【其他附件资料文件\\工程总承包电子技术标资料\\工程总承包电子投标文件\\工程总承包电子投标正文】下的文件【" + item.Name + "】名称错误，标准的名称格式应为：“招标项目编号”+“TB”，扩展名为" + item.Extension);
+                                err = false;
+                            }
+                        }
+                    }
+                }
 
                 //判断文件夹下的文件夹是否规定的
-                if (!string.IsNullOrEmpty(folder) && !(dir.Name == qtCode && isQtbV17))
+                if (!string.IsNullOrEmpty(folder) && !(dir.Name == qtCode && keepQtTree))
                 {
                     List<string> dirList = Directory.GetDirectories(folder).ToList();
                     foreach (string str in dirList)

@@ -31,8 +31,8 @@ namespace Selrivik.EbidFile
             List<XElement> xeList = new List<XElement>();
             string tableCode = ""; //附件表编号
             // Before C_Ver5_9_2021 a 通用 package has no bill XML; the bill's Excel file is packed
-            // into a subfolder of 其他附件资料文件 instead (see FilePack), and an empty version
-            // counts as old.
+            // into a subfolder of 其他附件资料文件 instead (see FilePack). An empty version counts
+            // as old.
             bool isNewVersion = !string.IsNullOrEmpty(packInfo.verInfo.dataVersion) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver5_9_2021") >= 0;
             string bjbhCode = "CZ05000001";
             string bdhCode = "CZ05000002";
@@ -123,6 +123,9 @@ namespace Selrivik.EbidFile
             List<FileInfo> allFile = null;
             foreach (VerifyDirectory dir in veriInfo.DirectoryList)
             {
+                // An old package has no bill XML; FilePack leaves its 工程量清单 folder empty.
+                if (dir.Name == "工程量清单" && !isNewVersion)
+                    continue;
                 //判断规定的文件夹是否存在
                 folder = verFolderList.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)
