@@ -1,0 +1,139 @@
+using System.IO;
+using System.IO.Compression;
+using Xunit;
+
+namespace Selrivik.EbidFile.Tests
+{
+    /// <summary>
+    /// 施工通用（C-Ver5.16-2021，清单 Ver1.1-2024）：核验招标文件、资格预审文件、资格预审申请文件，按招标文件解包投标文件、封包，校验数据模版清单。
+    /// </summary>
+    public class TongyongTests
+    {
+        private const string Bjbh = "2501TY0001";
+        private const string Tender = "2501TY0001001.CZB";
+
+        /// <summary>
+        /// Copies tests/data/&lt;folder&gt; to a temp dir, replaces <paramref name="find"/> by <paramref name="replace"/> in the
+        /// file whose name ends with <paramref name="fileEnd"/> (renaming the files from 标段号 001 to <paramref name="bdh"/>),
+        /// and zips it as &lt;bjbh&gt;&lt;bdh&gt;.&lt;ext&gt;.
+        /// </summary>
+        internal static string Variant(string folder, string bjbh, string ext, string fileEnd, string find, string replace, string bdh = "001")
+        {
+            string copy = Path.Combine(Packages.NewDir(), "src");
+            string root = Path.Combine(Packages.DataDir, folder);
+            foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
+            {
+                string rel = file.Substring(root.Length + 1);
+                string target = Path.Combine(copy, Path.GetDirectoryName(rel), Path.GetFileName(rel).Replace(bjbh + "001", bjbh + bdh));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                if (file.EndsWith(fileEnd))
+                {
+                    string text = File.ReadAllText(file);
+                    Assert.Contains(find, text);
+                    File.WriteAllText(target, text.Replace(find, replace));
+                }
+                else
+                    File.Copy(file, target);
+            }
+            string package = Path.Combine(Packages.NewDir(), bjbh + bdh + ext);
+            ZipFile.CreateFromDirectory(copy, package);
+            return package;
+        }
+
+        [Fact]
+        public void TenderVerifies()
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("tongyong/czb", Tender));
+            Assert.Equal("000", check.FileVerify());
+            Assert.Contains("\"SignerName\":\"张三\"", check.LstSigner);
+            Assert.Contains("\"SigningMethod\":\"招标项目负责人\"", check.LstSigner);
+            Assert.Contains("2501TY0001001ZBQD.xml", check.LstDoc);
+        }
+
+        [Fact]
+        public void BidUnpacksAgainstItsTenderAndRepacks()
+        {
+            string tender = Packages.Zip("tongyong/czb", Tender);
+            CheckEbidFile check = Packages.Open(Packages.Zip("tongyong/ctb", "2501TY0001001.CTB"));
+            Assert.Equal("000", check.FileUnPack(tender));
+            Assert.Contains("\"SigningMethod\":\"上海某某建筑工程有限公司法定代表人\"", check.LstSigner);
+            Assert.Contains("\"SignerName\":\"赵六\"", check.LstSigner);
+
+            Assert.Equal("000", check.FilePack(check.LstDoc));
+            Assert.EndsWith("2501TY0001001_Sign.CTB", check.SignPackageName);
+            Assert.True(File.Exists(check.SignPackageName));
+        }
+
+        [Fact]
+        public void PrequalificationAndApplicationVerify()
+        {
+            CheckEbidFile zy = Packages.Open(Packages.Zip("tongyong/czy", "2501TY0001001.CZY"));
+            Assert.Equal("000", zy.FileVerify());
+            Assert.Contains("\"SigningMethod\":\"招标项目负责人\"", zy.LstSigner);
+
+            CheckEbidFile ys = Packages.Open(Packages.Zip("tongyong/cys", "2501TY0001001.CYS"));
+            Assert.Equal("000", ys.FileVerify());
+            Assert.Contains("\"SigningMethod\":\"申请人\"", ys.LstSigner);
+        }
+
+        [Theory]
+        // 必填的数据项为空
+        [InlineData("ZB.xml", "数据项名称=\"招标人\">上海某某建设发展有限公司<", "数据项名称=\"招标人\"><", "招标人（CZ05000006）")]
+        // C-Ver5.8-2021 起，不予受理的投标人不能选“1”
+        [InlineData("ZB.xml", "数据项名称=\"不予受理的投标人\"><", "数据项名称=\"不予受理的投标人\">1,2<", "不予受理的投标人（CZ05010038）")]
+        // 评标办法：技术标评审方式为打分制时，票决制的详细评审表不填
+        [InlineData("ZB.xml", ">票决制<", ">打分制<", "技术标详细评审表（票决制）（CP180010）")]
+        // 工程量清单的数据项按清单配置校验
+        [InlineData("ZBQD.xml", "数据项名称=\"总价\">100<", "数据项名称=\"总价\">一百<", "总价（QD050018）")]
+        public void TenderRuleRejects(string fileEnd, string find, string replace, string message)
+        {
+            CheckEbidFile check = Packages.Open(Variant("tongyong/czb", Bjbh, ".CZB", fileEnd, find, replace));
+            Assert.Equal("B002", check.FileVerify());
+            Assert.Contains(message, check.LogMsg);
+        }
+
+        [Theory]
+        // 投标文件的标段号须与选入的招标文件一致
+        [InlineData("数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<", "002", "数据项【标段号CT05000002（002）】 与选入的招标文件下数据项【标段号CZ05000002（001）】不一致")]
+        // 投标报价大写须与小写一致
+        [InlineData(">壹佰元整<", ">贰佰元整<", "001", "投标报价（大写）（CT05030036）")]
+        // C-Ver5.13-2021 起：招标文件不要求投标保函时，是否为投标保函不能为“是”
+        [InlineData("数据项名称=\"是否为投标保函\">否<", "数据项名称=\"是否为投标保函\">是<", "001", "是否为投标保函（CT05010041）")]
+        // 项目管理机构须有安全负责人
+        [InlineData(">安全负责人<", ">资料员<", "001", "职务（CT0502002301）")]
+        public void BidRuleRejects(string find, string replace, string bdh, string message)
+        {
+            string tender = Packages.Zip("tongyong/czb", Tender);
+            CheckEbidFile check = Packages.Open(Variant("tongyong/ctb", Bjbh, ".CTB", "TB.xml", find, replace, bdh));
+            Assert.Equal("B002", check.FileUnPack(tender));
+            Assert.Contains(message, check.LogMsg);
+        }
+
+        /// <summary>数据模版清单（Ver1.1-2024）：招标清单单独校验，投标清单按招标清单校验（CheckOtherForGCLQD）。</summary>
+        [Fact]
+        public void BillChecksAgainstTheTenderBill()
+        {
+            string dir = Packages.NewDir();
+            string zbqd = Path.Combine(dir, "2501TY0001001ZBQD.xml");
+            string tbqd = Path.Combine(dir, "2501TY0001001TBQD.xml");
+            File.Copy(Path.Combine(Packages.DataDir, "tongyong", "czb", "工程量清单", "2501TY0001001ZBQD.xml"), zbqd);
+            string tbText = File.ReadAllText(Path.Combine(Packages.DataDir, "tongyong", "ctb", "工程量清单", "2501TY0001001TBQD.xml"));
+            File.WriteAllText(tbqd, tbText);
+
+            Assert.Equal("000", new CheckEbidFile().CheckQdwj(zbqd, "Ver1.1-2024", true, "C-Ver5.16-2021", "C-05-Ver1.1-2021"));
+            Assert.Equal("000", new CheckEbidFile().CheckQdwj(tbqd, "Ver1.1-2024", false, "C-Ver5.16-2021", "C-05-Ver1.1-2021", zbqd));
+
+            // 总价须等于分部分项、措施项目与其他项目之和
+            File.WriteAllText(tbqd, tbText.Replace("数据项名称=\"总价\">100<", "数据项名称=\"总价\">120<"));
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.Equal("B002", check.CheckQdwj(tbqd, "Ver1.1-2024", false, "C-Ver5.16-2021", "C-05-Ver1.1-2021", zbqd));
+            Assert.Contains("总价（QD050018）", check.LogMsg);
+
+            // 措施项目合计须等于明细之和
+            File.WriteAllText(tbqd, tbText.Replace("数据列名称=\"金额\">100<", "数据列名称=\"金额\">80<"));
+            check = new CheckEbidFile();
+            Assert.Equal("B002", check.CheckQdwj(tbqd, "Ver1.1-2024", false, "C-Ver5.16-2021", "C-05-Ver1.1-2021", zbqd));
+            Assert.Contains("单价措施项目费合计（QD050007）", check.LogMsg);
+        }
+    }
+}
