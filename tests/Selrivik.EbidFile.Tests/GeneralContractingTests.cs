@@ -1,0 +1,112 @@
+using System.IO;
+using Xunit;
+
+namespace Selrivik.EbidFile.Tests
+{
+    /// <summary>
+    /// 工程总承包（Q-Ver1.7-2023）：核验招标文件、资格预审文件、资格预审申请文件；按招标文件解包投标文件（整本、技术标、商务标）并封包。
+    /// </summary>
+    public class GeneralContractingTests
+    {
+        private const string Bjbh = "2501ZC0001";
+        private const string Tender = "2501ZC0001001.QZB";
+
+        [Fact]
+        public void TenderVerifies()
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("zongchengbao/qzb", Tender));
+            Assert.Equal("000", check.FileVerify());
+            Assert.Contains("\"SignerName\":\"吴十\"", check.LstSigner);
+            Assert.Contains("\"SigningMethod\":\"招标项目负责人\"", check.LstSigner);
+            Assert.Contains("2501ZC0001001ZB.xml", check.LstDoc);
+        }
+
+        /// <summary>整本、技术标、商务标（其技术标在其他附件资料文件下，签章人取自技术标的数据表）各自解包后封包。</summary>
+        [Theory]
+        [InlineData("zongchengbao/qtb", true)]
+        [InlineData("zongchengbao/qtb-js", false)]
+        [InlineData("zongchengbao/qtb-sw", true)]
+        public void BidUnpacksAgainstItsTenderAndRepacks(string folder, bool hasBill)
+        {
+            string tender = Packages.Zip("zongchengbao/qzb", Tender);
+            CheckEbidFile check = Packages.Open(Packages.Zip(folder, "2501ZC0001001.QTB"));
+            Assert.Equal("000", check.FileUnPack(tender));
+            Assert.Contains("\"SigningMethod\":\"上海某某工程总承包有限公司法定代表人\"", check.LstSigner);
+            Assert.Equal(hasBill, check.LstDoc.Contains("2501ZC0001001TBQD.xml"));
+
+            Assert.Equal("000", check.FilePack(check.LstDoc));
+            Assert.EndsWith("2501ZC0001001_Sign.QTB", check.SignPackageName);
+            Assert.True(File.Exists(check.SignPackageName));
+        }
+
+        [Fact]
+        public void PrequalificationAndApplicationVerify()
+        {
+            CheckEbidFile zy = Packages.Open(Packages.Zip("zongchengbao/qzy", "2501ZC0001001.QZY"));
+            Assert.Equal("000", zy.FileVerify());
+            Assert.Contains("\"SignerName\":\"吴十\"", zy.LstSigner);
+
+            CheckEbidFile ys = Packages.Open(Packages.Zip("zongchengbao/qys", "2501ZC0001001.QYS"));
+            Assert.Equal("000", ys.FileVerify());
+            Assert.Contains("\"SigningMethod\":\"申请人\"", ys.LstSigner);
+        }
+
+        [Theory]
+        // 必填的数据项为空
+        [InlineData("ZB.xml", "数据项名称=\"招标人\">上海某某城市建设有限公司<", "数据项名称=\"招标人\"><", "招标人（QZ01000006）")]
+        // 多选数据项的值须在枚举 B.3.3 中
+        [InlineData("ZB.xml", ">设计,施工<", ">设计,监理<", "工程总承包范围（QZ01020044）")]
+        // 多选数据项的值不能重复
+        [InlineData("ZB.xml", ">设计,施工<", ">设计,设计<", "工程总承包范围（QZ01020044）")]
+        // 评标办法的数据项按评标办法配置校验
+        [InlineData("ZB.xml", ">综合评估法<", "><", "评标办法（QP010001）")]
+        public void TenderRuleRejects(string fileEnd, string find, string replace, string message)
+        {
+            CheckEbidFile check = Packages.Open(TongyongTests.Variant("zongchengbao/qzb", Bjbh, ".QZB", fileEnd, find, replace));
+            Assert.Equal("B002", check.FileVerify());
+            Assert.Contains(message, check.LogMsg);
+        }
+
+        [Theory]
+        // 投标文件的标段号须与选入的招标文件一致（CheckXmyzx）
+        [InlineData("zongchengbao/qtb", "TB.xml", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<", "002", "B002", "数据项【标段号QT01000002（002）】 与选入的招标文件下数据项【标段号QZ01000002（001）】不一致")]
+        [InlineData("zongchengbao/qtb-sw", "TB.xml", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<", "002", "B002", "与选入的招标文件下数据项【标段号QZ01000002（001）】不一致")]
+        // Q-Ver1.7-2023：整本与技术标的投标总价大写须与小写一致
+        [InlineData("zongchengbao/qtb", "TB.xml", ">壹佰元整<", ">贰佰元整<", "001", "B002", "投标总价（大写）（QT01020008）")]
+        [InlineData("zongchengbao/qtb-js", "TB.xml", ">壹佰元整<", ">贰佰元整<", "001", "B002", "投标总价（大写）（QT01020008）")]
+        // 拟任项目负责人基本情况表必填
+        [InlineData("zongchengbao/qtb", "TB.xml", "数据表代码=\"QT01060022\"", "数据表代码=\"QT01060099\"", "001", "B002", "数据表【拟任项目负责人基本情况表（QT01060022）】 需必填 且唯一")]
+        // 2.0(2025) 清单：投标总价须等于各项合计
+        [InlineData("zongchengbao/qtb", "TBQD.xml", "<投标-投标总价>283.4<", "<投标-投标总价>300<", "001", "B002", "【投标总价】验算不通过")]
+        public void BidRuleRejects(string folder, string fileEnd, string find, string replace, string bdh, string code, string message)
+        {
+            string tender = Packages.Zip("zongchengbao/qzb", Tender);
+            CheckEbidFile check = Packages.Open(TongyongTests.Variant(folder, Bjbh, ".QTB", fileEnd, find, replace, bdh));
+            Assert.Equal(code, check.FileUnPack(tender));
+            Assert.Contains(message, check.LogMsg);
+        }
+
+        /// <summary>商务标不校验投标总价大写（该规则只对整本与技术标）。</summary>
+        [Fact]
+        public void CommercialBidSkipsTheCapitalAmountRule()
+        {
+            string tender = Packages.Zip("zongchengbao/qzb", Tender);
+            CheckEbidFile check = Packages.Open(TongyongTests.Variant("zongchengbao/qtb-sw", Bjbh, ".QTB", "qtb-sw/工程总承包电子投标正文/2501ZC0001001TB.xml", ">壹佰元整<", ">贰佰元整<"));
+            Assert.Equal("000", check.FileUnPack(tender));
+        }
+
+        [Theory]
+        // 详细审查标准的分值上限之和须为100
+        [InlineData("zongchengbao/qzy", ".QZY", "ZY.xml", "数据列名称=\"分值上限\">60<", "数据列名称=\"分值上限\">50<", "数据表【详细审查标准（QY01030103）】下数据列【分值上限（QY0103010304）】在此表中该项值总和应为 100")]
+        // 不允许联合体时，联合体的要求不填
+        [InlineData("zongchengbao/qzy", ".QZY", "ZY.xml", "数据项名称=\"联合体资质要求\"><", "数据项名称=\"联合体资质要求\">施工总承包一级<", "联合体资质要求（QY01010026）")]
+        // Q-Ver1.1-2023 起：委托代理人的四项须同时填写
+        [InlineData("zongchengbao/qys", ".QYS", "YS.xml", ">13800000000<", "><", "【代理人联系方式（QS01030029）】其中一个有值时，其他项必填。")]
+        public void PrequalificationRuleRejects(string folder, string ext, string fileEnd, string find, string replace, string message)
+        {
+            CheckEbidFile check = Packages.Open(TongyongTests.Variant(folder, Bjbh, ext, fileEnd, find, replace));
+            Assert.Equal("B002", check.FileVerify());
+            Assert.Contains(message, check.LogMsg);
+        }
+    }
+}
