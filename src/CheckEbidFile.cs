@@ -24,7 +24,7 @@ namespace Selrivik.EbidFile
     public class CheckEbidFile : ICheckEbidFile, IObjectSafety
     {
         private const string _IID_IDispatch = "{00020400-0000-0000-C000-000000000046}";
-        private const string _IID_IDispatchEx = "{a6ef9860-c720-11d0-9337-00a0c90dcaa9}";
+        private const string _IID_IDispatchEx = "{A6EF9860-C720-11D0-9337-00A0C90DCAA9}";
         private const string _IID_IPersistStorage = "{0000010A-0000-0000-C000-000000000046}";
         private const string _IID_IPersistStream = "{00000109-0000-0000-C000-000000000046}";
         private const string _IID_IPersistPropertyBag = "{37D84F60-42CB-11CE-8135-00AA004BB851}";
@@ -51,7 +51,7 @@ namespace Selrivik.EbidFile
         public int GetInterfaceSafetyOptions(ref Guid riid, ref int pdwSupportedOptions, ref int pdwEnabledOptions)
         {
             int retVal = E_FAIL;
-            string iid = riid.ToString("B");
+            string iid = riid.ToString("B").ToUpperInvariant();
             pdwSupportedOptions = INTERFACESAFE_FOR_UNTRUSTED_CALLER | INTERFACESAFE_FOR_UNTRUSTED_DATA;
 
             switch (iid)
@@ -83,7 +83,7 @@ namespace Selrivik.EbidFile
         {
             int retVal = E_FAIL;
 
-            switch (riid.ToString("B"))
+            switch (riid.ToString("B").ToUpperInvariant())
             {
                 case _IID_IDispatch:
                 case _IID_IDispatchEx:

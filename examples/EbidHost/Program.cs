@@ -16,7 +16,7 @@ namespace EbidHost
             {
                 Console.Error.WriteLine("usage: EbidHost verify <package> <tempDir> | unpack <bid> <tender> <tempDir> [pack]"
                     + " | qd <bill> <qdVersion> [<tenderBill>] [<dataVersion> <fileVersion>] | zgxj <bill> <qdVersion> <tenderBill>"
-                    + " | browse <package> <1|2> <jl|sg> | html <xml> <xsl> | file <path>");
+                    + " | browse <package> <1|2> <jl|sg> | html <xml> <xsl> | file <path> | com <path>");
                 return 2;
             }
             ICheckEbidFile check = new CheckEbidFile();
@@ -55,6 +55,20 @@ namespace EbidHost
                 case "file":
                     Console.WriteLine("FileName: " + check.GetFileName(args[1]));
                     Console.WriteLine("FileSize: " + check.GetFileSize(args[1]));
+                    break;
+                case "com":
+                    // The container's questions: which safety options each interface supports and has enabled.
+                    IObjectSafety safety = (IObjectSafety)check;
+                    foreach (string iid in new[] { "00020400-0000-0000-C000-000000000046", "00000109-0000-0000-C000-000000000046", "00000000-0000-0000-C000-000000000046" })
+                    {
+                        Guid riid = new Guid(iid);
+                        int supported = 0, enabled = 0;
+                        int hr = safety.GetInterfaceSafetyOptions(ref riid, ref supported, ref enabled);
+                        Console.WriteLine("{" + iid + "}: Get 0x" + hr.ToString("X8") + " supported " + supported + " enabled " + enabled
+                            + ", Set 0x" + safety.SetInterfaceSafetyOptions(ref riid, 3, enabled).ToString("X8"));
+                    }
+                    Console.WriteLine("Version: " + check.Version);
+                    Console.WriteLine("FileHash: " + ((CheckEbidFile)check).GetFileHashByPath(args[1]));
                     break;
                 default:
                     Console.Error.WriteLine("unknown command: " + args[0]);
