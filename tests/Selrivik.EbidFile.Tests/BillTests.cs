@@ -22,12 +22,17 @@ namespace Selrivik.EbidFile.Tests
             }
             if (file != null)
             {
-                string path = Path.Combine(dir, file);
-                string text = File.ReadAllText(path);
-                Assert.Contains(find, text);
-                File.WriteAllText(path, text.Replace(find, replace));
+                Replace(dir, file, find, replace);
             }
             return dir;
+        }
+
+        private static void Replace(string dir, string file, string find, string replace)
+        {
+            string path = Path.Combine(dir, file);
+            string text = File.ReadAllText(path);
+            Assert.Contains(find, text);
+            File.WriteAllText(path, text.Replace(find, replace));
         }
 
         [Theory]
@@ -67,6 +72,134 @@ namespace Selrivik.EbidFile.Tests
             ICheckEbidFile check = new CheckEbidFile();
             Assert.Equal("000", check.CheckZgxjQdwj(Path.Combine(dir, "ZGXJQD.xml"), "2.0(2025)", Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("\"Result\":true", check.LogMsg);
+        }
+        [Fact]
+        public void UnknownBillVersionIsRejected()
+        {
+            string dir = Copy("Ver_2_0_2025");
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.Equal("B007", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), "2.0(2026)", true));
+            Assert.Equal("不能识别的清单版本号：2.0(2026)", check.ErrMsg);
+        }
+
+        /// <summary>The bill schema: a quantity that is no number, a bill without its version.</summary>
+        [Theory]
+        [InlineData("Ver_1_1_2016", "1.1(2016)", "<工程量>20<", "<工程量>二十<", "'工程量' element is invalid")]
+        [InlineData("Ver_2_0_2025", "2.0(2025)", " 版本号=\"2.0(2025)\"", "", "版本号")]
+        public void TenderBillAgainstTheSchema(string folder, string qdVersion, string find, string replace, string message)
+        {
+            string dir = Copy(folder, "ZBQD.xml", find, replace);
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.Equal("B001", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true));
+            Assert.Contains("清单文件检验不通过：该文件不符合XSD规范！", check.ErrMsg);
+            Assert.Contains(message, check.ErrMsg);
+        }
+
+        /// <summary>The tender bill alone: a repeated 序号GUID, and the provisional materials of the items against the list of provisional materials.</summary>
+        [Theory]
+        [InlineData("Ver_1_1_2016", "1.1(2016)", "-0003-4000-8000-000000000003\"", "-0001-4000-8000-000000000001\"", "提示：该文件中以下序号GUID重复，请修正。")]
+        [InlineData("Ver_1_1_2016", "1.1(2016)", "<材料暂估价明细项-数量>2<", "<材料暂估价明细项-数量>3<", "其他暂估材料中的【钢筋】暂估材料与【编码010515001001（序号1）】清单中的暂估材料明细不一致")]
+        [InlineData("Ver_1_2_2023", "1.2(2023)", "<材料暂估价明细项-数量>2<", "<材料暂估价明细项-数量>3<", "提示：其他项目中的暂估材料与清单子目中的暂估材料不一致")]
+        [InlineData("Ver_1_2_2023", "1.2(2023)", "<人材机明细-暂估单价>8<", "<人材机明细-暂估单价>9<", "清单材料暂估单价：9元，材料单价：8元")]
+        [InlineData("Ver_1_0_2018", "1.0(2018)", "<人材机明细-暂估单价>8<", "<人材机明细-暂估单价>9<", "【人材机明细-暂估单价】与【人材机明细-单价】不一致")]
+        [InlineData("Ver_1_0_2018", "1.0(2018)", "<材料暂估价明细项-数量>2<", "<材料暂估价明细项-数量>3<", "提示：其他项目中的暂估材料与清单子目中的暂估材料不一致")]
+        [InlineData("Ver_1_1_2024_SL", "1.1(2024)", "<材料暂估价明细项-单位>t<", "<材料暂估价明细项-单位>kg<", "提示：其他项目中的暂估材料与清单子目中的暂估材料不一致")]
+        [InlineData("Ver_2_0_2025", "2.0(2025)", "<材料暂估价明细项-数量>2<", "<材料暂估价明细项-数量>0<", "名称：钢筋）】下【材料暂估价明细项-数量】值需大于0")]
+        public void TenderBillRulesReject(string folder, string qdVersion, string find, string replace, string message)
+        {
+            string dir = Copy(folder, "ZBQD.xml", find, replace);
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true));
+            Assert.Contains(message, check.ErrMsg);
+        }
+
+        /// <summary>A bid bill whose item differs from the tender's bill, and one whose line total does not add up.</summary>
+        [Theory]
+        [InlineData("Ver_1_1_2016", "1.1(2016)")]
+        [InlineData("Ver_1_2_2023", "1.2(2023)")]
+        [InlineData("Ver_1_0_2018", "1.0(2018)")]
+        [InlineData("Ver_1_1_2024_SL", "1.1(2024)")]
+        [InlineData("Ver_2_0_2025", "2.0(2025)")]
+        public void BidBillAgainstTenderBillAndItsTotals(string folder, string qdVersion)
+        {
+            string dir = Copy(folder, "TBQD.xml", "<工程量>20<", "<工程量>21<");
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
+            Assert.Contains("提示：该文件中以下内容与招标工程量清单文件不一致，请修正。", check.ErrMsg);
+            Assert.Contains("<工程量>20</工程量>，相邻的含序号节点信息：<清单项子目序号 序号GUID=", check.ErrMsg);
+
+            dir = Copy(folder, "TBQD.xml", "<合价>200<", "<合价>210<");
+            Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
+            Assert.Contains("提示：报价验算不通过，【分部分项合计】验算不通过。", check.ErrMsg);
+        }
+
+        /// <summary>The bid bill's own breakdown: the composition of each item, the measures, the machines the tender asks for.</summary>
+        [Theory]
+        [InlineData("Ver_1_1_2016", "1.1(2016)", "<组成子目定额名称>钢筋制作安装</组成子目定额名称>", "", "提示：该文件中以下清单子目中缺失综合单价组成明细，请修正。")]
+        [InlineData("Ver_1_0_2018", "1.0(2018)", "<组成子目定额名称>钢筋制作安装</组成子目定额名称>", "", "清单序号：1，清单编码：010515001001，清单名称：现浇构件钢筋")]
+        [InlineData("Ver_1_2_2023", "1.2(2023)", "<人材机明细-合价>3.2<", "<人材机明细-合价>3.3<", "提示：该文件中以下清单子目中的综合单价分析明细一致性不通过，请修正。")]
+        [InlineData("Ver_1_1_2024_SL", "1.1(2024)", "<人材机明细-合价>3.2<", "<人材机明细-合价>3.3<", "提示：该文件中以下清单子目中的综合单价分析明细一致性不通过，请修正。")]
+        [InlineData("Ver_2_0_2025", "2.0(2025)", "<组成子目合价>10<", "<组成子目合价>9<", "的【综合单价（10）】与【清单综合单价组成子目明细】下【组成子目合价】之和（9）不一致")]
+        [InlineData("Ver_2_0_2025", "2.0(2025)", "<措施项目清单构成明细子目-费率>5<", "<措施项目清单构成明细子目-费率>6<", "【措施项目清单构成明细子目-计算基础】和【措施项目清单构成明细子目-费率】的积（12）不一致")]
+        [InlineData("Ver_2_0_2025", "2.0(2025)", "<人材机明细-合价>6<", "<人材机明细-合价>5<", "下的清单综合单价组成子目明细（编号：01-1-1-1)的价格A（10）与B（9）不一致")]
+        public void BidBillBreakdownRulesReject(string folder, string qdVersion, string find, string replace, string message)
+        {
+            string dir = Copy(folder, "TBQD.xml", find, replace);
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
+            Assert.Contains(message, check.ErrMsg);
+        }
+
+        /// <summary>水利 bills: a machine of the tender's items must come with its price analysis in the bid.</summary>
+        [Theory]
+        [InlineData("Ver_1_0_2018", "1.0(2018)")]
+        [InlineData("Ver_1_1_2024_SL", "1.1(2024)")]
+        public void WaterBidMustPriceTheTendersMachines(string folder, string qdVersion)
+        {
+            const string end = "</人工材料机械明细>";
+            const string machine = "<主要人材机明细><人材机明细-名称>挖掘机</人材机明细-名称><人材机明细-单位>台班</人材机明细-单位>"
+                + "<机械综合单价分析>{0}</机械综合单价分析></主要人材机明细>" + end;
+            string dir = Copy(folder, "ZBQD.xml", end, string.Format(machine, ""));
+            Replace(dir, "TBQD.xml", end, string.Format(machine, "<台班单价>500</台班单价>"));
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true));
+            Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
+
+            Replace(dir, "TBQD.xml", "<台班单价>500</台班单价>", "");
+            Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
+            Assert.Contains("提示：机械未响应，具体如下，请修正。", check.ErrMsg);
+            Assert.Contains("|挖掘机|010515001001||台班|", check.ErrMsg);
+        }
+
+        [Fact]
+        public void MaximumPriceThatDiffersFromTheBillTotalIsRejected()
+        {
+            string dir = Copy("Ver_2_0_2025", "ZGXJQD.xml", "<最高投标限价-最高投标限价>283.4<", "<最高投标限价-最高投标限价>300<");
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.Equal("B002", check.CheckZgxjQdwj(Path.Combine(dir, "ZGXJQD.xml"), "2.0(2025)", Path.Combine(dir, "ZBQD.xml")));
+            Assert.Contains("提示：报价验算不通过，【投标总价】验算不通过。", check.ErrMsg);
+            Assert.Contains("投标总价：300元", check.ErrMsg);
+        }
+
+        /// <summary>Data-template bills (公路养护 layout): the summary totals, a required tender item, an item changed from the tender's bill.</summary>
+        [Theory]
+        [InlineData("Ver_1_2_2020", "Ver1.2-2020", "C-Ver2.9-2020", "C-02-Ver1-2020")]
+        [InlineData("Ver_1_0_2023", "Ver1.0-2023", "Q-Ver1.7-2023", "Q-01-Ver1.1-2023")]
+        public void DataTemplateBillRulesReject(string folder, string qdVersion, string dataVersion, string fileVersion)
+        {
+            CheckEbidFile check = new CheckEbidFile();
+            string dir = Copy(folder, "ZBQD.xml", ">5000<", "><");
+            Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true, dataVersion, fileVersion));
+            Assert.Contains("数据项【暂列金额（不含计日工总额）-金额（元）（QD020012）】检验失败", check.ErrMsg);
+
+            dir = Copy(folder, "TBQD.xml", ">5100<", ">5101<");
+            Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, dataVersion, fileVersion, Path.Combine(dir, "ZBQD.xml")));
+            Assert.Contains("数据项【投标报价-金额（元）（QD020013）】检验失败", check.ErrMsg);
+
+            dir = Copy(folder, "TBQD.xml", ">保险费<", ">保险<");
+            Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, dataVersion, fileVersion, Path.Combine(dir, "ZBQD.xml")));
+            Assert.Contains("子目名称：保险，单位：总额", check.ErrMsg);
+            Assert.Contains("子目名称：保险费，单位：总额，数量：1，所对父行的GUID：】内容不一致", check.ErrMsg);
         }
     }
 }
