@@ -1,0 +1,219 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using Xunit;
+
+namespace Selrivik.EbidFile.Tests
+{
+    /// <summary>
+    /// 公路养护（C-Ver2.9-2020，CheckOtherBussinessSgForGLYH）与公路（C-Ver7.5-2022，CheckOtherBussinessSgForGL）的施工招标、投标文件：
+    /// 校验招标文件，投标文件对照招标文件拆包，拆包后封包。
+    /// </summary>
+    public class GongluTests
+    {
+        private const string GlyhZb = "施工电子招标正文/2501GY0001001ZB.xml";
+        private const string GlyhZbqd = "工程量清单/2501GY0001001ZBQD.xml";
+        private const string GlyhTb = "施工电子投标正文/2501GY0001001TB.xml";
+        private const string GlyhTbqd = "工程量清单/2501GY0001001TBQD.xml";
+        private const string GlZb = "施工电子招标正文/2501GL0001001ZB.xml";
+        private const string GlTbqd = "工程量清单/2501GL0001001TBQD.xml";
+        private const string GlTb = "施工电子投标正文/2501GL0001001TB.xml";
+
+        /// <summary>把样例文件夹复制到临时文件夹，在 file 中把 oldText 换成 newText（file 为空时不改）。</summary>
+        private static string CopySample(string folder, string file = null, string oldText = null, string newText = null)
+        {
+            string dir = Path.Combine(Packages.NewDir(), "src");
+            foreach (string path in Directory.GetFiles(Path.Combine(Packages.DataDir, folder), "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(dir, path.Substring(Path.Combine(Packages.DataDir, folder).Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(path, target);
+            }
+            if (!string.IsNullOrEmpty(file))
+            {
+                string path = Path.Combine(dir, file);
+                string text = File.ReadAllText(path, Encoding.UTF8);
+                Assert.Contains(oldText, text);
+                File.WriteAllText(path, text.Replace(oldText, newText), new UTF8Encoding(false));
+            }
+            return dir;
+        }
+
+        /// <summary>把文件名中的报建编号+标段号前缀 from 改为 to。</summary>
+        private static void RenameFiles(string dir, string from, string to)
+        {
+            foreach (string path in Directory.GetFiles(dir, from + "*", SearchOption.AllDirectories))
+                File.Move(path, Path.Combine(Path.GetDirectoryName(path), to + Path.GetFileName(path).Substring(from.Length)));
+        }
+
+        private static string Zip(string dir, string fileName)
+        {
+            string package = Path.Combine(Packages.NewDir(), fileName);
+            ZipFile.CreateFromDirectory(dir, package);
+            return package;
+        }
+
+        private static CheckEbidFile Verify(string package, out string code)
+        {
+            CheckEbidFile check = Packages.Open(package);
+            code = check.FileVerify();
+            return check;
+        }
+
+        private static CheckEbidFile Unpack(string bid, string tender, out string code)
+        {
+            CheckEbidFile check = Packages.Open(bid);
+            code = check.FileUnPack(tender);
+            return check;
+        }
+
+        private static void AssertPacks(CheckEbidFile check)
+        {
+            Assert.Equal("000", check.FilePack(check.LstDoc));
+            Assert.False(string.IsNullOrEmpty(check.SignPackageHash));
+            Assert.EndsWith("_Sign.CTB", check.SignPackageName);
+        }
+
+        #region 公路养护
+
+        [Fact]
+        public void GlyhTenderVerifies()
+        {
+            string code;
+            CheckEbidFile check = Verify(Packages.Zip("gonglu-yanghu/czb", "2501GY0001001.CZB"), out code);
+
+            Assert.True(code == "000", check.LogMsg);
+            Assert.Contains("\"SigningMethod\":\"招标人\"", check.LstSigner);
+            Assert.Contains("\"SignerName\":\"李四\"", check.LstSigner);
+            Assert.Contains("2501GY0001001ZBQD.xml", check.LstDoc);
+        }
+
+        [Fact]
+        public void GlyhBidUnpacksAgainstItsTenderAndRepacks()
+        {
+            string code;
+            CheckEbidFile check = Unpack(Packages.Zip("gonglu-yanghu/ctb", "2501GY0001001.CTB"), Packages.Zip("gonglu-yanghu/czb", "2501GY0001001.CZB"), out code);
+
+            Assert.True(code == "000", check.LogMsg);
+            Assert.Contains("\"SigningMethod\":\"上海某路桥养护工程有限公司法定代表人\"", check.LstSigner);
+            Assert.Contains("\"SignerName\":\"赵六\"", check.LstSigner);
+            AssertPacks(check);
+        }
+
+        /// <summary>招标文件：V26 评标办法编号、V29 投标保证金上限（仅 2.9）、2.2 起招标清单也须有暂列金额、配置的必填项。</summary>
+        [Theory]
+        [InlineData(GlyhZb, ">CP10<", ">CP09<", "数据项【评标办法编号（CZ02030125）】的值（CP09）应与{CZ02030054}中定义的评标办法保持一致（CP10）。")]
+        [InlineData(GlyhZb, "数据项名称=\"投标保证金\">2<", "数据项名称=\"投标保证金\">2.5<", "数据项【投标保证金（CZ02010040）】检验失败")]
+        [InlineData(GlyhZbqd, ">5000<", "><", "数据项【暂列金额（不含计日工总额）-金额（元）（QD020012）】检验失败")]
+        [InlineData(GlyhZb, "数据项名称=\"招标人\">上海某公路养护管理有限公司<", "数据项名称=\"招标人\"><", "数据项【招标人（CZ02000002）】检验失败，数据格式：需必填")]
+        public void GlyhTenderRuleRejects(string file, string oldText, string newText, string expected)
+        {
+            string code;
+            CheckEbidFile check = Verify(Zip(CopySample("gonglu-yanghu/czb", file, oldText, newText), "2501GY0001001.CZB"), out code);
+
+            Assert.Equal("B002", code);
+            Assert.Contains(expected, check.LogMsg);
+        }
+
+        /// <summary>投标文件对照招标文件：保函与招标文件的投标保证金要求、投标清单与招标清单、清单的金额计算。</summary>
+        [Theory]
+        [InlineData(null, null, null, GlyhZb, "数据项名称=\"是否要求投标保证金\">是<", "数据项名称=\"是否要求投标保证金\">否<", "数据项【是否为投标保函（CT02010020）】的值为“否”。")]
+        [InlineData(GlyhTb, "数据项名称=\"是否为投标保函\">是<", "数据项名称=\"是否为投标保函\">否<", null, null, null, "数据项【投标保证金-金额（CT02010018）】检验失败")]
+        [InlineData(GlyhTbqd, ">保险费<", ">工程保险费<", null, null, null, "子目名称：工程保险费")]
+        [InlineData(GlyhTbqd, "QD020012\" 数据项名称=\"暂列金额（不含计日工总额）-金额（元）\">5000<", "QD020012\" 数据项名称=\"暂列金额（不含计日工总额）-金额（元）\">4000<", null, null, null, "的值“4000”与招标工程量清单的值“5000”不一致")]
+        [InlineData(GlyhTbqd, "数据列名称=\"合价\">100<", "数据列名称=\"合价\">90<", null, null, null, "数据表【合价（QD02001407）】检验失败")]
+        public void GlyhBidRuleRejects(string bidFile, string bidOld, string bidNew, string tenderFile, string tenderOld, string tenderNew, string expected)
+        {
+            string code;
+            CheckEbidFile check = Unpack(Zip(CopySample("gonglu-yanghu/ctb", bidFile, bidOld, bidNew), "2501GY0001001.CTB"),
+                Zip(CopySample("gonglu-yanghu/czb", tenderFile, tenderOld, tenderNew), "2501GY0001001.CZB"), out code);
+
+            Assert.Equal("B002", code);
+            Assert.Contains(expected, check.LogMsg);
+        }
+
+        [Fact]
+        public void GlyhBidOfAnotherSectionIsRejected()
+        {
+            string bid = CopySample("gonglu-yanghu/ctb", GlyhTb, "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<");
+            RenameFiles(bid, "2501GY0001001", "2501GY0001002");
+            string code;
+            CheckEbidFile check = Unpack(Zip(bid, "2501GY0001002.CTB"), Packages.Zip("gonglu-yanghu/czb", "2501GY0001001.CZB"), out code);
+
+            Assert.Equal("B002", code);
+            Assert.Contains("数据项【标段号CT02000002（002）】 与选入的招标文件下数据项【标段号CZ02010013（001）】不一致", check.LogMsg);
+        }
+
+        #endregion
+
+        #region 公路
+
+        [Fact]
+        public void GlTenderVerifies()
+        {
+            string code;
+            CheckEbidFile check = Verify(Packages.Zip("gonglu/czb", "2501GL0001001.CZB"), out code);
+
+            Assert.True(code == "000", check.LogMsg);
+            Assert.Contains("\"SignerName\":\"上海某公路建设发展有限公司\"", check.LstSigner);
+            Assert.Contains("\"SigningMethod\":\"招标项目负责人\"", check.LstSigner);
+            Assert.Contains("2501GL0001001ZBQD.xml", check.LstDoc);
+        }
+
+        [Fact]
+        public void GlBidUnpacksAgainstItsTenderAndRepacks()
+        {
+            string code;
+            CheckEbidFile check = Unpack(Packages.Zip("gonglu/ctb", "2501GL0001001.CTB"), Packages.Zip("gonglu/czb", "2501GL0001001.CZB"), out code);
+
+            Assert.True(code == "000", check.LogMsg);
+            Assert.Contains("\"SignerName\":\"上海某路桥建设有限公司\"", check.LstSigner);
+            Assert.Contains("\"SigningMethod\":\"项目负责人\"", check.LstSigner);
+            AssertPacks(check);
+        }
+
+        /// <summary>招标文件：评标办法编号须与评标办法一致、V74 投标保证金上限、配置的必填项。</summary>
+        [Theory]
+        [InlineData(GlZb, ">CP22<", ">CP23<", "数据项【评标办法编号（CZ07030120）】的值（CP23）应与{CZ07030053}中定义的评标办法保持一致（CP22）。")]
+        [InlineData(GlZb, "数据项名称=\"投标保证金\">2<", "数据项名称=\"投标保证金\">2.5<", "数据项【投标保证金（CZ07010040）】检验失败")]
+        [InlineData(GlZb, "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\"><", "数据项【标段号（CZ07010013）】检验失败，数据格式：需必填")]
+        public void GlTenderRuleRejects(string file, string oldText, string newText, string expected)
+        {
+            string code;
+            CheckEbidFile check = Verify(Zip(CopySample("gonglu/czb", file, oldText, newText), "2501GL0001001.CZB"), out code);
+
+            Assert.Equal("B002", code);
+            Assert.Contains(expected, check.LogMsg);
+        }
+
+        /// <summary>投标文件对照招标文件：联合体、保函与招标文件的要求，投标清单与招标清单。</summary>
+        [Theory]
+        [InlineData(null, null, null, GlZb, "数据项名称=\"是否接受联合体投标\">是<", "数据项名称=\"是否接受联合体投标\">否<", "数据项【是否联合体（CT07010010）】不填。")]
+        [InlineData(null, null, null, GlZb, "数据项名称=\"是否设置投标保证金\">是<", "数据项名称=\"是否设置投标保证金\">否<", "数据项【是否为投标保函（CT07010027）】的值为“否”。")]
+        [InlineData(GlTbqd, ">保险费<", ">工程保险费<", null, null, null, "子目名称：工程保险费")]
+        public void GlBidRuleRejects(string bidFile, string bidOld, string bidNew, string tenderFile, string tenderOld, string tenderNew, string expected)
+        {
+            string code;
+            CheckEbidFile check = Unpack(Zip(CopySample("gonglu/ctb", bidFile, bidOld, bidNew), "2501GL0001001.CTB"),
+                Zip(CopySample("gonglu/czb", tenderFile, tenderOld, tenderNew), "2501GL0001001.CZB"), out code);
+
+            Assert.Equal("B002", code);
+            Assert.Contains(expected, check.LogMsg);
+        }
+
+        [Fact]
+        public void GlBidOfAnotherSectionIsRejected()
+        {
+            string bid = CopySample("gonglu/ctb", GlTb, "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<");
+            RenameFiles(bid, "2501GL0001001", "2501GL0001002");
+            string code;
+            CheckEbidFile check = Unpack(Zip(bid, "2501GL0001002.CTB"), Packages.Zip("gonglu/czb", "2501GL0001001.CZB"), out code);
+
+            Assert.Equal("B002", code);
+            Assert.Contains("数据项【标段号CT07000002（002）】 与选入的招标文件下数据项【标段号CZ07010013（001）】不一致", check.LogMsg);
+        }
+
+        #endregion
+    }
+}
