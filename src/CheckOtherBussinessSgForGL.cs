@@ -1583,10 +1583,10 @@ namespace Selrivik.EbidFile
 
                         List<string> tableCodeList = lstTbqd.GroupBy(c => c.TableCode).Select(c => c.Key).ToList();
                         //检验投标与招标的清单数据表是否对应
-                        CheckTableEqual(lstTbqd, lstZbQd, validateConfig, sbMsg, "工程量清单");
+                        CheckTableEqual(lstZbQd, lstTbqd, validateConfig, sbMsg, "工程量清单");
 
                         //检验每个数据表的清单GUID是否对应
-                        CheckTableSjxEqual(lstTbqd, lstZbQd, validateConfig, sbMsg, "工程量清单");
+                        CheckTableSjxEqual(lstZbQd, lstTbqd, validateConfig, sbMsg, "工程量清单");
 
                         foreach (string table in tableCodeList) {
                             dataItem = CheckHelper.GetTableValidateData(table, validateConfig, out tbmcdm);

@@ -1925,10 +1925,10 @@ namespace Selrivik.EbidFile
                         List<string> tables = allZbQd.GroupBy(c => c.TableCode).Select(c => c.Key).ToList();
 
                         //检查表的数量是否一致
-                        CheckTableEqual(allZbQd, zbGetList, validateConfig, xmlerrMsg, "工程量清单");
+                        CheckTableEqual(zbGetList, allZbQd, validateConfig, xmlerrMsg, "工程量清单");
 
                         //检查数量项的数量是否一致
-                        CheckTableSjxEqual(allZbQd, zbGetList, validateConfig, xmlerrMsg, "工程量清单");
+                        CheckTableSjxEqual(zbGetList, allZbQd, validateConfig, xmlerrMsg, "工程量清单");
 
                         Selrivik.EbidFile.ValidateData.TableData tabledata; ;
                         List<Selrivik.EbidFile.QdCheck.GclqdInfo> list;

@@ -17,8 +17,32 @@ namespace Selrivik.EbidFile.Tests
         private const string GlyhTb = "施工电子投标正文/2501GY0001001TB.xml";
         private const string GlyhTbqd = "工程量清单/2501GY0001001TBQD.xml";
         private const string GlZb = "施工电子招标正文/2501GL0001001ZB.xml";
+        private const string GlZbqd = "工程量清单/2501GL0001001ZBQD.xml";
         private const string GlTbqd = "工程量清单/2501GL0001001TBQD.xml";
         private const string GlTb = "施工电子投标正文/2501GL0001001TB.xml";
+
+        /// <summary>清单第100章表的最后一行之后，与加在其后的一行（GUID …0002，101-2 竣工文件，金额 0）。</summary>
+        private const string LastRow = "</数据行子目>\n    </数据表子目>";
+        private const string GlyhExtraRow = "</数据行子目>\n      <数据行子目 行排序号=\"2\">\n"
+            + "        <数据列子目 数据列代码=\"QD02001401\" 数据列名称=\"GUID\">6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD02001402\" 数据列名称=\"子目号\">101-2</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD02001403\" 数据列名称=\"子目名称\">竣工文件</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD02001404\" 数据列名称=\"单位\">总额</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD02001405\" 数据列名称=\"数量\">1</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD02001406\" 数据列名称=\"单价\">0</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD02001407\" 数据列名称=\"合价\">0</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD02001408\" 数据列名称=\"所对父行的GUID\"></数据列子目>\n"
+            + "      </数据行子目>\n    </数据表子目>";
+        private const string GlExtraRow = "</数据行子目>\n      <数据行子目 行排序号=\"2\">\n"
+            + "        <数据列子目 数据列代码=\"QD07001401\" 数据列名称=\"GUID\">6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001402\" 数据列名称=\"子目号\">101-2</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001403\" 数据列名称=\"子目名称\">竣工文件</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001404\" 数据列名称=\"单位\">总额</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001405\" 数据列名称=\"数量\">1</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001406\" 数据列名称=\"单价\">0</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001407\" 数据列名称=\"合价\">0</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001408\" 数据列名称=\"所对父行的GUID\"></数据列子目>\n"
+            + "      </数据行子目>\n    </数据表子目>";
 
         /// <summary>把样例文件夹复制到临时文件夹，在 file 中把 oldText 换成 newText（file 为空时不改）。</summary>
         private static string CopySample(string folder, string file = null, string oldText = null, string newText = null)
@@ -123,6 +147,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData(GlyhTbqd, ">保险费<", ">工程保险费<", null, null, null, "子目名称：工程保险费")]
         [InlineData(GlyhTbqd, "QD020012\" 数据项名称=\"暂列金额（不含计日工总额）-金额（元）\">5000<", "QD020012\" 数据项名称=\"暂列金额（不含计日工总额）-金额（元）\">4000<", null, null, null, "的值“4000”与招标工程量清单的值“5000”不一致")]
         [InlineData(GlyhTbqd, "数据列名称=\"合价\">100<", "数据列名称=\"合价\">90<", null, null, null, "数据表【合价（QD02001407）】检验失败")]
+        [InlineData(GlyhTbqd, LastRow, GlyhExtraRow, null, null, null, "投标工程量清单数据表【第100章 总则（QD020014）】下的数据列【GUID（QD02001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”不在对应招标工程量清单数据表下")]
+        [InlineData(null, null, null, GlyhZbqd, LastRow, GlyhExtraRow, "招标工程量清单数据表【第100章 总则（QD020014）】下的数据列【GUID（QD02001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”在对应投标工程量清单数据表下未找到")]
         public void GlyhBidRuleRejects(string bidFile, string bidOld, string bidNew, string tenderFile, string tenderOld, string tenderNew, string expected)
         {
             string code;
@@ -192,6 +218,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData(null, null, null, GlZb, "数据项名称=\"是否接受联合体投标\">是<", "数据项名称=\"是否接受联合体投标\">否<", "数据项【是否联合体（CT07010010）】不填。")]
         [InlineData(null, null, null, GlZb, "数据项名称=\"是否设置投标保证金\">是<", "数据项名称=\"是否设置投标保证金\">否<", "数据项【是否为投标保函（CT07010027）】的值为“否”。")]
         [InlineData(GlTbqd, ">保险费<", ">工程保险费<", null, null, null, "子目名称：工程保险费")]
+        [InlineData(GlTbqd, LastRow, GlExtraRow, null, null, null, "投标工程量清单数据表【第100章 总则（QD070014）】下的数据列【GUID（QD07001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”不在对应招标工程量清单数据表下")]
+        [InlineData(null, null, null, GlZbqd, LastRow, GlExtraRow, "招标工程量清单数据表【第100章 总则（QD070014）】下的数据列【GUID（QD07001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”在对应投标工程量清单数据表下未找到")]
         public void GlBidRuleRejects(string bidFile, string bidOld, string bidNew, string tenderFile, string tenderOld, string tenderNew, string expected)
         {
             string code;
