@@ -1,0 +1,185 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using Xunit;
+
+namespace Selrivik.EbidFile.Tests
+{
+    /// <summary>
+    /// 房建市政 packages at C-Ver1.45-2019 with a 2.0(2025) bill: the tender (CheckOtherBussinessSg), the whole,
+    /// technical and commercial bids against it (CheckXmyzx of Sg, SgJs, SgSw), the repack, the prequalification and
+    /// the application.
+    /// </summary>
+    public class FangjianTests
+    {
+        private const string Id = "2501JG0001001";
+
+        private static CheckEbidFile Tender(out string tender)
+        {
+            tender = Packages.Zip("fangjian/czb", Id + ".CZB");
+            return Packages.Open(tender);
+        }
+
+        /// <summary>A copy of a sample folder with one edit applied, zipped as the client would receive it.</summary>
+        private static string Variant(string folder, string fileName, Action<string> edit)
+        {
+            string dir = Path.Combine(Packages.NewDir(), Path.GetFileNameWithoutExtension(fileName));
+            string src = Path.Combine(Packages.DataDir, folder);
+            foreach (string file in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(dir, file.Substring(src.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            edit(dir);
+            string package = Path.Combine(Packages.NewDir(), fileName);
+            ZipFile.CreateFromDirectory(dir, package);
+            return package;
+        }
+
+        private static void Replace(string dir, string file, string oldText, string newText)
+        {
+            string path = Path.Combine(dir, file);
+            string text = File.ReadAllText(path);
+            Assert.Contains(oldText, text);
+            File.WriteAllText(path, text.Replace(oldText, newText));
+        }
+
+        [Fact]
+        public void TenderVerifies()
+        {
+            string tender;
+            CheckEbidFile check = Tender(out tender);
+
+            Assert.Equal("000", check.FileVerify());
+            Assert.Contains("\"SignerName\":\"上海示例建设有限公司\"", check.LstSigner);
+            Assert.Contains("\"SigningMethod\":\"签署人\"", check.LstSigner);
+            Assert.Contains(Id + "ZBQD.XML", check.LstDoc);
+        }
+
+        [Theory]
+        [InlineData("ctb")]
+        [InlineData("ctb-js")]
+        [InlineData("ctb-sw")]
+        public void BidUnpacksAgainstItsTender(string folder)
+        {
+            string tender;
+            Tender(out tender);
+            CheckEbidFile check = Packages.Open(Packages.Zip("fangjian/" + folder, Id + ".CTB"));
+
+            Assert.Equal("000", check.FileUnPack(tender));
+            // The commercial bid names no people: its signers come from the technical bid it carries.
+            Assert.Contains("\"SignerName\":\"赵六\"", check.LstSigner);
+            Assert.Contains("\"SigningMethod\":\"项目负责人\"", check.LstSigner);
+            Assert.Equal(folder != "ctb-js", check.LstDoc.Contains(Id + "TBQD.XML"));
+        }
+
+        [Fact]
+        public void BidRepacksAfterUnpack()
+        {
+            string tender;
+            Tender(out tender);
+            string bid = Packages.Zip("fangjian/ctb", Id + ".CTB");
+            CheckEbidFile check = Packages.Open(bid);
+            Assert.Equal("000", check.FileUnPack(tender));
+
+            Assert.Equal("000", check.FilePack(check.LstDoc));
+            Assert.True(File.Exists(check.SignPackageName), check.SignPackageName);
+            string unzipped = Packages.NewDir();
+            ZipFile.ExtractToDirectory(check.SignPackageName, unzipped);
+            Assert.True(File.Exists(Path.Combine(unzipped, "施工电子投标正文", Id + "TB.XML")));
+            Assert.True(File.Exists(Path.Combine(unzipped, "工程量清单", Id + "TBQD.XML")));
+            Assert.True(File.Exists(Path.Combine(unzipped, "其他附件资料文件", "施工组织设计", "施工组织设计.PDF")));
+        }
+
+        [Fact]
+        public void PrequalificationVerifies()
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("fangjian/czy", Id + ".CZY"));
+
+            Assert.Equal("000", check.FileVerify());
+            Assert.Contains("\"SignerName\":\"上海示例建设有限公司\"", check.LstSigner);
+            Assert.Contains(Id + "YSGS.XML", check.LstDoc);
+        }
+
+        [Fact]
+        public void ApplicationVerifies()
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("fangjian/cys", Id + ".CYS"));
+
+            Assert.Equal("000", check.FileVerify());
+            Assert.Contains("\"SigningMethod\":\"上海示例施工有限公司法定代表人\"", check.LstSigner);
+        }
+
+        [Theory]
+        // an empty required item (the data-template config)
+        [InlineData("施工电子招标正文/" + Id + "ZB.XML", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\"><", "B002", "标段号（CZ01010074）")]
+        // the method code must name the method the evaluation part defines
+        [InlineData("施工电子招标正文/" + Id + "ZB.XML", ">CP05<", ">CP06<", "B002", "评标办法编号（CZ01020178）】的值（CP06）")]
+        // the bill's tenderer must be the tender's
+        [InlineData("工程量清单/" + Id + "ZBQD.XML", "<招标-招标人>上海示例建设有限公司<", "<招标-招标人>另一建设有限公司<", "B002", "【招标-招标人（另一建设有限公司）】不在数据项【招标人CZ01020002")]
+        // the bill's schema
+        [InlineData("工程量清单/" + Id + "ZBQD.XML", "<工程量>100<", "<工程量>一百<", "B001", "清单文件检验不通过：该文件不符合XSD规范！")]
+        public void TenderRuleRejects(string file, string oldText, string newText, string code, string message)
+        {
+            CheckEbidFile check = Packages.Open(Variant("fangjian/czb", Id + ".CZB", dir => Replace(dir, file, oldText, newText)));
+
+            Assert.Equal(code, check.FileVerify());
+            Assert.Contains(message, check.LogMsg);
+        }
+
+        [Theory]
+        // a legal representative's ID card number has 18 characters
+        [InlineData("ctb", "施工电子投标正文/" + Id + "TB.XML", ">310101198001010011<", ">31010119800101001<", "法定代表人证件号码（CT0102001809）")]
+        // the bid bill keeps everything the tender bill fixes
+        [InlineData("ctb", "工程量清单/" + Id + "TBQD.XML", "<项目编码>010101001001<", "<项目编码>010101001002<", "与招标工程量清单文件不一致")]
+        // the bid bill's totals add up
+        [InlineData("ctb", "工程量清单/" + Id + "TBQD.XML", "<投标-投标总价>1250.00<", "<投标-投标总价>1300.00<", "【投标总价】验算不通过")]
+        // the bid's duration is the bill's
+        [InlineData("ctb", "施工电子投标正文/" + Id + "TB.XML", "数据项名称=\"工期\">180<", "数据项名称=\"工期\">181<", "数据项【工期CT01010031（181）】 与【投标工程量清单XML数据文件】中的【工期-日历天（180）】不一致")]
+        // from 1.41 the chapter table lists the nine sections from 第二节 to 第十节
+        [InlineData("ctb-js", "施工电子投标正文/" + Id + "TB.XML", ">第十节 新技术应用与创新<", ">第十一节 其他<", "（第二节至第十二节（除第三节中的拟分包计划）填写此表）：第十节 新技术应用与创新")]
+        // the commercial bid's amount in words is its total's
+        [InlineData("ctb-sw", "施工电子投标正文/" + Id + "TB.XML", ">壹仟贰佰伍拾元整<", ">壹仟贰佰元整<", "大写（CT01030041）")]
+        public void BidRuleRejects(string folder, string file, string oldText, string newText, string message)
+        {
+            string tender;
+            Tender(out tender);
+            CheckEbidFile check = Packages.Open(Variant("fangjian/" + folder, Id + ".CTB", dir => Replace(dir, file, oldText, newText)));
+
+            Assert.Equal("B002", check.FileUnPack(tender));
+            Assert.Contains(message, check.LogMsg);
+        }
+
+        /// <summary>The bid's 标段号 differs from its tender's (its bill, a copy of the tender bill, keeps the tender's).</summary>
+        [Fact]
+        public void BidForAnotherSectionIsRejected()
+        {
+            string tender;
+            Tender(out tender);
+            const string other = "2501JG0001002";
+            string bid = Variant("fangjian/ctb", other + ".CTB", dir =>
+            {
+                Replace(dir, "施工电子投标正文/" + Id + "TB.XML", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<");
+                foreach (string file in Directory.GetFiles(dir, Id + "*", SearchOption.AllDirectories))
+                    File.Move(file, Path.Combine(Path.GetDirectoryName(file), Path.GetFileName(file).Replace(Id, other)));
+            });
+            CheckEbidFile check = Packages.Open(bid);
+
+            Assert.Equal("B002", check.FileUnPack(tender));
+            Assert.Contains("数据项【标段号CT01000002（002）】 与选入的招标文件下数据项【标段号CZ01010074（001）】不一致", check.LogMsg);
+        }
+
+        [Fact]
+        public void CommercialBidWithoutItsTechnicalBidIsRejected()
+        {
+            string tender;
+            Tender(out tender);
+            string bid = Variant("fangjian/ctb-sw", Id + ".CTB", dir => Directory.Delete(Path.Combine(dir, "其他附件资料文件"), true));
+            CheckEbidFile check = Packages.Open(bid);
+
+            Assert.Equal("B009", check.FileUnPack(tender));
+            Assert.Contains("施工电子技术标资料", check.LogMsg);
+        }
+    }
+}
