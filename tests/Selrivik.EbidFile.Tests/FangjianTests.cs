@@ -116,6 +116,10 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("施工电子招标正文/" + Id + "ZB.XML", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\"><", "B002", "标段号（CZ01010074）")]
         // the method code must name the method the evaluation part defines
         [InlineData("施工电子招标正文/" + Id + "ZB.XML", ">CP05<", ">CP06<", "B002", "评标办法编号（CZ01020178）】的值（CP06）")]
+        // the evaluation part is checked against the config of the method its marker CP050001 selects
+        [InlineData("施工电子招标正文/" + Id + "ZB.XML", ">澄清低价法</数据项子目></拟采用评标办法>", "></数据项子目></拟采用评标办法>", "B002", "评标办法（CP050001）】检验失败")]
+        // with no marker the method code CZ01020178 selects the config, which then misses CP050001
+        [InlineData("施工电子招标正文/" + Id + "ZB.XML", "数据项代码=\"CP050001\"", "数据项代码=\"CP050002\"", "B002", "评标办法（CP050001）】未找到")]
         // the bill's tenderer must be the tender's
         [InlineData("工程量清单/" + Id + "ZBQD.XML", "<招标-招标人>上海示例建设有限公司<", "<招标-招标人>另一建设有限公司<", "B002", "【招标-招标人（另一建设有限公司）】不在数据项【招标人CZ01020002")]
         // the bill's schema
