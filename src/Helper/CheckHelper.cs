@@ -168,7 +168,7 @@ namespace Selrivik.EbidFile.Helper
         public static string GetCheckDataInfo(Data data, List<EnumData> enumList, string dataType = "2", bool? isRequired = null, string errType = null, bool checkZhh = false, bool isSgzc = false)
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append(dataType == "1" ? "数据表【" : "数据项【");
+            sb.Append(dataType == "1" ? "数据列【" : "数据项【");
             sb.Append(data.Name + "（" + data.Code + "）】");
             if (errType == "empty")
                 sb.Append("未找到，");

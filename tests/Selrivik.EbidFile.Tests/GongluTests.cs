@@ -146,7 +146,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData(GlyhTb, "数据项名称=\"是否为投标保函\">是<", "数据项名称=\"是否为投标保函\">否<", null, null, null, "数据项【投标保证金-金额（CT02010018）】检验失败")]
         [InlineData(GlyhTbqd, ">保险费<", ">工程保险费<", null, null, null, "子目名称：工程保险费")]
         [InlineData(GlyhTbqd, "QD020012\" 数据项名称=\"暂列金额（不含计日工总额）-金额（元）\">5000<", "QD020012\" 数据项名称=\"暂列金额（不含计日工总额）-金额（元）\">4000<", null, null, null, "的值“4000”与招标工程量清单的值“5000”不一致")]
-        [InlineData(GlyhTbqd, "数据列名称=\"合价\">100<", "数据列名称=\"合价\">90<", null, null, null, "数据表【合价（QD02001407）】检验失败")]
+        [InlineData(GlyhTbqd, "数据列名称=\"合价\">100<", "数据列名称=\"合价\">90<", null, null, null, "数据列【合价（QD02001407）】检验失败")]
         [InlineData(GlyhTbqd, LastRow, GlyhExtraRow, null, null, null, "投标工程量清单数据表【第100章 总则（QD020014）】下的数据列【GUID（QD02001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”不在对应招标工程量清单数据表下")]
         [InlineData(null, null, null, GlyhZbqd, LastRow, GlyhExtraRow, "招标工程量清单数据表【第100章 总则（QD020014）】下的数据列【GUID（QD02001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”在对应投标工程量清单数据表下未找到")]
         public void GlyhBidRuleRejects(string bidFile, string bidOld, string bidNew, string tenderFile, string tenderOld, string tenderNew, string expected)
