@@ -1,0 +1,94 @@
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Xunit;
+
+namespace Selrivik.EbidFile.Tests
+{
+    /// <summary>
+    /// Equipment/material packages (.RZB/.RTB) at R-Ver1.7-2021 through CheckOtherBussinessCLSB, the tender with its
+    /// 综合评估法 (RP01) evaluation-method part, run as the client does.
+    /// </summary>
+    public class EquipmentTests
+    {
+        private const string Tender = "2501CL0001001.RZB";
+        private const string Bid = "2501CL0001001.RTB";
+
+        [Fact]
+        public void VerifyTender()
+        {
+            var check = Packages.Open(Packages.Zip("cailiao/rzb", Tender));
+            Assert.Equal("000", check.FileVerify());
+            Assert.Contains("\"SignerName\":\"王五\",\"SignerCode\":\"310101198001010011\",\"AffiliatedCompanyName\":\"上海某某置业有限公司\"", check.LstSigner);
+            Assert.Contains("2501CL0001001ZB.xml", check.LstDoc);
+        }
+
+        [Fact]
+        public void UnpackBidAgainstTenderThenPack()
+        {
+            var check = Packages.Open(Packages.Zip("cailiao/rtb", Bid));
+            Assert.Equal("000", check.FileUnPack(Packages.Zip("cailiao/rzb", Tender)));
+            Assert.Contains("\"SignerName\":\"孙八\",\"SignerCode\":\"310104197601010044\",\"AffiliatedCompanyName\":\"上海某某机电设备有限公司\"", check.LstSigner);
+
+            Assert.Equal("000", check.FilePack(check.LstDoc));
+            string unzipped = Packages.NewDir();
+            ZipFile.ExtractToDirectory(check.SignPackageName, unzipped);
+            Assert.True(File.Exists(Path.Combine(unzipped, "材料设备电子投标正文", "2501CL0001001TB.xml")));
+        }
+
+        [Fact]
+        public void TenderRejectsAnEvaluationMethodThatBreaksTheRp01Rules()
+        {
+            string package = SampleEdits.Zip("cailiao/rzb", Tender, root => SampleEdits.EditPbbf(root, "RZ01030082", p =>
+            {
+                // 报价评分标准的分值下限之和不高于35分，分值上限之和为100
+                SampleEdits.SetColumn(p, "RP01000405", 2, "36");
+                SampleEdits.SetColumn(p, "RP01000406", 2, "55");
+                // 评审程序须覆盖应用文本的每一步
+                p.Elements("数据表子目").First(c => c.Attribute("数据表代码").Value == "RP010001").Elements("数据行子目").Last().Remove();
+                // RP010007 须为 RP010008 的一半，按评标办法配置给出说明
+                SampleEdits.SetItem(p, "RP010007", "25");
+            }));
+            var check = Packages.Open(package);
+            Assert.Equal("B002", check.FileVerify());
+            Assert.Contains("条款分类为“报价评分标准”，对应所有分值下限的和（36）不高于35分", check.LogMsg);
+            Assert.Contains("所有分值上限{RP01000406}之和（105）应为100", check.LogMsg);
+            Assert.Contains("缺失评审程序为“总得分（总分100分）”的评审程序", check.LogMsg);
+            Assert.Contains("技术部分评分合格线（分）（RP010007）", check.LogMsg);
+        }
+
+        [Fact]
+        public void TenderRejectsAnAgentRuleLeftOpen()
+        {
+            // 不接受代理商投标时，“投标人为代理商”须列为否决情形
+            string package = SampleEdits.Zip("cailiao/rzb", Tender, root => SampleEdits.SetItem(root, "RZ01010111", "否"));
+            var check = Packages.Open(package);
+            Assert.Equal("B002", check.FileVerify());
+            Assert.Contains("投标人为代理商的否决投标（RZ01010111）", check.LogMsg);
+        }
+
+        [Fact]
+        public void BidIsCheckedAgainstItsTender()
+        {
+            string bid = SampleEdits.Zip("cailiao/rtb", "2501CL0001002.RTB", root =>
+            {
+                SampleEdits.SetItem(root, "RT01000002", "002");
+                // 分项报价表须按招标文件的材料需求一览表报价
+                SampleEdits.SetColumn(root, "RT0107002003", 0, "件");
+            }, "2501CL0001001", "2501CL0001002");
+            var check = Packages.Open(bid);
+            Assert.Equal("B002", check.FileUnPack(Packages.Zip("cailiao/rzb", Tender)));
+            Assert.Contains("数据项【标段号RT01000002（002）】 与选入的招标文件下数据项【标段号RZ01000002（001）】不一致", check.LogMsg);
+            Assert.Contains("数据表【分项报价表（RT01070020）】须按招标文件中的材料/设备需求一览表报价", check.LogMsg);
+        }
+
+        [Fact]
+        public void BidRejectsATotalThatDiffersFromItsPricedItems()
+        {
+            string bid = SampleEdits.Zip("cailiao/rtb", Bid, root => SampleEdits.SetItem(root, "RT01070033", "13000"));
+            var check = Packages.Open(bid);
+            Assert.Equal("B002", check.FileUnPack(Packages.Zip("cailiao/rzb", Tender)));
+            Assert.Contains("项目总价（元）（RT01070033）", check.LogMsg);
+        }
+    }
+}
