@@ -1038,6 +1038,7 @@ namespace Selrivik.EbidFile
                         else if (packInfo.zyType == EnumClass.ZyType.通用)
                         {
                             CheckOtherBussinessSgForTY checkBussiness = new CheckOtherBussinessSgForTY();
+                            retCode = checkBussiness.CheckOtherForGCLQD(allDataList, cfgYfqdData, packInfo, zbqdPath, out err, out sb);
                         }
                         else if (packInfo.Xmlb == EnumClass.XmType.GeneralContracting)
                         {

@@ -109,6 +109,16 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains(message, check.LogMsg);
         }
 
+        /// <summary>投标包中的清单也按通用清单的规则校验（CheckOtherForGCLQD）：总价须等于各部分之和。</summary>
+        [Fact]
+        public void BidBillInThePackageIsChecked()
+        {
+            string tender = Packages.Zip("tongyong/czb", Tender);
+            CheckEbidFile check = Packages.Open(Variant("tongyong/ctb", Bjbh, ".CTB", "TBQD.xml", "数据项名称=\"总价\">100<", "数据项名称=\"总价\">120<"));
+            Assert.Equal("B002", check.FileUnPack(tender));
+            Assert.Contains("总价（QD050018）", check.LogMsg);
+        }
+
         /// <summary>数据模版清单（Ver1.1-2024）：招标清单单独校验，投标清单按招标清单校验（CheckOtherForGCLQD）。</summary>
         [Fact]
         public void BillChecksAgainstTheTenderBill()
