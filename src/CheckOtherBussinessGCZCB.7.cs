@@ -15,7 +15,7 @@ namespace Selrivik.EbidFile
     public partial class CheckOtherBussinessGCZCB : ICheckOther
     {
         /// <summary>
-        /// 工程总承包项目一致性检查方法：投标文件与选入的招标文件
+        /// 工程总承包项目一致性检查方法：投标文件与选入的招标文件、投标工程量清单
         /// </summary>
         /// <param name="xmlStream">XML数据文件</param>
         /// <param name="qdwjStream">工程量清单XML数据文件</param>
@@ -39,6 +39,8 @@ namespace Selrivik.EbidFile
             string zbBjbh = "";//招标文件报建编号
             string zbBdh = "";//招标文件标段号
             string zbBzwbbh = "";//招标文件标准文本版本号
+            string wtdlr = "";//委托代理人姓名
+            List<XElement> tbrData = new List<XElement>();//投标人成员名单与委托代理人所在的数据项、数据表：整本取自本文件，商务标取自其技术标投标文件
 
             // The tender is read only for a bid; it was unpacked under packPath\zbwj.
             if (packInfo.PackageType == WjType.QTB)
@@ -81,6 +83,17 @@ namespace Selrivik.EbidFile
                     code = packInfo.PackageType == WjType.QZB ? "QZ01000002" : "QT01000002";
                     el = elRoot.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == code);
                     if (el != null) xmInfo.BidSectionNo = el.Value;
+
+                    if (packInfo.PackageType == WjType.QTB)
+                    {
+                        //投标总价
+                        decimal tempdecimal;
+                        el = elRoot.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "QT01020009");
+                        if (el != null && decimal.TryParse(el.Value, out tempdecimal)) xmInfo.BidTotal = tempdecimal;
+                        // The list keeps its elements after elRoot is cleared below: only 正文 is
+                        // detached from the root, its children stay with it.
+                        if (packInfo.TbwjlType != EnumClass.TbwjType.商务标) tbrData = elRoot.Element("正文").Elements().ToList();
+                    }
                 }
                 finally
                 {
@@ -133,6 +146,66 @@ namespace Selrivik.EbidFile
                 {
                     msgSB.AppendLine("数据项【标段号QT01000002（" + xmInfo.BidSectionNo + "）】 与选入的招标文件下数据项【标段号QZ01000002（" + zbBdh + "）】不一致");
                     err = false;
+                }
+
+                // 与投标工程量清单XML数据文件的一致性：只在投标文件带清单时（整本、商务标）
+                if (qdwjStream != null)
+                {
+                    XmxxInfo qdInfo = new XmxxInfo();
+                    CheckOtherBussinessSg.GetXmxxFromQdwj(qdwjStream, qdInfo, packInfo.verInfo.qdVersion);
+
+                    if (xmInfo.ReportCode != qdInfo.ReportCode)
+                    {
+                        msgSB.AppendLine(string.Format("数据项【报建编号QT01000001（{0}）】 与【投标工程量清单XML数据文件】中的【工程报建号（{1}）】不一致", xmInfo.ReportCode, qdInfo.ReportCode));
+                        err = false;
+                    }
+                    if (xmInfo.BidSectionNo != qdInfo.BidSectionNo)
+                    {
+                        msgSB.AppendLine(string.Format("数据项【标段号QT01000002（{0}）】 与【投标工程量清单XML数据文件】中的【标段号（{1}）】不一致", xmInfo.BidSectionNo, qdInfo.BidSectionNo));
+                        err = false;
+                    }
+
+                    //投标人、法定代表人及委托代理人：商务标取自其技术标投标文件
+                    string jsbTs = "";
+                    if (packInfo.TbwjlType == EnumClass.TbwjType.商务标)
+                    {
+                        tbrData = XmlValidtion.GetJsbSjbAndSjx(jsbTbwjPath);
+                        jsbTs = "技术标投标文件中";
+                    }
+                    xmInfo.sqdlrList = new List<string>();
+                    xmInfo.tbrList = new List<string>();
+                    el = tbrData.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "QT01030011");
+                    if (el != null)
+                    {
+                        xmInfo.sqdlrList.Add(el.Value);
+                        wtdlr = el.Value;
+                    }
+                    el = tbrData.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "QT01060016");
+                    if (el != null)
+                    {
+                        foreach (XElement row in el.Elements("数据行子目"))
+                        {
+                            xmInfo.tbrList.AddRange(row.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "QT0106001602").Select(p => p.Value));
+                            xmInfo.sqdlrList.AddRange(row.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "QT0106001604").Select(p => p.Value));
+                        }
+                    }
+                    if (!xmInfo.sqdlrList.Contains(qdInfo.AgentName))
+                    {
+                        msgSB.AppendLine(string.Format(jsbTs + "数据表【投标人成员名单（QT01060016）】下的数据列【法定代表人QT0106001604（{0}）】不包含【投标工程量清单XML数据文件】中的【投标-投标人法定代表人或其授权人（{1}）】或数据项【委托代理人姓名QT01030011（{2}）】 与【投标工程量清单XML数据文件】中的【投标-投标人法定代表人或其授权人（{1}）】不一致",
+                            string.Join("、", xmInfo.sqdlrList.Where(c => c != wtdlr).ToList()), qdInfo.AgentName, wtdlr));
+                        err = false;
+                    }
+                    if (!xmInfo.tbrList.Contains(qdInfo.Bidder))
+                    {
+                        msgSB.AppendLine(string.Format(jsbTs + "数据表【投标人成员名单（QT01060016）】下的数据列【投标人名称（QT0106001602）】不包含【投标工程量清单XML数据文件】中的【投标人（{0}）】", qdInfo.Bidder));
+                        err = false;
+                    }
+
+                    if (xmInfo.BidTotal != qdInfo.BidTotal)
+                    {
+                        msgSB.AppendLine(string.Format("数据项【投标总价QT01020009（{0}）】 与【投标工程量清单XML数据文件】中的【工程量清单-总合计（{1}）】不一致", xmInfo.BidTotal, qdInfo.BidTotal));
+                        err = false;
+                    }
                 }
             }
 

@@ -72,7 +72,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("zongchengbao/qtb", "TB.xml", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<", "002", "B002", "数据项【标段号QT01000002（002）】 与选入的招标文件下数据项【标段号QZ01000002（001）】不一致")]
         [InlineData("zongchengbao/qtb-sw", "TB.xml", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<", "002", "B002", "与选入的招标文件下数据项【标段号QZ01000002（001）】不一致")]
         // Q-Ver1.7-2023：整本与技术标的投标总价大写须与小写一致
-        [InlineData("zongchengbao/qtb", "TB.xml", ">壹佰元整<", ">贰佰元整<", "001", "B002", "投标总价（大写）（QT01020008）")]
+        [InlineData("zongchengbao/qtb", "TB.xml", ">贰佰捌拾叁元肆角整<", ">贰佰元整<", "001", "B002", "投标总价（大写）（QT01020008）")]
         [InlineData("zongchengbao/qtb-js", "TB.xml", ">壹佰元整<", ">贰佰元整<", "001", "B002", "投标总价（大写）（QT01020008）")]
         // 拟任项目负责人基本情况表必填
         [InlineData("zongchengbao/qtb", "TB.xml", "数据表代码=\"QT01060022\"", "数据表代码=\"QT01060099\"", "001", "B002", "数据表【拟任项目负责人基本情况表（QT01060022）】 需必填 且唯一")]
@@ -86,12 +86,28 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains(message, check.LogMsg);
         }
 
+        /// <summary>带清单的投标文件（整本、商务标）须与投标工程量清单一致（CheckXmyzx）；商务标的投标人、法定代表人取自其技术标投标文件。</summary>
+        [Theory]
+        [InlineData("zongchengbao/qtb", "TBQD.xml", "<工程报建号>2501ZC0001<", "<工程报建号>2501ZC0002<", "数据项【报建编号QT01000001（2501ZC0001）】 与【投标工程量清单XML数据文件】中的【工程报建号（2501ZC0002）】不一致")]
+        [InlineData("zongchengbao/qtb", "TBQD.xml", "<标段号>001<", "<标段号>002<", "数据项【标段号QT01000002（001）】 与【投标工程量清单XML数据文件】中的【标段号（002）】不一致")]
+        [InlineData("zongchengbao/qtb", "TBQD.xml", "<投标人>上海某某工程总承包有限公司<", "<投标人>上海某某建设有限公司<", "数据表【投标人成员名单（QT01060016）】下的数据列【投标人名称（QT0106001602）】不包含【投标工程量清单XML数据文件】中的【投标人（上海某某建设有限公司）】")]
+        [InlineData("zongchengbao/qtb", "TBQD.xml", "人>郑一<", "人>王五<", "数据表【投标人成员名单（QT01060016）】下的数据列【法定代表人QT0106001604（郑一）】不包含【投标工程量清单XML数据文件】中的【投标-投标人法定代表人或其授权人（王五）】")]
+        [InlineData("zongchengbao/qtb-sw", "qtb-sw/工程总承包电子投标正文/2501ZC0001001TB.xml", "数据项名称=\"投标总价\">283.4<", "数据项名称=\"投标总价\">283.5<", "数据项【投标总价QT01020009（283.5）】 与【投标工程量清单XML数据文件】中的【工程量清单-总合计（283.4）】不一致")]
+        [InlineData("zongchengbao/qtb-sw", "电子投标文件/工程总承包电子投标正文/2501ZC0001001TB.xml", "数据列名称=\"法定代表人\">郑一<", "数据列名称=\"法定代表人\">王五<", "技术标投标文件中数据表【投标人成员名单（QT01060016）】下的数据列【法定代表人QT0106001604（王五）】不包含【投标工程量清单XML数据文件】中的【投标-投标人法定代表人或其授权人（郑一）】")]
+        public void BidDisagreesWithItsBill(string folder, string fileEnd, string find, string replace, string message)
+        {
+            string tender = Packages.Zip("zongchengbao/qzb", Tender);
+            CheckEbidFile check = Packages.Open(TongyongTests.Variant(folder, Bjbh, ".QTB", fileEnd, find, replace));
+            Assert.Equal("B002", check.FileUnPack(tender));
+            Assert.Contains(message, check.LogMsg);
+        }
+
         /// <summary>商务标不校验投标总价大写（该规则只对整本与技术标）。</summary>
         [Fact]
         public void CommercialBidSkipsTheCapitalAmountRule()
         {
             string tender = Packages.Zip("zongchengbao/qzb", Tender);
-            CheckEbidFile check = Packages.Open(TongyongTests.Variant("zongchengbao/qtb-sw", Bjbh, ".QTB", "qtb-sw/工程总承包电子投标正文/2501ZC0001001TB.xml", ">壹佰元整<", ">贰佰元整<"));
+            CheckEbidFile check = Packages.Open(TongyongTests.Variant("zongchengbao/qtb-sw", Bjbh, ".QTB", "qtb-sw/工程总承包电子投标正文/2501ZC0001001TB.xml", ">贰佰捌拾叁元肆角整<", ">贰佰元整<"));
             Assert.Equal("000", check.FileUnPack(tender));
         }
 
