@@ -9,32 +9,6 @@ namespace Selrivik.EbidFile.Tests
     /// </summary>
     public class BillTests
     {
-        /// <summary>
-        /// Copies tests/data/qd/&lt;folder&gt; to a fresh temp dir (CheckQdwj makes and deletes a temp folder beside the bill)
-        /// and returns the copy's path; in &lt;file&gt; <paramref name="find"/> is replaced by <paramref name="replace"/>.
-        /// </summary>
-        private static string Copy(string folder, string file = null, string find = null, string replace = null)
-        {
-            string dir = Packages.NewDir();
-            foreach (string source in Directory.GetFiles(Path.Combine(Packages.DataDir, "qd", folder)))
-            {
-                File.Copy(source, Path.Combine(dir, Path.GetFileName(source)));
-            }
-            if (file != null)
-            {
-                Replace(dir, file, find, replace);
-            }
-            return dir;
-        }
-
-        private static void Replace(string dir, string file, string find, string replace)
-        {
-            string path = Path.Combine(dir, file);
-            string text = File.ReadAllText(path);
-            Assert.Contains(find, text);
-            File.WriteAllText(path, text.Replace(find, replace));
-        }
-
         [Theory]
         [InlineData("Ver_1_1_2016", "1.1(2016)")]
         [InlineData("Ver_1_2_2023", "1.2(2023)")]
@@ -43,7 +17,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("Ver_2_0_2025", "2.0(2025)")]
         public void TenderBillAndBidBillAgainstItPass(string folder, string qdVersion)
         {
-            string dir = Copy(folder);
+            string dir = Packages.Copy("qd/" + folder);
             ICheckEbidFile check = new CheckEbidFile();
             Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true));
             Assert.Contains("\"Result\":true", check.LogMsg);
@@ -58,7 +32,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("Ver_1_0_2023", "Ver1.0-2023", "Q-Ver1.7-2023", "Q-01-Ver1.1-2023")]
         public void DataTemplateTenderBillAndBidBillPass(string folder, string qdVersion, string dataVersion, string fileVersion)
         {
-            string dir = Copy(folder);
+            string dir = Packages.Copy("qd/" + folder);
             ICheckEbidFile check = new CheckEbidFile();
             Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true, dataVersion, fileVersion));
             Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, dataVersion, fileVersion, Path.Combine(dir, "ZBQD.xml")));
@@ -68,7 +42,7 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void MaximumPriceBillAgainstItsTenderBillPasses()
         {
-            string dir = Copy("Ver_2_0_2025");
+            string dir = Packages.Copy("qd/Ver_2_0_2025");
             ICheckEbidFile check = new CheckEbidFile();
             Assert.Equal("000", check.CheckZgxjQdwj(Path.Combine(dir, "ZGXJQD.xml"), "2.0(2025)", Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("\"Result\":true", check.LogMsg);
@@ -76,7 +50,7 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void UnknownBillVersionIsRejected()
         {
-            string dir = Copy("Ver_2_0_2025");
+            string dir = Packages.Copy("qd/Ver_2_0_2025");
             CheckEbidFile check = new CheckEbidFile();
             Assert.Equal("B007", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), "2.0(2026)", true));
             Assert.Equal("不能识别的清单版本号：2.0(2026)", check.ErrMsg);
@@ -88,7 +62,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("Ver_2_0_2025", "2.0(2025)", " 版本号=\"2.0(2025)\"", "", "版本号")]
         public void TenderBillAgainstTheSchema(string folder, string qdVersion, string find, string replace, string message)
         {
-            string dir = Copy(folder, "ZBQD.xml", find, replace);
+            string dir = Packages.Copy("qd/" + folder, "ZBQD.xml", find, replace);
             CheckEbidFile check = new CheckEbidFile();
             Assert.Equal("B001", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true));
             Assert.Contains("清单文件检验不通过：该文件不符合XSD规范！", check.ErrMsg);
@@ -107,7 +81,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("Ver_2_0_2025", "2.0(2025)", "<材料暂估价明细项-数量>2<", "<材料暂估价明细项-数量>0<", "名称：钢筋）】下【材料暂估价明细项-数量】值需大于0")]
         public void TenderBillRulesReject(string folder, string qdVersion, string find, string replace, string message)
         {
-            string dir = Copy(folder, "ZBQD.xml", find, replace);
+            string dir = Packages.Copy("qd/" + folder, "ZBQD.xml", find, replace);
             CheckEbidFile check = new CheckEbidFile();
             Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true));
             Assert.Contains(message, check.ErrMsg);
@@ -122,13 +96,13 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("Ver_2_0_2025", "2.0(2025)")]
         public void BidBillAgainstTenderBillAndItsTotals(string folder, string qdVersion)
         {
-            string dir = Copy(folder, "TBQD.xml", "<工程量>20<", "<工程量>21<");
+            string dir = Packages.Copy("qd/" + folder, "TBQD.xml", "<工程量>20<", "<工程量>21<");
             CheckEbidFile check = new CheckEbidFile();
             Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("提示：该文件中以下内容与招标工程量清单文件不一致，请修正。", check.ErrMsg);
             Assert.Contains("<工程量>20</工程量>，相邻的含序号节点信息：<清单项子目序号 序号GUID=", check.ErrMsg);
 
-            dir = Copy(folder, "TBQD.xml", "<合价>200<", "<合价>210<");
+            dir = Packages.Copy("qd/" + folder, "TBQD.xml", "<合价>200<", "<合价>210<");
             Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("提示：报价验算不通过，【分部分项合计】验算不通过。", check.ErrMsg);
         }
@@ -144,7 +118,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("Ver_2_0_2025", "2.0(2025)", "<人材机明细-合价>6<", "<人材机明细-合价>5<", "下的清单综合单价组成子目明细（编号：01-1-1-1)的价格A（10）与B（9）不一致")]
         public void BidBillBreakdownRulesReject(string folder, string qdVersion, string find, string replace, string message)
         {
-            string dir = Copy(folder, "TBQD.xml", find, replace);
+            string dir = Packages.Copy("qd/" + folder, "TBQD.xml", find, replace);
             CheckEbidFile check = new CheckEbidFile();
             Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains(message, check.ErrMsg);
@@ -159,13 +133,13 @@ namespace Selrivik.EbidFile.Tests
             const string end = "</人工材料机械明细>";
             const string machine = "<主要人材机明细><人材机明细-名称>挖掘机</人材机明细-名称><人材机明细-单位>台班</人材机明细-单位>"
                 + "<机械综合单价分析>{0}</机械综合单价分析></主要人材机明细>" + end;
-            string dir = Copy(folder, "ZBQD.xml", end, string.Format(machine, ""));
-            Replace(dir, "TBQD.xml", end, string.Format(machine, "<台班单价>500</台班单价>"));
+            string dir = Packages.Copy("qd/" + folder, "ZBQD.xml", end, string.Format(machine, ""));
+            Packages.Replace(dir, "TBQD.xml", end, string.Format(machine, "<台班单价>500</台班单价>"));
             CheckEbidFile check = new CheckEbidFile();
             Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true));
             Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
 
-            Replace(dir, "TBQD.xml", "<台班单价>500</台班单价>", "");
+            Packages.Replace(dir, "TBQD.xml", "<台班单价>500</台班单价>", "");
             Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("提示：机械未响应，具体如下，请修正。", check.ErrMsg);
             Assert.Contains("|挖掘机|010515001001||台班|", check.ErrMsg);
@@ -174,7 +148,7 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void MaximumPriceThatDiffersFromTheBillTotalIsRejected()
         {
-            string dir = Copy("Ver_2_0_2025", "ZGXJQD.xml", "<最高投标限价-最高投标限价>283.4<", "<最高投标限价-最高投标限价>300<");
+            string dir = Packages.Copy("qd/Ver_2_0_2025", "ZGXJQD.xml", "<最高投标限价-最高投标限价>283.4<", "<最高投标限价-最高投标限价>300<");
             CheckEbidFile check = new CheckEbidFile();
             Assert.Equal("B002", check.CheckZgxjQdwj(Path.Combine(dir, "ZGXJQD.xml"), "2.0(2025)", Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("提示：报价验算不通过，【投标总价】验算不通过。", check.ErrMsg);
@@ -188,15 +162,15 @@ namespace Selrivik.EbidFile.Tests
         public void DataTemplateBillRulesReject(string folder, string qdVersion, string dataVersion, string fileVersion)
         {
             CheckEbidFile check = new CheckEbidFile();
-            string dir = Copy(folder, "ZBQD.xml", ">5000<", "><");
+            string dir = Packages.Copy("qd/" + folder, "ZBQD.xml", ">5000<", "><");
             Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true, dataVersion, fileVersion));
             Assert.Contains("数据项【暂列金额（不含计日工总额）-金额（元）（QD020012）】检验失败", check.ErrMsg);
 
-            dir = Copy(folder, "TBQD.xml", ">5100<", ">5101<");
+            dir = Packages.Copy("qd/" + folder, "TBQD.xml", ">5100<", ">5101<");
             Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, dataVersion, fileVersion, Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("数据项【投标报价-金额（元）（QD020013）】检验失败", check.ErrMsg);
 
-            dir = Copy(folder, "TBQD.xml", ">保险费<", ">保险<");
+            dir = Packages.Copy("qd/" + folder, "TBQD.xml", ">保险费<", ">保险<");
             Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, dataVersion, fileVersion, Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("子目名称：保险，单位：总额", check.ErrMsg);
             Assert.Contains("子目名称：保险费，单位：总额，数量：1，所对父行的GUID：】内容不一致", check.ErrMsg);

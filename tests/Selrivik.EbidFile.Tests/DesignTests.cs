@@ -110,24 +110,19 @@ namespace Selrivik.EbidFile.Tests
     /// </summary>
     internal static class SampleEdits
     {
-        /// <summary>Copies the sample, lets edit change the main data file's root, renames files (from → to) and zips it as fileName.</summary>
+        /// <summary>Copies the sample, renames files (from → to), lets edit change the main data file's root and zips it as fileName.</summary>
         public static string Zip(string folder, string fileName, Action<XElement> edit, string from = null, string to = null)
         {
-            string dir = Path.Combine(Packages.NewDir(), "src");
-            foreach (string file in Directory.GetFiles(Path.Combine(Packages.DataDir, folder), "*", SearchOption.AllDirectories))
+            string dir = Packages.Copy(folder);
+            if (from != null)
             {
-                string rel = file.Substring(Path.Combine(Packages.DataDir, folder).Length + 1);
-                string target = Path.Combine(dir, from == null ? rel : rel.Replace(from, to));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
+                Packages.Rename(dir, from, to);
             }
             string main = Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories).Single(c => c.EndsWith("ZB.xml") || c.EndsWith("TB.xml"));
             XElement root = XElement.Load(main);
             edit(root);
             root.Save(main);
-            string package = Path.Combine(Packages.NewDir(), fileName);
-            ZipFile.CreateFromDirectory(dir, package);
-            return package;
+            return Packages.ZipDir(dir, fileName);
         }
 
         /// <summary>Sets a data item of a main data file (under 正文) or of an evaluation-method document (under its root).</summary>

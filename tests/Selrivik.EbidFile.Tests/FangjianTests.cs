@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.IO.Compression;
 using Xunit;
@@ -18,31 +17,6 @@ namespace Selrivik.EbidFile.Tests
         {
             tender = Packages.Zip("fangjian/czb", Id + ".CZB");
             return Packages.Open(tender);
-        }
-
-        /// <summary>A copy of a sample folder with one edit applied, zipped as the client would receive it.</summary>
-        private static string Variant(string folder, string fileName, Action<string> edit)
-        {
-            string dir = Path.Combine(Packages.NewDir(), Path.GetFileNameWithoutExtension(fileName));
-            string src = Path.Combine(Packages.DataDir, folder);
-            foreach (string file in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(dir, file.Substring(src.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            edit(dir);
-            string package = Path.Combine(Packages.NewDir(), fileName);
-            ZipFile.CreateFromDirectory(dir, package);
-            return package;
-        }
-
-        private static void Replace(string dir, string file, string oldText, string newText)
-        {
-            string path = Path.Combine(dir, file);
-            string text = File.ReadAllText(path);
-            Assert.Contains(oldText, text);
-            File.WriteAllText(path, text.Replace(oldText, newText));
         }
 
         [Fact]
@@ -126,7 +100,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("工程量清单/" + Id + "ZBQD.XML", "<工程量>100<", "<工程量>一百<", "B001", "清单文件检验不通过：该文件不符合XSD规范！")]
         public void TenderRuleRejects(string file, string oldText, string newText, string code, string message)
         {
-            CheckEbidFile check = Packages.Open(Variant("fangjian/czb", Id + ".CZB", dir => Replace(dir, file, oldText, newText)));
+            CheckEbidFile check = Packages.Open(Packages.Zip("fangjian/czb", Id + ".CZB", file, oldText, newText));
 
             Assert.Equal(code, check.FileVerify());
             Assert.Contains(message, check.LogMsg);
@@ -149,7 +123,7 @@ namespace Selrivik.EbidFile.Tests
         {
             string tender;
             Tender(out tender);
-            CheckEbidFile check = Packages.Open(Variant("fangjian/" + folder, Id + ".CTB", dir => Replace(dir, file, oldText, newText)));
+            CheckEbidFile check = Packages.Open(Packages.Zip("fangjian/" + folder, Id + ".CTB", folder + "/" + file, oldText, newText));
 
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
@@ -162,12 +136,9 @@ namespace Selrivik.EbidFile.Tests
             string tender;
             Tender(out tender);
             const string other = "2501JG0001002";
-            string bid = Variant("fangjian/ctb", other + ".CTB", dir =>
-            {
-                Replace(dir, "施工电子投标正文/" + Id + "TB.XML", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<");
-                foreach (string file in Directory.GetFiles(dir, Id + "*", SearchOption.AllDirectories))
-                    File.Move(file, Path.Combine(Path.GetDirectoryName(file), Path.GetFileName(file).Replace(Id, other)));
-            });
+            string dir = Packages.Copy("fangjian/ctb", "施工电子投标正文/" + Id + "TB.XML", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<");
+            Packages.Rename(dir, Id, other);
+            string bid = Packages.ZipDir(dir, other + ".CTB");
             CheckEbidFile check = Packages.Open(bid);
 
             Assert.Equal("B002", check.FileUnPack(tender));
@@ -179,7 +150,9 @@ namespace Selrivik.EbidFile.Tests
         {
             string tender;
             Tender(out tender);
-            string bid = Variant("fangjian/ctb-sw", Id + ".CTB", dir => Directory.Delete(Path.Combine(dir, "其他附件资料文件"), true));
+            string dir = Packages.Copy("fangjian/ctb-sw");
+            Directory.Delete(Path.Combine(dir, "其他附件资料文件"), true);
+            string bid = Packages.ZipDir(dir, Id + ".CTB");
             CheckEbidFile check = Packages.Open(bid);
 
             Assert.Equal("B009", check.FileUnPack(tender));

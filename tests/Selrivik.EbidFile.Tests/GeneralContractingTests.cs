@@ -62,7 +62,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("ZB.xml", ">综合评估法<", "><", "评标办法（QP010001）")]
         public void TenderRuleRejects(string fileEnd, string find, string replace, string message)
         {
-            CheckEbidFile check = Packages.Open(TongyongTests.Variant("zongchengbao/qzb", Bjbh, ".QZB", fileEnd, find, replace));
+            CheckEbidFile check = Packages.Open(Packages.Zip("zongchengbao/qzb", Tender, fileEnd, find, replace));
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
         }
@@ -81,7 +81,9 @@ namespace Selrivik.EbidFile.Tests
         public void BidRuleRejects(string folder, string fileEnd, string find, string replace, string bdh, string code, string message)
         {
             string tender = Packages.Zip("zongchengbao/qzb", Tender);
-            CheckEbidFile check = Packages.Open(TongyongTests.Variant(folder, Bjbh, ".QTB", fileEnd, find, replace, bdh));
+            string bid = Packages.Copy(folder, fileEnd, find, replace);
+            Packages.Rename(bid, Bjbh + "001", Bjbh + bdh);
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(bid, Bjbh + bdh + ".QTB"));
             Assert.Equal(code, check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
         }
@@ -97,7 +99,7 @@ namespace Selrivik.EbidFile.Tests
         public void BidDisagreesWithItsBill(string folder, string fileEnd, string find, string replace, string message)
         {
             string tender = Packages.Zip("zongchengbao/qzb", Tender);
-            CheckEbidFile check = Packages.Open(TongyongTests.Variant(folder, Bjbh, ".QTB", fileEnd, find, replace));
+            CheckEbidFile check = Packages.Open(Packages.Zip(folder, "2501ZC0001001.QTB", fileEnd, find, replace));
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
         }
@@ -107,7 +109,7 @@ namespace Selrivik.EbidFile.Tests
         public void CommercialBidSkipsTheCapitalAmountRule()
         {
             string tender = Packages.Zip("zongchengbao/qzb", Tender);
-            CheckEbidFile check = Packages.Open(TongyongTests.Variant("zongchengbao/qtb-sw", Bjbh, ".QTB", "qtb-sw/工程总承包电子投标正文/2501ZC0001001TB.xml", ">贰佰捌拾叁元肆角整<", ">贰佰元整<"));
+            CheckEbidFile check = Packages.Open(Packages.Zip("zongchengbao/qtb-sw", "2501ZC0001001.QTB", "qtb-sw/工程总承包电子投标正文/2501ZC0001001TB.xml", ">贰佰捌拾叁元肆角整<", ">贰佰元整<"));
             Assert.Equal("000", check.FileUnPack(tender));
         }
 
@@ -120,7 +122,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("zongchengbao/qys", ".QYS", "YS.xml", ">13800000000<", "><", "【代理人联系方式（QS01030029）】其中一个有值时，其他项必填。")]
         public void PrequalificationRuleRejects(string folder, string ext, string fileEnd, string find, string replace, string message)
         {
-            CheckEbidFile check = Packages.Open(TongyongTests.Variant(folder, Bjbh, ext, fileEnd, find, replace));
+            CheckEbidFile check = Packages.Open(Packages.Zip(folder, Bjbh + "001" + ext, fileEnd, find, replace));
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
         }

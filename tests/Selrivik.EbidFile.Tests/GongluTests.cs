@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.IO.Compression;
-using System.Text;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -43,40 +39,6 @@ namespace Selrivik.EbidFile.Tests
             + "        <数据列子目 数据列代码=\"QD07001407\" 数据列名称=\"合价\">0</数据列子目>\n"
             + "        <数据列子目 数据列代码=\"QD07001408\" 数据列名称=\"所对父行的GUID\"></数据列子目>\n"
             + "      </数据行子目>\n    </数据表子目>";
-
-        /// <summary>把样例文件夹复制到临时文件夹，在 file 中把 oldText 换成 newText（file 为空时不改）。</summary>
-        private static string CopySample(string folder, string file = null, string oldText = null, string newText = null)
-        {
-            string dir = Path.Combine(Packages.NewDir(), "src");
-            foreach (string path in Directory.GetFiles(Path.Combine(Packages.DataDir, folder), "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(dir, path.Substring(Path.Combine(Packages.DataDir, folder).Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(path, target);
-            }
-            if (!string.IsNullOrEmpty(file))
-            {
-                string path = Path.Combine(dir, file);
-                string text = File.ReadAllText(path, Encoding.UTF8);
-                Assert.Contains(oldText, text);
-                File.WriteAllText(path, text.Replace(oldText, newText), new UTF8Encoding(false));
-            }
-            return dir;
-        }
-
-        /// <summary>把文件名中的报建编号+标段号前缀 from 改为 to。</summary>
-        private static void RenameFiles(string dir, string from, string to)
-        {
-            foreach (string path in Directory.GetFiles(dir, from + "*", SearchOption.AllDirectories))
-                File.Move(path, Path.Combine(Path.GetDirectoryName(path), to + Path.GetFileName(path).Substring(from.Length)));
-        }
-
-        private static string Zip(string dir, string fileName)
-        {
-            string package = Path.Combine(Packages.NewDir(), fileName);
-            ZipFile.CreateFromDirectory(dir, package);
-            return package;
-        }
 
         private static CheckEbidFile Verify(string package, out string code)
         {
@@ -134,7 +96,7 @@ namespace Selrivik.EbidFile.Tests
         public void GlyhTenderRuleRejects(string file, string oldText, string newText, string expected)
         {
             string code;
-            CheckEbidFile check = Verify(Zip(CopySample("gonglu-yanghu/czb", file, oldText, newText), "2501GY0001001.CZB"), out code);
+            CheckEbidFile check = Verify(Packages.Zip("gonglu-yanghu/czb", "2501GY0001001.CZB", file, oldText, newText), out code);
 
             Assert.Equal("B002", code);
             Assert.Contains(expected, check.LogMsg);
@@ -152,8 +114,8 @@ namespace Selrivik.EbidFile.Tests
         public void GlyhBidRuleRejects(string bidFile, string bidOld, string bidNew, string tenderFile, string tenderOld, string tenderNew, string expected)
         {
             string code;
-            CheckEbidFile check = Unpack(Zip(CopySample("gonglu-yanghu/ctb", bidFile, bidOld, bidNew), "2501GY0001001.CTB"),
-                Zip(CopySample("gonglu-yanghu/czb", tenderFile, tenderOld, tenderNew), "2501GY0001001.CZB"), out code);
+            CheckEbidFile check = Unpack(Packages.Zip("gonglu-yanghu/ctb", "2501GY0001001.CTB", bidFile, bidOld, bidNew),
+                Packages.Zip("gonglu-yanghu/czb", "2501GY0001001.CZB", tenderFile, tenderOld, tenderNew), out code);
 
             Assert.Equal("B002", code);
             Assert.Contains(expected, check.LogMsg);
@@ -162,10 +124,10 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void GlyhBidOfAnotherSectionIsRejected()
         {
-            string bid = CopySample("gonglu-yanghu/ctb", GlyhTb, "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<");
-            RenameFiles(bid, "2501GY0001001", "2501GY0001002");
+            string bid = Packages.Copy("gonglu-yanghu/ctb", GlyhTb, "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<");
+            Packages.Rename(bid, "2501GY0001001", "2501GY0001002");
             string code;
-            CheckEbidFile check = Unpack(Zip(bid, "2501GY0001002.CTB"), Packages.Zip("gonglu-yanghu/czb", "2501GY0001001.CZB"), out code);
+            CheckEbidFile check = Unpack(Packages.ZipDir(bid, "2501GY0001002.CTB"), Packages.Zip("gonglu-yanghu/czb", "2501GY0001001.CZB"), out code);
 
             Assert.Equal("B002", code);
             Assert.Contains("数据项【标段号CT02000002（002）】 与选入的招标文件下数据项【标段号CZ02010013（001）】不一致", check.LogMsg);
@@ -207,7 +169,7 @@ namespace Selrivik.EbidFile.Tests
         public void GlTenderRuleRejects(string file, string oldText, string newText, string expected)
         {
             string code;
-            CheckEbidFile check = Verify(Zip(CopySample("gonglu/czb", file, oldText, newText), "2501GL0001001.CZB"), out code);
+            CheckEbidFile check = Verify(Packages.Zip("gonglu/czb", "2501GL0001001.CZB", file, oldText, newText), out code);
 
             Assert.Equal("B002", code);
             Assert.Contains(expected, check.LogMsg);
@@ -223,8 +185,8 @@ namespace Selrivik.EbidFile.Tests
         public void GlBidRuleRejects(string bidFile, string bidOld, string bidNew, string tenderFile, string tenderOld, string tenderNew, string expected)
         {
             string code;
-            CheckEbidFile check = Unpack(Zip(CopySample("gonglu/ctb", bidFile, bidOld, bidNew), "2501GL0001001.CTB"),
-                Zip(CopySample("gonglu/czb", tenderFile, tenderOld, tenderNew), "2501GL0001001.CZB"), out code);
+            CheckEbidFile check = Unpack(Packages.Zip("gonglu/ctb", "2501GL0001001.CTB", bidFile, bidOld, bidNew),
+                Packages.Zip("gonglu/czb", "2501GL0001001.CZB", tenderFile, tenderOld, tenderNew), out code);
 
             Assert.Equal("B002", code);
             Assert.Contains(expected, check.LogMsg);
@@ -233,10 +195,10 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void GlBidOfAnotherSectionIsRejected()
         {
-            string bid = CopySample("gonglu/ctb", GlTb, "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<");
-            RenameFiles(bid, "2501GL0001001", "2501GL0001002");
+            string bid = Packages.Copy("gonglu/ctb", GlTb, "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">002<");
+            Packages.Rename(bid, "2501GL0001001", "2501GL0001002");
             string code;
-            CheckEbidFile check = Unpack(Zip(bid, "2501GL0001002.CTB"), Packages.Zip("gonglu/czb", "2501GL0001001.CZB"), out code);
+            CheckEbidFile check = Unpack(Packages.ZipDir(bid, "2501GL0001002.CTB"), Packages.Zip("gonglu/czb", "2501GL0001001.CZB"), out code);
 
             Assert.Equal("B002", code);
             Assert.Contains("数据项【标段号CT07000002（002）】 与选入的招标文件下数据项【标段号CZ07010013（001）】不一致", check.LogMsg);

@@ -1,23 +1,85 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
+using Xunit;
 
 namespace Selrivik.EbidFile.Tests
 {
     /// <summary>
-    /// Zips a sample package from tests/data and calls CheckEbidFile as the client does.
+    /// Zips a sample package from tests/data (as it is, or a copy with its text edited) and calls CheckEbidFile as the client does.
     /// </summary>
     internal static class Packages
     {
         public static readonly string DataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
 
-        /// <summary>Zips tests/data/&lt;folder&gt; into a fresh folder as &lt;fileName&gt; (e.g. "2501JG0001001.CZB") and returns its path.</summary>
-        public static string Zip(string folder, string fileName)
+        /// <summary>
+        /// Zips tests/data/&lt;folder&gt; into a fresh folder as &lt;fileName&gt; (e.g. "2501JG0001001.CZB") and returns its path;
+        /// given <paramref name="fileEnd"/>, zips a <see cref="Copy"/> with that edit instead.
+        /// </summary>
+        public static string Zip(string folder, string fileName, string fileEnd = null, string find = null, string replace = null)
         {
-            string dir = NewDir();
-            string package = Path.Combine(dir, fileName);
-            ZipFile.CreateFromDirectory(Path.Combine(DataDir, folder), package);
+            return ZipDir(fileEnd == null ? Path.Combine(DataDir, folder) : Copy(folder, fileEnd, find, replace), fileName);
+        }
+
+        /// <summary>Zips the folder into a fresh folder as &lt;fileName&gt; and returns its path.</summary>
+        public static string ZipDir(string dir, string fileName)
+        {
+            string package = Path.Combine(NewDir(), fileName);
+            ZipFile.CreateFromDirectory(dir, package);
             return package;
+        }
+
+        /// <summary>
+        /// Copies tests/data/&lt;folder&gt; into a fresh folder under the sample's own name (…/ctb-sw/…) and returns the copy's path;
+        /// given <paramref name="fileEnd"/>, <see cref="Replace"/>s <paramref name="find"/> by <paramref name="replace"/> in it.
+        /// </summary>
+        public static string Copy(string folder, string fileEnd = null, string find = null, string replace = null)
+        {
+            string source = Path.Combine(DataDir, folder);
+            string dir = Path.Combine(NewDir(), Path.GetFileName(folder));
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(dir, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            if (fileEnd != null)
+            {
+                Replace(dir, fileEnd, find, replace);
+            }
+            return dir;
+        }
+
+        /// <summary>
+        /// In every file under dir whose path ends with <paramref name="fileEnd"/> ("TB.xml", "工程量清单/2501JG0001001TBQD.XML";
+        /// "ctb-sw/施工电子投标正文/…" for the bid's own file, not the technical bid's inside it), asserts that
+        /// <paramref name="find"/> is there and replaces it by <paramref name="replace"/>.
+        /// </summary>
+        public static void Replace(string dir, string fileEnd, string find, string replace)
+        {
+            string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories)
+                .Where(c => c.Replace('\\', '/').EndsWith(fileEnd, StringComparison.Ordinal)).ToArray();
+            Assert.NotEmpty(files);
+            foreach (string file in files)
+            {
+                string text = File.ReadAllText(file);
+                Assert.Contains(find, text);
+                File.WriteAllText(file, text.Replace(find, replace));
+            }
+        }
+
+        /// <summary>Renames the files under dir whose name has <paramref name="from"/> (e.g. the sample's 报建编号+标段号) to have <paramref name="to"/>.</summary>
+        public static void Rename(string dir, string from, string to)
+        {
+            foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+            {
+                string name = Path.GetFileName(file);
+                if (from != to && name.Contains(from))
+                {
+                    File.Move(file, Path.Combine(Path.GetDirectoryName(file), name.Replace(from, to)));
+                }
+            }
         }
 
         public static string NewDir()

@@ -15,29 +15,6 @@ namespace Selrivik.EbidFile.Tests
     {
         private const string Id = "2501SL0001001";
 
-        /// <summary>A copy of tests/data/yuanlin/&lt;folder&gt; with the edits applied to its files, zipped as &lt;fileName&gt;.</summary>
-        private static string Variant(string folder, string fileName, params string[] fileOldNew)
-        {
-            string src = Path.Combine(Packages.DataDir, "shuili", folder);
-            string dir = Path.Combine(Packages.NewDir(), folder);
-            foreach (string file in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(dir, file.Substring(src.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            for (int i = 0; i < fileOldNew.Length; i += 3)
-            {
-                string path = Path.Combine(dir, fileOldNew[i]);
-                string text = File.ReadAllText(path);
-                Assert.Contains(fileOldNew[i + 1], text);
-                File.WriteAllText(path, text.Replace(fileOldNew[i + 1], fileOldNew[i + 2]));
-            }
-            string package = Path.Combine(Packages.NewDir(), fileName);
-            ZipFile.CreateFromDirectory(dir, package);
-            return package;
-        }
-
         private static string Tender()
         {
             return Packages.Zip("shuili/czb", Id + ".CZB");
@@ -125,7 +102,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("形式性评审", "打分评审", "在招标人初步分析表中未找到评审方法为“打分评审”的评审标准")]
         public void TenderMistakeIsRefused(string oldText, string newText, string message)
         {
-            CheckEbidFile check = Packages.Open(Variant("czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText));
+            CheckEbidFile check = Packages.Open(Packages.Zip("shuili/czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText));
 
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
@@ -142,7 +119,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("ctb", ">CP34<", ">CP31<", "数据项【投标文件类型（CT04000058）】不填")]
         public void BidDisagreeingWithItsTenderIsRefused(string folder, string oldText, string newText, string message)
         {
-            string tender = Variant("czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText);
+            string tender = Packages.Zip("shuili/czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText);
             CheckEbidFile check = Packages.Open(Bid(folder));
 
             Assert.Equal("B002", check.FileUnPack(tender));
@@ -160,7 +137,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("ctb", "施工电子投标正文/" + Id + "TB.xml", ">技术负责人<", ">施工员<", "【职务（CT0402002301）】检验失败")]
         public void BidMistakeIsRefused(string folder, string file, string oldText, string newText, string message)
         {
-            CheckEbidFile check = Packages.Open(Variant(folder, Id + ".CTB", file, oldText, newText));
+            CheckEbidFile check = Packages.Open(Packages.Zip("shuili/" + folder, Id + ".CTB", folder + "/" + file, oldText, newText));
 
             Assert.Equal("B002", check.FileUnPack(Tender()));
             Assert.Contains(message, check.LogMsg);
@@ -169,7 +146,7 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void PrequalificationScoresMustAddUp()
         {
-            CheckEbidFile check = Packages.Open(Variant("czy", Id + ".CZY", "施工电子资格预审正文/" + Id + "ZY.xml", ">100<", ">90<"));
+            CheckEbidFile check = Packages.Open(Packages.Zip("shuili/czy", Id + ".CZY", "施工电子资格预审正文/" + Id + "ZY.xml", ">100<", ">90<"));
 
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains("数据列【分值上限（CY0403012304）】该项值总和应为100，当前总和为：90", check.LogMsg);

@@ -1,6 +1,6 @@
-using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -12,33 +12,6 @@ namespace Selrivik.EbidFile.Tests
     {
         private const string Tender212 = "2501JL0001001.FZB";
         private const string Bid212 = "2501JL0001001.FTB";
-
-        /// <summary>
-        /// Copies tests/data/&lt;folder&gt; to a temp folder, edits the text of its XML files, renames files whose
-        /// name contains <paramref name="rename"/>[0] and zips it as &lt;fileName&gt;.
-        /// </summary>
-        private static string ZipEdited(string folder, string fileName, Func<string, string> edit, string[] rename = null)
-        {
-            string src = Path.Combine(Packages.DataDir, folder);
-            string copy = Packages.NewDir();
-            foreach (string file in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-            {
-                string rel = file.Substring(src.Length + 1);
-                if (rename != null)
-                    rel = Path.Combine(Path.GetDirectoryName(rel), Path.GetFileName(rel).Replace(rename[0], rename[1]));
-                string dst = Path.Combine(copy, rel);
-                Directory.CreateDirectory(Path.GetDirectoryName(dst));
-                if (file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
-                {
-                    File.WriteAllText(dst, edit(File.ReadAllText(file)));
-                }
-                else
-                    File.Copy(file, dst);
-            }
-            string package = Path.Combine(Packages.NewDir(), fileName);
-            ZipFile.CreateFromDirectory(copy, package);
-            return package;
-        }
 
         [Fact]
         public void VerifyTender212ListsTendererAndLegalRepresentative()
@@ -90,7 +63,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("jianli/fzb16", "2501JL0002001.FZB", "FZ020086", "FZ020087")]
         public void TenderRequiringAFinancialGuaranteeMustDescribeIt(string folder, string fileName, string flag, string detail)
         {
-            string package = ZipEdited(folder, fileName, t => t.Replace("是否要求提供财务担保\">否", "是否要求提供财务担保\">是"));
+            string package = Packages.Zip(folder, fileName, "ZB.xml", "是否要求提供财务担保\">否", "是否要求提供财务担保\">是");
             var check = Packages.Open(package);
 
             Assert.Equal("B002", check.FileVerify());
@@ -103,14 +76,15 @@ namespace Selrivik.EbidFile.Tests
             string tender = Packages.Zip("jianli/fzb", Tender212);
 
             // Another section number (files renamed to match it): the bid-against-tender check reports it.
-            string other = ZipEdited("jianli/ftb", "2501JL0001002.FTB", t => t.Replace("标段号\">001", "标段号\">002"), new[] { "001TB", "002TB" });
-            var check = Packages.Open(other);
+            string dir = Packages.Copy("jianli/ftb", "TB.xml", "标段号\">001", "标段号\">002");
+            Packages.Rename(dir, "001TB", "002TB");
+            var check = Packages.Open(Packages.ZipDir(dir, "2501JL0001002.FTB"));
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains("数据项【标段号FT01000002（002）】 与选入的招标文件下数据项【标段号FZ01020005（001）】不一致", check.LogMsg);
 
             // From 2.11 on, a tender asking for a bid bond guarantee needs the bid to say it is one.
-            string bondTender = ZipEdited("jianli/fzb", Tender212, t => t.Replace("<数据表子目 章节序号=\"7\"",
-                "<数据项子目 章节序号=\"1\" 数据项代码=\"FZ01020057\" 数据项名称=\"投标保证金的形式\">投标保函</数据项子目><数据表子目 章节序号=\"7\""));
+            string bondTender = Packages.Zip("jianli/fzb", Tender212, "ZB.xml", "<数据表子目 章节序号=\"7\"",
+                "<数据项子目 章节序号=\"1\" 数据项代码=\"FZ01020057\" 数据项名称=\"投标保证金的形式\">投标保函</数据项子目><数据表子目 章节序号=\"7\"");
             check = Packages.Open(Packages.Zip("jianli/ftb", Bid212));
             Assert.Equal("B002", check.FileUnPack(bondTender));
             Assert.Contains("数据项【是否为投标保函（FT01140038）】的值为“是”", check.LogMsg);
@@ -124,13 +98,13 @@ namespace Selrivik.EbidFile.Tests
         {
             string tender = Packages.Zip(folder.Replace("ftb", "fzb"), Path.ChangeExtension(fileName, ".FZB"));
             // The chief engineer's row is given twice.
-            string twoRows = ZipEdited(folder, fileName, t =>
-            {
-                int start = t.IndexOf("<数据行子目", t.IndexOf("拟担任总监理工程师个人情况表"));
-                int end = t.IndexOf("</数据行子目>", start) + "</数据行子目>".Length;
-                return t.Insert(end, t.Substring(start, end - start));
-            });
-            var check = Packages.Open(twoRows);
+            string dir = Packages.Copy(folder);
+            string bid = Directory.GetFiles(dir, "*TB.xml", SearchOption.AllDirectories).Single();
+            string t = File.ReadAllText(bid);
+            int start = t.IndexOf("<数据行子目", t.IndexOf("拟担任总监理工程师个人情况表"));
+            int end = t.IndexOf("</数据行子目>", start) + "</数据行子目>".Length;
+            File.WriteAllText(bid, t.Insert(end, t.Substring(start, end - start)));
+            var check = Packages.Open(Packages.ZipDir(dir, fileName));
 
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains("数据表【拟担任总监理工程师个人情况表（" + table + "）】 需必填 且只能有一条总监理工程师信息", check.LogMsg);

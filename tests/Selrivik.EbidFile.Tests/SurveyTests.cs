@@ -1,5 +1,4 @@
 using System.IO;
-using System.IO.Compression;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -11,32 +10,6 @@ namespace Selrivik.EbidFile.Tests
     {
         private const string KcTender = "2501KC0001001.AZB";
         private const string KcsjTender = "2501KS0001001.UZB";
-
-        /// <summary>
-        /// Copies tests/data/&lt;folder&gt; to a temp dir, replaces <paramref name="find"/> by <paramref name="replace"/> in its
-        /// main XML file (renaming its files from the sample's 标段号 001 to <paramref name="bdh"/>), and zips it as &lt;bjbh&gt;&lt;bdh&gt;.&lt;ext&gt;.
-        /// </summary>
-        private static string Variant(string folder, string bjbh, string ext, string find, string replace, string bdh = "001")
-        {
-            string copy = Path.Combine(Packages.NewDir(), "src");
-            foreach (string file in Directory.GetFiles(Path.Combine(Packages.DataDir, folder), "*", SearchOption.AllDirectories))
-            {
-                string rel = file.Substring(Path.Combine(Packages.DataDir, folder).Length + 1);
-                string target = Path.Combine(copy, Path.GetDirectoryName(rel), Path.GetFileName(rel).Replace(bjbh + "001", bjbh + bdh));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                if (file.EndsWith("B.xml"))
-                {
-                    string text = File.ReadAllText(file);
-                    Assert.Contains(find, text);
-                    File.WriteAllText(target, text.Replace(find, replace));
-                }
-                else
-                    File.Copy(file, target);
-            }
-            string package = Path.Combine(Packages.NewDir(), bjbh + bdh + ext);
-            ZipFile.CreateFromDirectory(copy, package);
-            return package;
-        }
 
         [Fact]
         public void SurveyTenderVerifies()
@@ -75,7 +48,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("&gt;信用得分&lt;", "&gt;信用加分&lt;", "缺少评审因素为“信用得分”的评审标准")]
         public void SurveyTenderRuleRejects(string find, string replace, string message)
         {
-            CheckEbidFile check = Packages.Open(Variant("kancha/azb", "2501KC0001", ".AZB", find, replace));
+            CheckEbidFile check = Packages.Open(Packages.Zip("kancha/azb", KcTender, "B.xml", find, replace));
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
         }
@@ -92,7 +65,9 @@ namespace Selrivik.EbidFile.Tests
         public void SurveyBidRuleRejects(string find, string replace, string bdh, string message)
         {
             string tender = Packages.Zip("kancha/azb", KcTender);
-            CheckEbidFile check = Packages.Open(Variant("kancha/atb", "2501KC0001", ".ATB", find, replace, bdh));
+            string bid = Packages.Copy("kancha/atb", "B.xml", find, replace);
+            Packages.Rename(bid, "2501KC0001001", "2501KC0001" + bdh);
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(bid, "2501KC0001" + bdh + ".ATB"));
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
         }
@@ -128,7 +103,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData(">市政公用工程<", ">建筑工程<", "数据表【设计技术标评分细则（UP010004）】下的数据校验不通过")]
         public void SurveyDesignTenderRuleRejects(string find, string replace, string message)
         {
-            CheckEbidFile check = Packages.Open(Variant("kanchasheji/uzb", "2501KS0001", ".UZB", find, replace));
+            CheckEbidFile check = Packages.Open(Packages.Zip("kanchasheji/uzb", KcsjTender, "B.xml", find, replace));
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
         }
@@ -141,7 +116,9 @@ namespace Selrivik.EbidFile.Tests
         public void SurveyDesignBidRuleRejects(string find, string replace, string bdh, string message)
         {
             string tender = Packages.Zip("kanchasheji/uzb", KcsjTender);
-            CheckEbidFile check = Packages.Open(Variant("kanchasheji/utb", "2501KS0001", ".UTB", find, replace, bdh));
+            string bid = Packages.Copy("kanchasheji/utb", "B.xml", find, replace);
+            Packages.Rename(bid, "2501KS0001001", "2501KS0001" + bdh);
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(bid, "2501KS0001" + bdh + ".UTB"));
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
         }

@@ -1,5 +1,4 @@
 using System.IO;
-using System.IO.Compression;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -11,34 +10,6 @@ namespace Selrivik.EbidFile.Tests
     {
         private const string Bjbh = "2501TY0001";
         private const string Tender = "2501TY0001001.CZB";
-
-        /// <summary>
-        /// Copies tests/data/&lt;folder&gt; to a temp dir, replaces <paramref name="find"/> by <paramref name="replace"/> in the
-        /// file whose name ends with <paramref name="fileEnd"/> (renaming the files from 标段号 001 to <paramref name="bdh"/>),
-        /// and zips it as &lt;bjbh&gt;&lt;bdh&gt;.&lt;ext&gt;.
-        /// </summary>
-        internal static string Variant(string folder, string bjbh, string ext, string fileEnd, string find, string replace, string bdh = "001")
-        {
-            string copy = Path.Combine(Packages.NewDir(), "src");
-            string root = Path.Combine(Packages.DataDir, folder);
-            foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
-            {
-                string rel = file.Substring(root.Length + 1);
-                string target = Path.Combine(copy, Path.GetDirectoryName(rel), Path.GetFileName(rel).Replace(bjbh + "001", bjbh + bdh));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                if (file.EndsWith(fileEnd))
-                {
-                    string text = File.ReadAllText(file);
-                    Assert.Contains(find, text);
-                    File.WriteAllText(target, text.Replace(find, replace));
-                }
-                else
-                    File.Copy(file, target);
-            }
-            string package = Path.Combine(Packages.NewDir(), bjbh + bdh + ext);
-            ZipFile.CreateFromDirectory(copy, package);
-            return package;
-        }
 
         [Fact]
         public void TenderVerifies()
@@ -87,7 +58,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("ZBQD.xml", "数据项名称=\"总价\">100<", "数据项名称=\"总价\">一百<", "总价（QD050018）")]
         public void TenderRuleRejects(string fileEnd, string find, string replace, string message)
         {
-            CheckEbidFile check = Packages.Open(Variant("tongyong/czb", Bjbh, ".CZB", fileEnd, find, replace));
+            CheckEbidFile check = Packages.Open(Packages.Zip("tongyong/czb", Tender, fileEnd, find, replace));
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
         }
@@ -104,7 +75,9 @@ namespace Selrivik.EbidFile.Tests
         public void BidRuleRejects(string find, string replace, string bdh, string message)
         {
             string tender = Packages.Zip("tongyong/czb", Tender);
-            CheckEbidFile check = Packages.Open(Variant("tongyong/ctb", Bjbh, ".CTB", "TB.xml", find, replace, bdh));
+            string bid = Packages.Copy("tongyong/ctb", "TB.xml", find, replace);
+            Packages.Rename(bid, Bjbh + "001", Bjbh + bdh);
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(bid, Bjbh + bdh + ".CTB"));
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
         }
@@ -114,7 +87,7 @@ namespace Selrivik.EbidFile.Tests
         public void BidBillInThePackageIsChecked()
         {
             string tender = Packages.Zip("tongyong/czb", Tender);
-            CheckEbidFile check = Packages.Open(Variant("tongyong/ctb", Bjbh, ".CTB", "TBQD.xml", "数据项名称=\"总价\">100<", "数据项名称=\"总价\">120<"));
+            CheckEbidFile check = Packages.Open(Packages.Zip("tongyong/ctb", "2501TY0001001.CTB", "TBQD.xml", "数据项名称=\"总价\">100<", "数据项名称=\"总价\">120<"));
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains("总价（QD050018）", check.LogMsg);
         }

@@ -15,29 +15,6 @@ namespace Selrivik.EbidFile.Tests
     {
         private const string Id = "2501YL0001001";
 
-        /// <summary>A copy of tests/data/yuanlin/&lt;folder&gt; with the edits applied to its files, zipped as &lt;fileName&gt;.</summary>
-        private static string Variant(string folder, string fileName, params string[] fileOldNew)
-        {
-            string src = Path.Combine(Packages.DataDir, "yuanlin", folder);
-            string dir = Path.Combine(Packages.NewDir(), folder);
-            foreach (string file in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(dir, file.Substring(src.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            for (int i = 0; i < fileOldNew.Length; i += 3)
-            {
-                string path = Path.Combine(dir, fileOldNew[i]);
-                string text = File.ReadAllText(path);
-                Assert.Contains(fileOldNew[i + 1], text);
-                File.WriteAllText(path, text.Replace(fileOldNew[i + 1], fileOldNew[i + 2]));
-            }
-            string package = Path.Combine(Packages.NewDir(), fileName);
-            ZipFile.CreateFromDirectory(dir, package);
-            return package;
-        }
-
         private static string Tender()
         {
             return Packages.Zip("yuanlin/czb", Id + ".CZB");
@@ -125,7 +102,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData(">某公园绿化工程<", ">某公园绿化工程二期<", "与【招标工程量清单XML数据文件】中的【工程名称（某公园绿化工程）】不一致")]
         public void TenderMistakeIsRefused(string oldText, string newText, string message)
         {
-            CheckEbidFile check = Packages.Open(Variant("czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText));
+            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText));
 
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
@@ -142,7 +119,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("ctb", ">是</数据项子目>", ">否</数据项子目>", "数据项【投标文件类型（CT03000042）】不填")]
         public void BidDisagreeingWithItsTenderIsRefused(string folder, string oldText, string newText, string message)
         {
-            string tender = Variant("czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText);
+            string tender = Packages.Zip("yuanlin/czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText);
             CheckEbidFile check = Packages.Open(Bid(folder));
 
             Assert.Equal("B002", check.FileUnPack(tender));
@@ -152,7 +129,7 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void CommercialBidWithAWrongUpperCaseTotalIsRefused()
         {
-            CheckEbidFile check = Packages.Open(Variant("ctb-sw", Id + ".CTB", "施工电子投标正文/" + Id + "TB.xml", ">零元整<", ">壹元整<"));
+            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/ctb-sw", Id + ".CTB", "ctb-sw/施工电子投标正文/" + Id + "TB.xml", ">零元整<", ">壹元整<"));
 
             Assert.Equal("B002", check.FileUnPack(Tender()));
             Assert.Contains("数据项【大写（CT03030037）】检验失败", check.LogMsg);
@@ -161,7 +138,7 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void PrequalificationScoresMustAddUp()
         {
-            CheckEbidFile check = Packages.Open(Variant("czy", Id + ".CZY", "施工电子资格预审正文/" + Id + "ZY.xml", ">100<", ">90<"));
+            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/czy", Id + ".CZY", "施工电子资格预审正文/" + Id + "ZY.xml", ">100<", ">90<"));
 
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains("【分值上限（CY0303013404）】该项值总和应为100，当前值总和为90", check.LogMsg);
