@@ -59,9 +59,9 @@ namespace Selrivik.EbidFile.Tests
         }
 
         [Theory]
-        [InlineData("jianli/fzb", "2501JL0001001.FZB", "FZ01020086", "FZ01020087")]
-        [InlineData("jianli/fzb16", "2501JL0002001.FZB", "FZ020086", "FZ020087")]
-        public void TenderRequiringAFinancialGuaranteeMustDescribeIt(string folder, string fileName, string flag, string detail)
+        [InlineData("jianli/fzb", "2501JL0001001.FZB", "FZ01020087")]
+        [InlineData("jianli/fzb16", "2501JL0002001.FZB", "FZ020087")]
+        public void TenderRequiringAFinancialGuaranteeMustDescribeIt(string folder, string fileName, string detail)
         {
             string package = Packages.Zip(folder, fileName, "ZB.xml", "是否要求提供财务担保\">否", "是否要求提供财务担保\">是");
             var check = Packages.Open(package);
