@@ -87,6 +87,35 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains("建筑师团队综合评估法技术标评分细则（BP020009）", check.LogMsg);
         }
 
+        [Theory]
+        [InlineData("sheji/bzb", "BZ01")]
+        [InlineData("sheji/bzb-jzs", "BZ02")]
+        public void TenderNamingTwoTenderersListsBoth(string folder, string prefix)
+        {
+            string package = SampleEdits.Zip(folder, Tender, root =>
+            {
+                SampleEdits.SetItem(root, prefix + "000006", "上海某某置业有限公司,上海某某城投有限公司");
+                SampleEdits.SetItem(root, prefix + "000007", "913101150000000001,91310115000000009X");
+            });
+            var check = Packages.Open(package);
+            Assert.Equal("000", check.FileVerify());
+            Assert.Contains("\"SignerName\":\"上海某某城投有限公司\",\"SignerCode\":\"91310115000000009X\"", check.LstSigner);
+        }
+
+        [Theory]
+        // 设计方案综合评估法：评分细则为 BP020011、BP020012（tests/data/sheji/pbbf-sjfa.xml）
+        [InlineData("8", "000", "")]
+        [InlineData("十", "B002", "数据列【评审因素分值上限（BP02001105）】检验失败")]
+        public void DesignPlanTenderIsCheckedByItsOwnTables(string firstUpperLimit, string code, string message)
+        {
+            XElement plan = XElement.Load(Path.Combine(Packages.DataDir, "sheji", "pbbf-sjfa.xml"));
+            SampleEdits.SetColumn(plan, "BP02001105", 0, firstUpperLimit);
+            string package = SampleEdits.Zip("sheji/bzb-jzs", Tender, root => SampleEdits.EditPbbf(root, "BZ02020095", p => p.ReplaceNodes(plan.Elements())));
+            var check = Packages.Open(package);
+            Assert.Equal(code, check.FileVerify());
+            Assert.Contains(message, check.LogMsg);
+        }
+
         [Fact]
         public void BidWhoseSectionDiffersFromItsTenderIsRejected()
         {

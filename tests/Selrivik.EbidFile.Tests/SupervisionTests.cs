@@ -1,6 +1,7 @@
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -70,6 +71,33 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains("数据项【财务担保要求（" + detail + "）】检验失败", check.LogMsg);
         }
 
+        [Theory]
+        [InlineData("jianli/fzb", "2501JL0001001.FZB", "FZ0102")]
+        [InlineData("jianli/fzb16", "2501JL0002001.FZB", "FZ02")]
+        public void TenderUsingTheSignerRuleVerifies(string folder, string fileName, string prefix)
+        {
+            // 否决条款 on, code "2" chosen and its signer given.
+            string package = SampleEdits.Zip(folder, fileName, root =>
+            {
+                root.Element("正文").AddFirst(new XElement("数据项子目", new XAttribute("数据项代码", prefix + "0031"), new XAttribute("数据项名称", "否决条款"), "是"));
+                SampleEdits.SetItem(root, prefix + "0095", "2");
+                SampleEdits.SetItem(root, prefix + "0033", "李四");
+            });
+            var check = Packages.Open(package);
+
+            Assert.Equal("000", check.FileVerify());
+        }
+
+        [Fact]
+        public void Bid212WithoutTheBondGuaranteeFlagIsRefused()
+        {
+            string dir = Packages.Copy("jianli/ftb", "TB.xml", "<数据项子目 章节序号=\"14\" 数据项代码=\"FT01140038\" 数据项名称=\"是否为投标保函\">否</数据项子目>", "");
+            var check = Packages.Open(Packages.ZipDir(dir, Bid212));
+
+            Assert.Equal("B002", check.FileUnPack(Packages.Zip("jianli/fzb", Tender212)));
+            Assert.Contains("数据项【是否为投标保函（FT01140038）】未找到", check.LogMsg);
+        }
+
         [Fact]
         public void BidMustMatchItsTender()
         {
@@ -83,8 +111,7 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains("数据项【标段号FT01000002（002）】 与选入的招标文件下数据项【标段号FZ01020005（001）】不一致", check.LogMsg);
 
             // From 2.11 on, a tender asking for a bid bond guarantee needs the bid to say it is one.
-            string bondTender = Packages.Zip("jianli/fzb", Tender212, "ZB.xml", "<数据表子目 章节序号=\"7\"",
-                "<数据项子目 章节序号=\"1\" 数据项代码=\"FZ01020057\" 数据项名称=\"投标保证金的形式\">投标保函</数据项子目><数据表子目 章节序号=\"7\"");
+            string bondTender = Packages.Zip("jianli/fzb", Tender212, "ZB.xml", "投标保证金的形式\"><", "投标保证金的形式\">投标保函<");
             check = Packages.Open(Packages.Zip("jianli/ftb", Bid212));
             Assert.Equal("B002", check.FileUnPack(bondTender));
             Assert.Contains("数据项【是否为投标保函（FT01140038）】的值为“是”", check.LogMsg);

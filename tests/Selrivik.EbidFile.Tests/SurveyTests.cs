@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -46,6 +47,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("&gt;勘察方案&lt;", "&gt;设计方案&lt;", "条款号为“1（2）”的评审标准的评审因素“设计方案”与应用文本中对应评审标准的评审因素“勘察方案”不一致")]
         // A-Ver1.9-2020 起商务标评分细则须有“信用得分”
         [InlineData("&gt;信用得分&lt;", "&gt;信用加分&lt;", "缺少评审因素为“信用得分”的评审标准")]
+        // 投标有效期至为日期，必填
+        [InlineData(">2026-04-10<", "><", "数据项【投标有效期至（AZ01010038）】检验失败")]
         public void SurveyTenderRuleRejects(string find, string replace, string message)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("kancha/azb", KcTender, "B.xml", find, replace));
@@ -70,6 +73,21 @@ namespace Selrivik.EbidFile.Tests
             CheckEbidFile check = Packages.Open(Packages.ZipDir(bid, "2501KC0001" + bdh + ".ATB"));
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
+        }
+
+        [Theory]
+        [InlineData("kancha/atb", "2501KC0001001.ATB", "kancha/azb", KcTender, "AT01070043")]
+        [InlineData("kanchasheji/utb", "2501KS0001001.UTB", "kanchasheji/uzb", KcsjTender, "UT01070043")]
+        public void BidWithStandardFeeLinesUnpacks(string bidFolder, string bidName, string tenderFolder, string tenderName, string table)
+        {
+            // 标准计费项目的备注为空，A30002 的单位也为空
+            string[] names = { "序号", "计费项目编码", "计费项目名称", "备注", "单位", "数量", "单价（元）", "费用（元）" };
+            string rows = string.Concat(new[] { "1|A10101|小螺纹钻,深度≤5m||m|10|5.5|55", "2|A30002|技术成果费|||1|1000|1000" }.Select(r =>
+                "<数据行子目>" + string.Concat(r.Split('|').Select((v, i) => "<数据列子目 数据列代码=\"" + table + (i + 1).ToString("00") + "\" 数据列名称=\"" + names[i] + "\">" + v + "</数据列子目>")) + "</数据行子目>"));
+            string bid = Packages.Zip(bidFolder, bidName, "TB.xml", "</正文>",
+                "<数据表子目 数据表代码=\"" + table + "\" 数据表名称=\"勘察费投标报价明细表\">" + rows + "</数据表子目></正文>");
+            CheckEbidFile check = Packages.Open(bid);
+            Assert.Equal("000", check.FileUnPack(Packages.Zip(tenderFolder, tenderName)));
         }
 
         [Fact]
@@ -101,6 +119,11 @@ namespace Selrivik.EbidFile.Tests
         [InlineData(">方案设计,初步设计<", ">方案设计,扩初设计<", "设计阶段（UZ01020071）")]
         // 工程类别决定评标办法的应用文本：建筑工程的设计技术标评分细则与市政公用工程的不同
         [InlineData(">市政公用工程<", ">建筑工程<", "数据表【设计技术标评分细则（UP010004）】下的数据校验不通过")]
+        // 投标有效期至为日期，必填
+        [InlineData(">2026-04-10<", "><", "数据项【投标有效期至（UZ01010038）】检验失败")]
+        // 项目设计负责人资格为职称时，资格标准发布机构名称不填
+        [InlineData("</正文>", "<数据表子目 数据表代码=\"UZ01010034\" 数据表名称=\"项目设计负责人资格要求-资格要求\"><数据行子目><数据列子目 数据列代码=\"UZ0101003402\" 数据列名称=\"资格标准发布机构名称\">某某</数据列子目><数据列子目 数据列代码=\"UZ0101003403\" 数据列名称=\"资格类别\">高级工程师</数据列子目></数据行子目></数据表子目></正文>",
+            "数据列【资格标准发布机构名称（UZ0101003402）】检验失败")]
         public void SurveyDesignTenderRuleRejects(string find, string replace, string message)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("kanchasheji/uzb", KcsjTender, "B.xml", find, replace));
