@@ -762,13 +762,11 @@ namespace Selrivik.EbidFile
                     decimal limitValue = 0;
                     if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "FZ01020054" && c.Value == "是") > 0)
                     {
+                        need = true;
                         needItem = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "FZ01020055" && !string.IsNullOrEmpty(c.Value));
                         // The bond cap is 2% of the FZ01020055 value; for example, 500 allows at
-                        // most 10. It is only used outside the 2.0/2.1 rule below. An empty
-                        // FZ01020055 is reported above and sets no cap.
-                        need = needItem != null;
-                        if (need)
-                            limitValue = decimal.Parse(needItem.Value) * 0.02m;
+                        // most 10. It is only used outside the 2.0/2.1 rule below.
+                        limitValue = decimal.Parse(needItem.Value) * 0.02m;
                     }
                     data = CheckHelper.GetColumnValidateData("FZ01020056", validateConfig, out outMsg);
                     if (!string.IsNullOrEmpty(outMsg))
