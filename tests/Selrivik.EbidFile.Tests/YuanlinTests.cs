@@ -90,22 +90,51 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains("\"SigningMethod\":\"某园林建设有限公司法定代表人\"", check.LstSigner);
         }
 
-        /// <summary>A tender with one mistake is refused with the rule's own message.</summary>
+        /// <summary>A tender or a prequalification with one mistake is refused with the rule's own message.</summary>
         [Theory]
         // An empty required item (the data-template config).
-        [InlineData("数据项代码=\"CZ03000002\" 数据项名称=\"标段号\">001<", "数据项代码=\"CZ03000002\" 数据项名称=\"标段号\"><", "标段号（CZ03000002）")]
+        [InlineData("CZB", "数据项代码=\"CZ03000002\" 数据项名称=\"标段号\">001<", "数据项代码=\"CZ03000002\" 数据项名称=\"标段号\"><", "标段号（CZ03000002）")]
         // 澄清低价法 needs a 总价合同.
-        [InlineData(">总价合同<", ">单价合同<", "合同类型（CZ03020073）")]
+        [InlineData("CZB", ">总价合同<", ">单价合同<", "合同类型（CZ03020073）")]
         // From C-Ver3.23 the CP26 method needs the 技术标澄清重点事项 table filled.
-        [InlineData("数据表代码=\"CZ03020099\"", "数据表代码=\"CZ03020098\"", "数据表【技术标澄清重点事项（CZ03020099）】内容不可为空")]
+        [InlineData("CZB", "数据表代码=\"CZ03020099\"", "数据表代码=\"CZ03020098\"", "数据表【技术标澄清重点事项（CZ03020099）】内容不可为空")]
         // The tender and its bill must name the same 标段.
-        [InlineData(">某公园绿化工程<", ">某公园绿化工程二期<", "与【招标工程量清单XML数据文件】中的【工程名称（某公园绿化工程）】不一致")]
-        public void TenderMistakeIsRefused(string oldText, string newText, string message)
+        [InlineData("CZB", ">某公园绿化工程<", ">某公园绿化工程二期<", "与【招标工程量清单XML数据文件】中的【工程名称（某公园绿化工程）】不一致")]
+        // The version rule sets word their messages from the config: an answer of the 中小企业 chain (CZ03010178 to 181)
+        // that the one before it does not call for (with CZ03010179 是, CZ03010180 then needs a value),
+        [InlineData("CZB", "数据项名称=\"是否允许联合体投标\"><", "数据项名称=\"是否允许联合体投标\">是<", "数据项【是否允许联合体投标（CZ03010179）】检验失败")]
+        [InlineData("CZB", "数据项名称=\"设置联合体参与投标预留比例\"><", "数据项名称=\"设置联合体参与投标预留比例\">50<", "数据项【设置联合体参与投标预留比例（CZ03010181）】检验失败")]
+        // 澄清低价法 or not,
+        [InlineData("CZB", ">详见招标文件<", "><", "数据项【采用澄清低价法时必填项（CZ03010185）】检验失败")]
+        [InlineData("CZB", "数据项名称=\"是否采用澄清低价法\">是<", "数据项名称=\"是否采用澄清低价法\">否<", "数据项【不采用澄清低价法时必填项（CZ03010052）】检验失败")]
+        // 最高投标限价 above 2% of 概算造价, and one that is no number (the config's refusal, not decimal.Parse's B005),
+        [InlineData("CZB", ">20000<", ">20001<", "数据项【最高投标限价（CZ03010055）】检验失败")]
+        [InlineData("CZB", ">20000<", ">零<", "数据项【最高投标限价（CZ03010055）】检验失败")]
+        // 暗标 with 远程异地评标 (CZ03010193 then also needs a value), 标书电子文件上传 and its item, 异常低价处理 and
+        // 定标方式, CZ03020194 and its item,
+        [InlineData("CZB", ">有担保的澄清低价法<", ">综合评估法（采用暗标评审）<", "数据项【评标办法名称（CZ03030100）】检验失败")]
+        [InlineData("CZB", "数据项名称=\"标书电子文件上传\"><", "数据项名称=\"标书电子文件上传\">否<", "数据项【标书电子文件上传（CZ03010191）】检验失败")]
+        [InlineData("CZB", "数据项名称=\"标书电子文件上传时必填项\"><", "数据项名称=\"标书电子文件上传时必填项\">是<", "数据项【标书电子文件上传时必填项（CZ03010192）】检验失败")]
+        [InlineData("CZB", "数据项名称=\"是否采用异常低价处理\"><", "数据项名称=\"是否采用异常低价处理\">是<", "数据项【定标方式（CZ03020082）】检验失败")]
+        [InlineData("CZB", "数据项名称=\"是否填写CZ03020195\">否<", "数据项名称=\"是否填写CZ03020195\">是<", "数据项【CZ03020194为是时必填项（CZ03020195）】检验失败")]
+        // A 专业工程暂估价 that is no number is the config's refusal, not B005 at the bill comparison's decimal.Parse.
+        [InlineData("CZB", "数据表名称=\"专业工程暂估价列表\"/>", "数据表名称=\"专业工程暂估价列表\"><数据行子目 行排序号=\"1\"><数据列子目 列排序号=\"6\" 数据列代码=\"CZ0302008806\" 数据列名称=\"不含税价格\">零</数据列子目><数据列子目 列排序号=\"7\" 数据列代码=\"CZ0302008807\" 数据列名称=\"增值税\">0</数据列子目><数据列子目 列排序号=\"8\" 数据列代码=\"CZ0302008808\" 数据列名称=\"含税价格\">0</数据列子目></数据行子目></数据表子目>", "数据列【不含税价格（CZ0302008806）】检验失败")]
+        // The prequalification: the detailed criteria's scores add up to 100, and are numbers (the config's refusal,
+        // not B005 at Convert.ToDecimal);
+        [InlineData("CZY", ">100<", ">90<", "【分值上限（CY0303013404）】该项值总和应为100，当前值总和为90")]
+        [InlineData("CZY", ">100<", ">零<", "数据列【分值上限（CY0303013404）】检验失败")]
+        // CY03010116 是 needs both its items (CY03010045 too), 有限数量制 alone takes CY03030132, CY03020120 and
+        // CY03020138 not 是 leave their items empty, and the 项目负责人 notice keeps its wording.
+        [InlineData("CZY", "数据项名称=\"是否填写CY03010044及CY03010045\">否<", "数据项名称=\"是否填写CY03010044及CY03010045\">是<", "数据项【CY03010116为是时必填项一（CY03010044）】检验失败")]
+        [InlineData("CZY", "数据项名称=\"有限数量制时必填项\"><", "数据项名称=\"有限数量制时必填项\">5<", "数据项【有限数量制时必填项（CY03030132）】检验失败")]
+        [InlineData("CZY", "数据项名称=\"邀请建造前商设备制造商\"><", "数据项名称=\"邀请建造前商设备制造商\">是<", "数据项【邀请建造前商设备制造商（CY03020121）】检验失败")]
+        [InlineData("CZY", "数据项名称=\"CY03020138为是时必填项\"><", "数据项名称=\"CY03020138为是时必填项\">是<", "数据项【CY03020138为是时必填项（CY03020139）】检验失败")]
+        [InlineData("CZY", ">园林绿化施工企业项目负责人需在", ">项目负责人需在", "数据项【项目负责人信息报送要求（CY03010053）】检验失败")]
+        public void VerifiedMistakeIsRefused(string kind, string oldText, string newText, string message)
         {
-            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText));
+            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/" + kind.ToLower(), Id + "." + kind, Id + kind.Substring(1) + ".xml", oldText, newText));
 
-            Assert.Equal("B002", check.FileVerify());
-            Assert.Contains(message, check.LogMsg);
+            AssertRefused(check.FileVerify(), check, message);
         }
 
         /// <summary>A bid that disagrees with the tender it is unpacked against is refused by CheckXmyzx.</summary>
@@ -116,32 +145,46 @@ namespace Selrivik.EbidFile.Tests
         // A bid may only be made against a tender of its own 标准文本版本号.
         [InlineData("ctb", "标准文本版本号=\"C-Ver3.23-2021\"", "标准文本版本号=\"C-Ver3.22-2021\"", "选入招标文件的标准文本版本号（C-Ver3.22-2021）不在当前投标文件（C-Ver3.23-2021）允许的版本号内")]
         // Without 澄清低价法 in the tender, the bid names no 投标文件类型.
-        [InlineData("ctb", ">是</数据项子目>", ">否</数据项子目>", "数据项【投标文件类型（CT03000042）】不填")]
+        [InlineData("ctb", "数据项名称=\"是否采用澄清低价法\">是<", "数据项名称=\"是否采用澄清低价法\">否<", "数据项【投标文件类型（CT03000042）】不填")]
         public void BidDisagreeingWithItsTenderIsRefused(string folder, string oldText, string newText, string message)
         {
             string tender = Packages.Zip("yuanlin/czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText);
             CheckEbidFile check = Packages.Open(Bid(folder));
 
-            Assert.Equal("B002", check.FileUnPack(tender));
+            AssertRefused(check.FileUnPack(tender), check, message);
+        }
+
+        /// <summary>A bid with one mistake in its own data file is refused with the rule's own message.</summary>
+        [Theory]
+        // 是否联合体 是 needs the 联合体协议书, in the whole bid (tb config) and the technical bid (tb_js);
+        [InlineData("ctb", "数据项名称=\"是否联合体\">否<", "数据项名称=\"是否联合体\">是<", "数据项【联合体协议书（CT03010055）】检验失败")]
+        [InlineData("ctb-js", "数据项名称=\"是否联合体\">否<", "数据项名称=\"是否联合体\">是<", "数据项【联合体协议书（CT03010055）】检验失败")]
+        // 是否为投标保函 是 needs its 开立机构 and 编号;
+        [InlineData("ctb", "数据项名称=\"是否为投标保函\">否<", "数据项名称=\"是否为投标保函\">是<", "数据项【投标保函开立机构（CT03010044）】检验失败")]
+        [InlineData("ctb-js", "数据项名称=\"是否为投标保函\">否<", "数据项名称=\"是否为投标保函\">是<", "数据项【投标保函开立机构（CT03010044）】检验失败")]
+        // a 身份证 of 17 characters, the agent's and a legal representative's;
+        [InlineData("ctb-js", ">310101198501010044<", ">31010119850101004<", "数据项【被授权委托人证件号码（CT03010015）】检验失败")]
+        [InlineData("ctb-js", ">310101197001010022<", ">31010119700101002<", "数据列【法定代表人身份证号（CT0302001809）】检验失败")]
+        // a commercial bid's amount that is no number is the config's refusal, not B005 at decimal.Parse, and its 大写
+        // must agree with its 合计报价.
+        [InlineData("ctb-sw", "数据项名称=\"措施项目费（元）\">0<", "数据项名称=\"措施项目费（元）\">零<", "数据项【措施项目费（元）（CT03030032）】检验失败")]
+        [InlineData("ctb-sw", ">零元整<", ">壹元整<", "数据项【大写（CT03030037）】检验失败")]
+        public void BidMistakeIsRefused(string folder, string oldText, string newText, string message)
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/" + folder, Id + ".CTB", folder + "/施工电子投标正文/" + Id + "TB.xml", oldText, newText));
+
+            AssertRefused(check.FileUnPack(Tender()), check, message);
+        }
+
+        /// <summary>
+        /// The check refused the package with the rule's own message (or the config's refusal), not a crash (B005) or a
+        /// config that lacks the rule's code.
+        /// </summary>
+        private static void AssertRefused(string result, CheckEbidFile check, string message)
+        {
+            Assert.Equal("B002", result);
             Assert.Contains(message, check.LogMsg);
-        }
-
-        [Fact]
-        public void CommercialBidWithAWrongUpperCaseTotalIsRefused()
-        {
-            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/ctb-sw", Id + ".CTB", "ctb-sw/施工电子投标正文/" + Id + "TB.xml", ">零元整<", ">壹元整<"));
-
-            Assert.Equal("B002", check.FileUnPack(Tender()));
-            Assert.Contains("数据项【大写（CT03030037）】检验失败", check.LogMsg);
-        }
-
-        [Fact]
-        public void PrequalificationScoresMustAddUp()
-        {
-            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/czy", Id + ".CZY", "施工电子资格预审正文/" + Id + "ZY.xml", ">100<", ">90<"));
-
-            Assert.Equal("B002", check.FileVerify());
-            Assert.Contains("【分值上限（CY0303013404）】该项值总和应为100，当前值总和为90", check.LogMsg);
+            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
         }
     }
 }
