@@ -1,5 +1,7 @@
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -91,7 +93,7 @@ namespace Selrivik.EbidFile.Tests
         // the method code must name the method the evaluation part defines
         [InlineData("施工电子招标正文/" + Id + "ZB.XML", ">CP05<", ">CP06<", "B002", "评标办法编号（CZ01020178）】的值（CP06）")]
         // the evaluation part is checked against the config of the method its marker CP050001 selects
-        [InlineData("施工电子招标正文/" + Id + "ZB.XML", ">澄清低价法</数据项子目></拟采用评标办法>", "></数据项子目></拟采用评标办法>", "B002", "评标办法（CP050001）】检验失败")]
+        [InlineData("施工电子招标正文/" + Id + "ZB.XML", "数据项代码=\"CP050001\" 数据项名称=\"评标办法\">澄清低价法<", "数据项代码=\"CP050001\" 数据项名称=\"评标办法\"><", "B002", "评标办法（CP050001）】检验失败")]
         // with no marker the method code CZ01020178 selects the config, which then misses CP050001
         [InlineData("施工电子招标正文/" + Id + "ZB.XML", "数据项代码=\"CP050001\"", "数据项代码=\"CP050002\"", "B002", "评标办法（CP050001）】未找到")]
         // the bill's tenderer must be the tender's
@@ -127,6 +129,133 @@ namespace Selrivik.EbidFile.Tests
 
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
+        }
+
+        /// <summary>
+        /// Zips a copy of tests/data/fangjian/&lt;folder&gt; whose file ending with fileEnd has the items of
+        /// <paramref name="items"/> ("CODE=value;CODE=value") set to those values. An item the file lacks is added, a CP
+        /// code to the evaluation part; a part beginning with "&lt;" is added as it is (a table).
+        /// </summary>
+        private static string ZipWith(string folder, string fileName, string fileEnd, string items)
+        {
+            string dir = Packages.Copy("fangjian/" + folder);
+            string file = Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Single(c => c.Replace('\\', '/').EndsWith(fileEnd));
+            string text = File.ReadAllText(file);
+            foreach (string part in items.Split(';'))
+            {
+                if (part.StartsWith("<"))
+                {
+                    text = text.Replace("</正文>", part + "</正文>");
+                    continue;
+                }
+                string code = part.Substring(0, part.IndexOf('='));
+                string value = part.Substring(code.Length + 1);
+                var item = new Regex("(数据项代码=\"" + code + "\" 数据项名称=\"[^\"]*\">)[^<]*<");
+                string end = code.StartsWith("CP") ? "</拟采用评标办法>" : "</正文>";
+                text = item.IsMatch(text)
+                    ? item.Replace(text, "${1}" + value + "<")
+                    : text.Replace(end, "<数据项子目 章节序号=\"1\" 数据项代码=\"" + code + "\" 数据项名称=\"" + code + "\">" + value + "</数据项子目>" + end);
+            }
+            File.WriteAllText(file, text);
+            return Packages.ZipDir(dir, fileName);
+        }
+
+        /// <summary>The result is B002 and the log has each entry's (名称（代码）) message, with no code the config lacks.</summary>
+        private static void Rejects(string result, string log, string[] entries)
+        {
+            Assert.Equal("B002", result);
+            foreach (string entry in entries)
+                Assert.Contains(entry + "】检验失败", log);
+            Assert.DoesNotContain("校验配置中未找到", log);
+        }
+
+        /// <summary>
+        /// Each rule of the tender's checker (CheckOther and the version rules through V141) that words its message with a
+        /// config entry, and each number or date that a rule parses: the message names the entry.
+        /// </summary>
+        [Theory]
+        // an agent makes its code and, from 1.20, its two items required
+        [InlineData("CZ01020004=上海示例招标代理有限公司", "招标代理机构统一社会信用代码（CZ01020005）", "招标代理机构联系人（CZ01010078）", "招标代理机构联系电话（CZ01010079）")]
+        // the options 2 and 3 of 履约评价不合格限制 make their items required
+        [InlineData("CZ01020033=2,3", "履约评价不合格限制条件2（CZ01020035）", "履约评价不合格限制条件3（CZ01020036）")]
+        [InlineData("CZ01020051=是;CZ01020052=", "最高投标限价（万元）（CZ01020052）")]
+        // the 1.15 and 1.36 rules parse it
+        [InlineData("CZ01020052=一百", "最高投标限价（万元）（CZ01020052）")]
+        [InlineData("CZ01020053=其他", "电子印章其他说明（CZ01020054）")]
+        [InlineData("CZ01020056=是", "单价分摊费用（CZ01020057）", "投标保证金的形式（CZ01020086）")]
+        // the 1.36 rule parses it
+        [InlineData("CZ01020057=两万", "单价分摊费用（CZ01020057）")]
+        [InlineData("CZ01020069=是", "分包工程最高限价（CZ01020070）", "分包工程最高限价下浮率（CZ01020071）")]
+        // the rate is parsed, at most 10
+        [InlineData("CZ01020069=是;CZ01020070=100;CZ01020071=百分之五", "分包工程最高限价下浮率（CZ01020071）")]
+        [InlineData("CZ01020083=是", "暗标编制要求（CZ01020167）")]
+        // an ID card number has 18 characters
+        [InlineData("CZ01000089=身份证;CZ01000090=3101011970;CZ01000092=身份证;CZ01000093=3101011975", "法定代表人证件号码（CZ01000090）", "签署人证件号码（CZ01000093）")]
+        [InlineData("CZ01010080=见公告", "公告备注（CZ01010080）")]
+        [InlineData("CZ01020059=招标人会议室", "开标地点（CZ01020059）")]
+        [InlineData("CZ01020017=现场领取", "招标文件获取方式（CZ01020017）")]
+        [InlineData("CZ01020159=是;CZ01020032=否", "是否限制履约评价不合格单位（CZ01020032）")]
+        // the deadline is at least four days after the publication
+        [InlineData("CZ01020037=2025-06-28 09:00:00", "投标截止时间（CZ01020038）")]
+        // both are parsed as dates
+        [InlineData("CZ01020037=2025-06-01 09:00:00;CZ01020038=六月三十日", "投标截止时间（CZ01020038）")]
+        [InlineData("CZ01010187=是", "是否允许联合体投标（CZ01010174）")]
+        [InlineData("CZ01010187=是;CZ01010174=是", "中小企业份额预留方式（CZ01010175）")]
+        [InlineData("CZ01010187=是;CZ01010174=是;CZ01010175=联合体/分包预留;CZ01010176=20", "设置联合体参与投标预留比例（CZ01010176）")]
+        // the share is parsed
+        [InlineData("CZ01010187=是;CZ01010174=是;CZ01010175=联合体/分包预留;CZ01010176=五十", "设置联合体参与投标预留比例（CZ01010176）")]
+        [InlineData("CZ01010173=是;CZ01010174=是;CZ01010187=否", "是否允许中小企业以联合体形式参与投标（CZ01010187）")]
+        [InlineData("CZ01020018=邀请招标;CZ01010190=综合评估法（采用暗标评审）", "评标办法（CZ01010190）", "是否要求投标担保（CZ01010192）")]
+        [InlineData("CZ01020193=是", "技术部分补充要求（CZ01020194）")]
+        [InlineData("CZ01020159=是;CZ01010198=否", "是否提供施工进度计划横道图（CZ01010198）")]
+        [InlineData("CZ01010198=是", "施工进度计划横道图内容（CZ01010199）")]
+        [InlineData("CZ01020210=是", "技术部分补充要求一（CZ01020213）", "技术部分补充要求二（CZ01020214）")]
+        // the evaluation part's items
+        [InlineData("CP050006=打分制", "技术标合格分（CP050007）")]
+        // the 1.12 rule parses it
+        [InlineData("CP050007=七十", "技术标合格分（CP050007）")]
+        [InlineData("CP050016=采用复核澄清方式确定中标人", "中标候选人数（CP050009）")]
+        public void TenderItemRuleRejects(string items, params string[] entries)
+        {
+            CheckEbidFile check = Packages.Open(ZipWith("czb", Id + ".CZB", "ZB.XML", items));
+
+            Rejects(check.FileVerify(), check.LogMsg, entries);
+        }
+
+        /// <summary>The same for the whole bid's rules (CheckOther, V135, V136, V141) and the commercial bid's sum.</summary>
+        [Theory]
+        [InlineData("ctb", "CT01010011=是", "联合体成员数（CT01020047）", "联合体协议书（CT01010060）")]
+        [InlineData("ctb", "CT01010050=是", "投标保函出具机构（CT01010048）", "投标保函编号（CT01010049）")]
+        // the amounts are parsed (the 1.13 rule; the commercial bid's sum)
+        [InlineData("ctb", "CT01010038=壹仟贰佰伍拾", "合计报价（CT01010038）")]
+        [InlineData("ctb-sw", "CT01010034=零", "措施项目费（CT01010034）")]
+        public void BidItemRuleRejects(string folder, string items, params string[] entries)
+        {
+            string tender;
+            Tender(out tender);
+            CheckEbidFile check = Packages.Open(ZipWith(folder, Id + ".CTB", folder + "/施工电子投标正文/" + Id + "TB.XML", items));
+
+            Rejects(check.FileUnPack(tender), check.LogMsg, entries);
+        }
+
+        /// <summary>The same for the prequalification's (CheckOther, V117, V120, V141) and the application's rules.</summary>
+        [Theory]
+        [InlineData("czy", "CY01020003=上海示例招标代理有限公司", "招标代理机构统一社会信用代码（CY01020004）", "招标代理机构联系人（CY01010040）", "招标代理机构联系电话（CY01010041）")]
+        [InlineData("czy", "CY01000029=身份证;CY01000030=3101011970", "法定代表人证件号码（CY01000030）")]
+        [InlineData("czy", "CY01010049=见公告", "公告备注（CY01010049）")]
+        // each deadline is at least four days after its publication
+        [InlineData("czy", "CY01010037=2025-06-28;CY01010038=2025-06-30;CY01010044=2025-07-28;CY01010045=2025-07-30", "资格预审申请截止时间（CY01010038）", "投标截止时间（CY01010045）")]
+        // they are parsed as dates
+        [InlineData("czy", "CY01010037=2025-06-01;CY01010038=六月三十日;CY01010044=2025-07-01;CY01010045=七月三十日", "资格预审申请截止时间（CY01010038）", "投标截止时间（CY01010045）")]
+        [InlineData("czy", "CY01010144=是", "联合体资格条件（CY01010145）")]
+        [InlineData("cys", "CS01040032=身份证;CS01030020=3101011990", "授权代理人证件号码（CS01030020）")]
+        [InlineData("cys", "<数据表子目 章节序号=\"4\" 数据表代码=\"CS01040026\" 数据表名称=\"项目负责人简历表\"><数据行子目 行排序号=\"1\"><数据列子目 列排序号=\"1\" 数据列代码=\"CS0104002613\" 数据列名称=\"证件类型\">身份证</数据列子目><数据列子目 列排序号=\"2\" 数据列代码=\"CS0104002614\" 数据列名称=\"项目负责人证件号码\">3101011985</数据列子目></数据行子目></数据表子目>", "项目负责人证件号码（CS0104002614）")]
+        [InlineData("cys", "<数据表子目 章节序号=\"4\" 数据表代码=\"CS01040028\" 数据表名称=\"项目管理团队成员名单\"><数据行子目 行排序号=\"1\"><数据列子目 列排序号=\"1\" 数据列代码=\"CS0104002803\" 数据列名称=\"证件类型\">身份证</数据列子目><数据列子目 列排序号=\"2\" 数据列代码=\"CS0104002804\" 数据列名称=\"证件号码\">3101011985</数据列子目></数据行子目></数据表子目>", "证件号码（CS0104002804）")]
+        public void PrequalificationItemRuleRejects(string folder, string items, params string[] entries)
+        {
+            CheckEbidFile check = Packages.Open(ZipWith(folder, Id + (folder == "czy" ? ".CZY" : ".CYS"), folder == "czy" ? "ZY.XML" : "YS.XML", items));
+
+            Rejects(check.FileVerify(), check.LogMsg, entries);
         }
 
         /// <summary>The bid's 标段号 differs from its tender's (its bill, a copy of the tender bill, keeps the tender's).</summary>
