@@ -323,10 +323,9 @@ namespace Selrivik.EbidFile
                     }
                     else
                     {
-                        // When CY01010144 is anything other than "是", a filled CY04010125 is
-                        // reported under code CY01010145. When CY01010144 is absent, neither rule
-                        // runs.
-                        if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY04010125" && !string.IsNullOrEmpty(c.Value)) > 0)
+                        // When CY01010144 is anything other than "是", CY01010145 must be empty.
+                        // When CY01010144 is absent, neither rule runs.
+                        if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01010145" && !string.IsNullOrEmpty(c.Value)) > 0)
                             listCode.Add("CY01010145");
                     }
                 }
