@@ -231,10 +231,10 @@ namespace Selrivik.EbidFile
                         //履约评价不回合格单位
                         if (cs.Contains("4"))
                         {
-                            // With option "4" the table CZ04010043 needs a row; a missing table
-                            // counts as one without rows.
+                            // Assumes the table CZ04010043 exists whenever option "4" is chosen; a
+                            // missing table throws NullReferenceException here.
                             xeData = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CZ04010043");
-                            if (xeData == null || xeData.Elements("数据行子目").Count() == 0)
+                            if (xeData.Elements("数据行子目").Count() == 0)
                             {
                                 errMsg.AppendLine("数据表【履约评价不合格单位名单（CZ04010043）】 当{CZ04010037}的值中有“4”时，此数据表必填。");
                                 err = false;
@@ -555,10 +555,9 @@ namespace Selrivik.EbidFile
                 }
                 if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ04020070" && c.Value == "是") > 0)
                 {
-                    // Table CZ04020071 needs a row when CZ04020070 is "是"; a missing table counts
-                    // as one without rows.
+                    // Assumes table CZ04020071 exists when CZ04020070 is "是"; otherwise it throws.
                     xeData = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CZ04020071");
-                    if (xeData == null || xeData.Elements("数据行子目").Count() == 0)
+                    if (xeData.Elements("数据行子目").Count() == 0)
                     {
                         errMsg.AppendLine("数据表【中标人自行施工范围内不得分包的非主体非关键工作（CZ04020071）】 当{CZ04020070}的值为“是”时，该表必填。");
                         err = false;
