@@ -1,6 +1,7 @@
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -67,6 +68,41 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains("投标人为代理商的否决投标（RZ01010111）", check.LogMsg);
         }
 
+        /// <summary>招标代理机构有值时，其信用代码、联系人、联系电话必填（RZ01000010、RZ01010038、RZ01010039 在招标配置中）。</summary>
+        [Theory]
+        [InlineData("021-60000000", "000", null)]
+        [InlineData("", "B002", "招标代理机构联系电话（RZ01010039）")]
+        public void TenderNamingAnAgencyNeedsItsDetails(string phone, string code, string message)
+        {
+            Packages.VerifyTenderNamingAnAgency("cailiao/rzb", Tender, code, message,
+                "RZ01000009", "上海某某招标代理有限公司", "RZ01000010", "91310000MA1K000099", "RZ01010038", "钱七", "RZ01010039", phone);
+        }
+
+        /// <summary>集中采购的招标文件不填报建编号、标段号，以集中采购招标交易登记号命名（招标配置不要求 RZ01000001、RZ01000002）。</summary>
+        [Fact]
+        public void CentralizedTenderLeavesItsBuildNumberEmpty()
+        {
+            string package = SampleEdits.Zip("cailiao/rzb", "JC2501001.RZB", root =>
+            {
+                SampleEdits.SetItem(root, "RZ01000001", "");
+                SampleEdits.SetItem(root, "RZ01000002", "");
+                SampleEdits.SetItem(root, "RZ01000106", "JC2501001");
+                SampleEdits.SetItem(root, "RZ01000107", "否");
+                SampleEdits.SetItem(root, "RZ01010032", "是");
+                XElement list = new XElement("数据表子目", new XAttribute("章节序号", "1"), new XAttribute("数据表代码", "RZ01010033"), new XAttribute("数据表名称", "集中采购招标项目清单"));
+                foreach (string[] row in new[] { new[] { "2501CL0001", "某某项目电梯采购", "1" }, new[] { "2501CL0002", "某某二期电梯采购", "2" } })
+                {
+                    list.Add(new XElement("数据行子目",
+                        new XElement("数据列子目", new XAttribute("数据列代码", "RZ0101003301"), new XAttribute("数据列名称", "报建编号"), row[0]),
+                        new XElement("数据列子目", new XAttribute("数据列代码", "RZ0101003303"), new XAttribute("数据列名称", "标段名称"), row[1]),
+                        new XElement("数据列子目", new XAttribute("数据列代码", "RZ0101003307"), new XAttribute("数据列名称", "表格序号"), row[2])));
+                }
+                root.Element("正文").Elements("数据表子目").First().AddBeforeSelf(list);
+            }, "2501CL0001001", "JC2501001");
+            var check = Packages.Open(package);
+            Assert.Equal("000", check.FileVerify());
+        }
+
         [Fact]
         public void BidIsCheckedAgainstItsTender()
         {
@@ -89,6 +125,18 @@ namespace Selrivik.EbidFile.Tests
             var check = Packages.Open(bid);
             Assert.Equal("B002", check.FileUnPack(Packages.Zip("cailiao/rzb", Tender)));
             Assert.Contains("项目总价（元）（RT01070033）", check.LogMsg);
+        }
+
+        /// <summary>投标报价的大写须为小写金额的大写之一（RT01020011、RT01020026 在投标配置中）。</summary>
+        [Theory]
+        [InlineData(">壹万贰仟元整<", ">壹万叁仟元整<", "投标报价（含税，大写）（RT01020011）")]
+        [InlineData(">壹万元整<", ">玖仟元整<", "投标报价（不含税，大写）（RT01020026）")]
+        public void BidRejectsAnAmountInWordsThatDisagreesWithItsFigure(string find, string replace, string message)
+        {
+            var check = Packages.Open(Packages.Zip("cailiao/rtb", Bid, "TB.xml", find, replace));
+            Assert.Equal("B002", check.FileUnPack(Packages.Zip("cailiao/rzb", Tender)));
+            Assert.Contains(message, check.LogMsg);
+            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
         }
     }
 }

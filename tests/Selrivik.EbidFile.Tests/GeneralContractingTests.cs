@@ -60,11 +60,27 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("ZB.xml", ">设计,施工<", ">设计,设计<", "工程总承包范围（QZ01020044）")]
         // 评标办法的数据项按评标办法配置校验
         [InlineData("ZB.xml", ">综合评估法<", "><", "评标办法（QP010001）")]
+        // Q-Ver1.7-2023：开标日期为日期（招标配置 QZ01010130）
+        [InlineData("ZB.xml", ">2025-03-20 09:30:00<", "><", "开标日期（QZ01010130）")]
+        // 预留份额方式为“联合体形式预留”时，联合体中中小企业的份额必填（QZ01020152）
+        [InlineData("ZB.xml", "数据项名称=\"预留份额方式\"><", "数据项名称=\"预留份额方式\">联合体形式预留<", "联合体中中小企业合同份额占比（QZ01020152）")]
         public void TenderRuleRejects(string fileEnd, string find, string replace, string message)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("zongchengbao/qzb", Tender, fileEnd, find, replace));
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
+            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
+        }
+
+        /// <summary>招标代理机构有值时，其信用代码、地址、联系人、联系电话及（Q-Ver1.7-2023 起）电子邮箱必填。</summary>
+        [Theory]
+        [InlineData("daili@example.cn", "000", null)]
+        [InlineData("", "B002", "招标代理机构电子邮箱（QZ01010146）")]
+        public void TenderNamingAnAgencyNeedsItsDetails(string email, string code, string message)
+        {
+            Packages.VerifyTenderNamingAnAgency("zongchengbao/qzb", Tender, code, message,
+                "QZ01000007", "上海某某招标代理有限公司", "QZ01000105", "91310000MA1K000099", "QZ01020047", "上海市某某路1号",
+                "QZ01010029", "钱七", "QZ01010030", "021-60000000", "QZ01010146", email);
         }
 
         [Theory]
@@ -78,6 +94,11 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("zongchengbao/qtb", "TB.xml", "数据表代码=\"QT01060022\"", "数据表代码=\"QT01060099\"", "001", "B002", "数据表【拟任项目负责人基本情况表（QT01060022）】 需必填 且唯一")]
         // 2.0(2025) 清单：投标总价须等于各项合计
         [InlineData("zongchengbao/qtb", "TBQD.xml", "<投标-投标总价>283.4<", "<投标-投标总价>300<", "001", "B002", "【投标总价】验算不通过")]
+        // Q-Ver1.7-2023：整本与商务标的投标概算须等于其分项之和（投标配置、商务标配置 QT01150030）
+        [InlineData("zongchengbao/qtb", "TB.xml", "数据项名称=\"投标概算\"><", "数据项名称=\"投标概算\">283.4<", "001", "B002", "投标概算（QT01150030）")]
+        [InlineData("zongchengbao/qtb-sw", "qtb-sw/工程总承包电子投标正文/2501ZC0001001TB.xml", "数据项名称=\"投标概算\"><", "数据项名称=\"投标概算\">283.4<", "001", "B002", "投标概算（QT01150030）")]
+        // 委托代理人证件类型为身份证时，证件号码为18位（技术标配置 QT01030013）
+        [InlineData("zongchengbao/qtb-js", "TB.xml", "数据项名称=\"委托代理人证件号码\"><", "数据项名称=\"委托代理人证件号码\">12345</数据项子目><数据项子目 数据项代码=\"QT01030011\" 数据项名称=\"委托代理人姓名\">钱七</数据项子目><数据项子目 数据项代码=\"QT01030012\" 数据项名称=\"委托代理人证件类型\">身份证</数据项子目><数据项子目 数据项代码=\"QT01030043\" 数据项名称=\"委托人联系方式\">13800000000<", "001", "B002", "委托代理人证件号码（QT01030013）")]
         public void BidRuleRejects(string folder, string fileEnd, string find, string replace, string bdh, string code, string message)
         {
             string tender = Packages.Zip("zongchengbao/qzb", Tender);
@@ -86,6 +107,7 @@ namespace Selrivik.EbidFile.Tests
             CheckEbidFile check = Packages.Open(Packages.ZipDir(bid, Bjbh + bdh + ".QTB"));
             Assert.Equal(code, check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
+            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
         }
 
         /// <summary>带清单的投标文件（整本、商务标）须与投标工程量清单一致（CheckXmyzx）；商务标的投标人、法定代表人取自其技术标投标文件。</summary>
@@ -120,11 +142,14 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("zongchengbao/qzy", ".QZY", "ZY.xml", "数据项名称=\"联合体资质要求\"><", "数据项名称=\"联合体资质要求\">施工总承包一级<", "联合体资质要求（QY01010026）")]
         // Q-Ver1.1-2023 起：委托代理人的四项须同时填写
         [InlineData("zongchengbao/qys", ".QYS", "YS.xml", ">13800000000<", "><", "【代理人联系方式（QS01030029）】其中一个有值时，其他项必填。")]
+        // 不是园林绿化工程总承包时，申请人资质要求必填（资格预审配置 QY01010028）
+        [InlineData("zongchengbao/qzy", ".QZY", "ZY.xml", "<数据项子目 章节序号=\"1\" 数据项代码=\"QY01010028\"", "<数据项子目 章节序号=\"1\" 数据项代码=\"QY01010112\" 数据项名称=\"是否为园林绿化工程总承包\">否</数据项子目><数据项子目 章节序号=\"1\" 数据项代码=\"QY01010028\"", "申请人资质要求（QY01010028）")]
         public void PrequalificationRuleRejects(string folder, string ext, string fileEnd, string find, string replace, string message)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip(folder, Bjbh + "001" + ext, fileEnd, find, replace));
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
+            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
         }
     }
 }

@@ -97,5 +97,31 @@ namespace Selrivik.EbidFile.Tests
             check.Initialize(package, (int)type, NewDir());
             return check;
         }
+
+        /// <summary>
+        /// Verifies the tender of tests/data/&lt;folder&gt; with data items set (code, value, …: first the agency's name, then its
+        /// code) and asserts the result: on "000" the agency is among the signers, otherwise <paramref name="message"/> is logged;
+        /// either way no config lookup fails.
+        /// </summary>
+        public static void VerifyTenderNamingAnAgency(string folder, string fileName, string code, string message, params string[] items)
+        {
+            CheckEbidFile check = Open(SampleEdits.Zip(folder, fileName, root =>
+            {
+                for (int i = 0; i < items.Length; i += 2)
+                {
+                    SampleEdits.SetItem(root, items[i], items[i + 1]);
+                }
+            }));
+            Assert.Equal(code, check.FileVerify());
+            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
+            if (message != null)
+            {
+                Assert.Contains(message, check.LogMsg);
+            }
+            else
+            {
+                Assert.Contains("\"SignerName\":\"" + items[1] + "\",\"SignerCode\":\"" + items[3] + "\"", check.LstSigner);
+            }
+        }
     }
 }
