@@ -155,6 +155,46 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains("投标总价：300元", check.ErrMsg);
         }
 
+        /// <summary>第200章的一行（GUID …0101，202-1 清理与掘除 10 m2，金额 0），招标清单与投标清单都有。</summary>
+        private const string Chapter200 = "<数据表子目 数据表代码=\"QD020015\" 数据表名称=\"第200章 路基\"><数据行子目 行排序号=\"1\">"
+            + "<数据列子目 数据列代码=\"QD02001501\" 数据列名称=\"GUID\">6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0101</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02001502\" 数据列名称=\"子目号\">202-1</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02001503\" 数据列名称=\"子目名称\">清理与掘除</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02001504\" 数据列名称=\"单位\">m2</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02001505\" 数据列名称=\"数量\">10</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02001506\" 数据列名称=\"单价\">0</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02001507\" 数据列名称=\"合价\">0</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02001508\" 数据列名称=\"所对父行的GUID\"></数据列子目></数据行子目></数据表子目>";
+        /// <summary>材料暂估价表的一行，对应第100章的清单 …0001（投标清单）。</summary>
+        private const string Material = "<数据表子目 数据表代码=\"QD020025\" 数据表名称=\"材料暂估价表\"><数据行子目 行排序号=\"1\">"
+            + "<数据列子目 数据列代码=\"QD02002501\" 数据列名称=\"GUID\">6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0201</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002504\" 数据列名称=\"单位\">t</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002505\" 数据列名称=\"数量\">2</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002506\" 数据列名称=\"单价\">40</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002507\" 数据列名称=\"合价\">80</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002508\" 数据列名称=\"所对父行的GUID\"></数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002510\" 数据列名称=\"对应清单项的GUID\">6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0001</数据列子目></数据行子目></数据表子目>";
+        /// <summary>专业工程暂估价表的一行（投标清单）。</summary>
+        private const string Project = "<数据表子目 数据表代码=\"QD020027\" 数据表名称=\"专业工程暂估价表\"><数据行子目 行排序号=\"1\">"
+            + "<数据列子目 数据列代码=\"QD02002701\" 数据列名称=\"GUID\">6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0301</数据列子目></数据行子目></数据表子目>";
+        /// <summary>工程量清单单价分析表的一行，综合单价 = 人工 + 材料（投标清单）。</summary>
+        private const string Analysis = "<数据表子目 数据表代码=\"QD020028\" 数据表名称=\"工程量清单单价分析表\"><数据行子目 行排序号=\"1\">"
+            + "<数据列子目 数据列代码=\"QD02002801\" 数据列名称=\"GUID\">6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0401</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002805\" 数据列名称=\"人工\">60</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002806\" 数据列名称=\"材料\">40</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002813\" 数据列名称=\"综合单价\">100</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002814\" 数据列名称=\"对应清单项的GUID\">6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0001</数据列子目></数据行子目></数据表子目>";
+        /// <summary>材料暂估价汇总表的一行，合价 = 2 × 45（投标清单）。</summary>
+        private const string MaterialSummary = "<数据表子目 数据表代码=\"QD020029\" 数据表名称=\"材料暂估价汇总表\"><数据行子目 行排序号=\"1\">"
+            + "<数据列子目 数据列代码=\"QD02002901\" 数据列名称=\"暂估数量\">2</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002902\" 数据列名称=\"调整后数量\">45</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02002903\" 数据列名称=\"合价\">90</数据列子目></数据行子目></数据表子目>";
+        /// <summary>专业工程暂估价汇总表的一行，合价 = 2 × 45（投标清单）。</summary>
+        private const string ProjectSummary = "<数据表子目 数据表代码=\"QD020030\" 数据表名称=\"专业工程暂估价汇总表\"><数据行子目 行排序号=\"1\">"
+            + "<数据列子目 数据列代码=\"QD02003002\" 数据列名称=\"暂估数量\">2</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02003004\" 数据列名称=\"调整后数量\">45</数据列子目>"
+            + "<数据列子目 数据列代码=\"QD02003005\" 数据列名称=\"合价\">90</数据列子目></数据行子目></数据表子目>";
+
         /// <summary>Data-template bills (公路养护 layout): the summary totals, a required tender item, an item changed from the tender's bill.</summary>
         [Theory]
         [InlineData("Ver_1_2_2020", "Ver1.2-2020", "C-Ver2.9-2020", "C-02-Ver1-2020")]
@@ -174,6 +214,35 @@ namespace Selrivik.EbidFile.Tests
             Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, dataVersion, fileVersion, Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("子目名称：保险，单位：总额", check.ErrMsg);
             Assert.Contains("子目名称：保险费，单位：总额，数量：1，所对父行的GUID：】内容不一致", check.ErrMsg);
+        }
+
+        /// <summary>
+        /// Data-template bills (公路养护 layout), in the 公路养护 and the general-contracting bill config: a bill with a row in
+        /// one more table passes; the same row with one mistake gets the config's refusal or the checker's own message.
+        /// </summary>
+        [Theory]
+        [InlineData(Chapter200, true, "数量\">10<", "数量\">十<", "数据列【数量（QD02001505）】检验失败")]
+        [InlineData(Chapter200, true, ">清理与掘除<", ">清理<", "投标工程量清单数据表【第200章 路基（QD020015）】下的清单【GUID：6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0101，子目号：202-1，子目名称：清理，")]
+        [InlineData(Material, false, "合价\">80<", "合价\">90<", "数据列【合价（QD02002507）】检验失败，数据格式：需必填 数据类型（decimal） 数据长度（18） GUID：6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0201")]
+        [InlineData(Project, false, "7e0301<", "7e0001<", "数据表【专业工程暂估价表（QD020027）】下的数据列【GUID（QD02002701）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0001”不唯一")]
+        [InlineData(Analysis, false, "综合单价\">100<", "综合单价\">90<", "数据列【综合单价（QD02002813）】检验失败")]
+        [InlineData(MaterialSummary, false, "合价\">90<", "合价\">91<", "数据列【合价（QD02002903）】检验失败")]
+        [InlineData(ProjectSummary, false, "合价\">90<", "合价\">91<", "数据列【合价（QD02003005）】检验失败")]
+        public void DataTemplateBillTableRows(string table, bool inTenderBill, string find, string replace, string message)
+        {
+            foreach (string[] bill in new[] { new[] { "Ver_1_2_2020", "Ver1.2-2020", "C-Ver2.9-2020", "C-02-Ver1-2020" }, new[] { "Ver_1_0_2023", "Ver1.0-2023", "Q-Ver1.7-2023", "Q-01-Ver1.1-2023" } })
+            {
+                string dir = Packages.Copy("qd/" + bill[0], "TBQD.xml", "</正文>", table + "</正文>");
+                if (inTenderBill)
+                    Packages.Replace(dir, "ZBQD.xml", "</正文>", table + "</正文>");
+                CheckEbidFile check = new CheckEbidFile();
+                Assert.True(check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), bill[1], true, bill[2], bill[3]) == "000", check.LogMsg);
+                Assert.True(check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), bill[1], false, bill[2], bill[3], Path.Combine(dir, "ZBQD.xml")) == "000", check.LogMsg);
+
+                Packages.Replace(dir, "TBQD.xml", find, replace);
+                Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), bill[1], false, bill[2], bill[3], Path.Combine(dir, "ZBQD.xml")));
+                Assert.Contains(message, check.ErrMsg);
+            }
         }
     }
 }
