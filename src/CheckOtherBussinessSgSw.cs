@@ -170,7 +170,7 @@ namespace Selrivik.EbidFile
             string zbBjbh = "", zbBdh = "", bzwjVersion = "", yywjVersion = "";
             string sqdlr = ""; //授权代理人姓名
             bool zbSftbbh = false; //选入施工招标-投标保证金形式是否为投标保函
-            //自 C_Ver1_41_2019 起，是否为投标保函由商务标校验（技术标不再校验）
+            //自 C_Ver1_41_2019 起，是否为投标保函及投标保函附件由商务标校验（技术标不再校验）
             bool is_cver1_41_2019 = !string.IsNullOrEmpty(packInfo.verInfo.dataVersion) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver1_41_2019") >= 0;
 
             #region 招标文件
@@ -246,17 +246,24 @@ namespace Selrivik.EbidFile
                         //是否为投标保函（CT01010050）、是否为投标保函2（CT01030059）须与招标文件【投标保证金的形式（CZ01020086）】一致
                         foreach (var bh in new[] { new { code = "CT01010050", name = "是否为投标保函" }, new { code = "CT01030059", name = "是否为投标保函2" } })
                         {
-                            node = sjxList.FirstOrDefault(c => c.Attribute("数据项代码").Value == bh.code);
-                            if (zbSftbbh && node.Value != "是")
+                            node = sjxList.FirstOrDefault(c => c.Attribute("数据项代码").Value == bh.code); //缺项按不为“是”计
+                            if (zbSftbbh && node?.Value != "是")
                             {
                                 sb.AppendLine("当招标文件【投标保证金的形式（CZ01020086）】的值为“投标保函”时，数据项【" + bh.name + "（" + bh.code + "）】的值为“是”。");
                                 err = false;
                             }
-                            else if (!zbSftbbh && node.Value == "是")
+                            else if (!zbSftbbh && node?.Value == "是")
                             {
                                 sb.AppendLine("当招标文件【投标保证金的形式（CZ01020086）】的值不为“投标保函”时，数据项【" + bh.name + "（" + bh.code + "）】的值为“否”。");
                                 err = false;
                             }
+                        }
+                        //投标保函时，数据表【附件（CT01040042，C_Ver1_29_2019 起的表代码）】须有一行的文件名称（CT0104004202）为“投标保函”
+                        if (zbSftbbh && !file.Element("正文").Elements("数据表子目").Where(c => c.Attribute("数据表代码").Value == "CT01040042").Elements("数据行子目")
+                            .Any(row => row.Elements("数据列子目").Any(p => p.Attribute("数据列代码").Value == "CT0104004202" && p.Value == "投标保函")))
+                        {
+                            sb.AppendLine("当招标文件【投标保证金形式（CZ01020086）】的值为“投标保函”时，数据表【附件（CT01040042）】件中必须包含附件名称为“投标保函”的 PDF 文件。");
+                            err = false;
                         }
                     }
 

@@ -445,7 +445,8 @@ namespace Selrivik.EbidFile.Helper
 
         /// <summary>
         /// 检查必备文件夹及其下的必备文件是否存在，并返回必备文件夹下与规定文件相符的文件。
-        /// 不含工程量清单时（packInfo.IsHaveGclqd 为 false）不检查工程量清单文件夹。
+        /// 不含工程量清单时（packInfo.IsHaveGclqd 为 false）不检查工程量清单文件夹；
+        /// 封包时整体移入的其他附件资料文件夹（IsFjzlMoved）也须存在。
         /// 成功返回 "000"，有缺失返回 "B004"。
         /// </summary>
         public static string CheckFileHave(string dir, PackageInfo packInfo, ref string errMsg, out List<FileInfo> files)
@@ -455,7 +456,7 @@ namespace Selrivik.EbidFile.Helper
             StringBuilder sb = new StringBuilder();
             foreach (VerifyDirectory item in GetVerifyInfo(packInfo).DirectoryList)
             {
-                if (!item.Required || (item.Name == "工程量清单" && !packInfo.IsHaveGclqd))
+                if (!item.Required && !(item.Name == "其他附件资料文件" && IsFjzlMoved(packInfo)) || (item.Name == "工程量清单" && !packInfo.IsHaveGclqd))
                     continue;
                 string folder = dir + "\\" + item.Name;
                 if (!Directory.Exists(folder))
@@ -477,6 +478,17 @@ namespace Selrivik.EbidFile.Helper
                 return "B004";
             }
             return "000";
+        }
+
+        /// <summary>
+        /// 封包（FilePack）是否整体移入其他附件资料文件夹：商务标，及房建市政 C_Ver1_39_2019、园林绿化 C_Ver3_19_2021、
+        /// 水利 C_Ver4_19_2021、工程总承包投标 Q_Ver1_7_2023 起的文件包
+        /// </summary>
+        private static bool IsFjzlMoved(PackageInfo packInfo)
+        {
+            string from = packInfo.PackageType == WjType.QTB ? "Q_Ver1_7_2023" : packInfo.zyType == EnumClass.ZyType.房建市政 ? "C_Ver1_39_2019"
+                : packInfo.zyType == EnumClass.ZyType.园林绿化 ? "C_Ver3_19_2021" : packInfo.zyType == EnumClass.ZyType.水利 ? "C_Ver4_19_2021" : null;
+            return packInfo.TbwjlType == EnumClass.TbwjType.商务标 || from != null && FileVersionDb(packInfo.verInfo?.dataVersion, from) >= 0;
         }
 
         /// <summary>

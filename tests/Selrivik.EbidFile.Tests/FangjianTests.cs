@@ -151,12 +151,53 @@ namespace Selrivik.EbidFile.Tests
             string tender;
             Tender(out tender);
             string dir = Packages.Copy("fangjian/ctb-sw");
-            Directory.Delete(Path.Combine(dir, "其他附件资料文件"), true);
+            Directory.Delete(Path.Combine(dir, "其他附件资料文件", "施工电子技术标资料"), true);
             string bid = Packages.ZipDir(dir, Id + ".CTB");
             CheckEbidFile check = Packages.Open(bid);
 
             Assert.Equal("B009", check.FileUnPack(tender));
             Assert.Contains("施工电子技术标资料", check.LogMsg);
+        }
+
+        /// <summary>
+        /// The tender's 投标保证金的形式 (CZ01020086) is 投标保函 and both flags of the commercial bid say 是: from 1.41 its
+        /// 附件 table (CT01040042) must list the 投标保函.
+        /// </summary>
+        [Theory]
+        [InlineData("投标保函", "000")]
+        [InlineData("投标保函及其基本账户证明", "B002")]
+        public void CommercialBidListsItsGuarantee(string attachment, string code)
+        {
+            string tender = Packages.Zip("fangjian/czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.XML", "数据项名称=\"标段号\">001</数据项子目>",
+                "数据项名称=\"标段号\">001</数据项子目><数据项子目 章节序号=\"2\" 数据项代码=\"CZ01020086\" 数据项名称=\"投标保证金的形式\">投标保函</数据项子目>");
+            const string file = "ctb-sw/施工电子投标正文/" + Id + "TB.XML";
+            string dir = Packages.Copy("fangjian/ctb-sw", file, ">否<", ">是<");
+            Packages.Replace(dir, file, "数据表名称=\"附件\"/>", "数据表名称=\"附件\"><数据行子目 行排序号=\"1\">"
+                + "<数据列子目 列排序号=\"1\" 数据列代码=\"CT0104004201\" 数据列名称=\"序号\">1</数据列子目>"
+                + "<数据列子目 列排序号=\"2\" 数据列代码=\"CT0104004202\" 数据列名称=\"文件名称\">" + attachment + "</数据列子目>"
+                + "<数据列子目 列排序号=\"3\" 数据列代码=\"CT0104004203\" 数据列名称=\"文件格式\">PDF</数据列子目></数据行子目></数据表子目>");
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(dir, Id + ".CTB"));
+
+            Assert.Equal(code, check.FileUnPack(tender));
+            Assert.Equal(code != "000", check.LogMsg.Contains("数据表【附件（CT01040042）】件中必须包含附件名称为“投标保函”的 PDF 文件"));
+        }
+
+        /// <summary>From 1.39 FilePack moves 其他附件资料文件 whole: an application without it is refused at unpack, one with it packs.</summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ApplicationPacksOnlyWithItsAttachmentFolder(bool withFolder)
+        {
+            string dir = Packages.Copy("fangjian/cys");
+            if (!withFolder)
+                Directory.Delete(Path.Combine(dir, "其他附件资料文件"), true);
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(dir, Id + ".CYS"));
+
+            Assert.Equal(withFolder ? "000" : "B004", check.FileUnPack());
+            if (withFolder)
+                Assert.Equal("000", check.FilePack(check.LstDoc));
+            else
+                Assert.Contains("文件夹【其他附件资料文件】未找到", check.LogMsg);
         }
     }
 }
