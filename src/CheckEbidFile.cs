@@ -1468,7 +1468,9 @@ namespace Selrivik.EbidFile
             else
             {
                 Assembly _assemblyTemp = Assembly.GetExecutingAssembly();
-                string datastr = "_qd.xml";
+                // The 1.1-2024 general-contracting bill has the 通用 layout and its own config, as in
+                // XmlValidtion.BussinessValidationForGclqd.
+                string datastr = packInfo.Xmlb == EnumClass.XmType.GeneralContracting && packInfo.verInfo.qdVersion == "Ver_1_1_2024" ? "_ty_qd.xml" : "_qd.xml";
                 string resouceName = "Selrivik.EbidFile.Config." + packInfo.Xmlb + "." + packInfo.verInfo.dataVersion + "." + packInfo.verInfo.fileVersion.Replace(".", "_").Replace("-", "_") + datastr;
                 Stream valueConfigStream = _assemblyTemp.GetManifestResourceStream(resouceName);
                 if (valueConfigStream == null)

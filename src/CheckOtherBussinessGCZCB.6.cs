@@ -97,7 +97,7 @@ namespace Selrivik.EbidFile
                                     //判断文件是否要按标准命名
                                     if (file.IsBjbhBdhName && allFile.Count(c => c.Name.ToUpper() == (bjbh + bdh + file.Name + file.Extension).ToUpper()) == 0)
                                     {
-                                        errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件【" + file.Bz + file.Extension + "】名称错误，标准的名称格式应为：“招标项目编号”" + (string.IsNullOrEmpty(file.Name) ? "" : ("+“" + file.Name + "”")) + "”，扩展名为" + file.Extension + "");
+                                        errMsg.AppendLine("文件夹【" + dir.Name + "】下的文件【" + file.Bz + file.Extension + "】名称错误，标准的名称格式应为：“招标项目编号”" + (string.IsNullOrEmpty(file.Name) ? "" : ("+“" + file.Name + "”")) + "，扩展名为" + file.Extension + "");
                                         err = false;
                                     }
                                 }

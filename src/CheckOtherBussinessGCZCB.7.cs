@@ -148,8 +148,20 @@ namespace Selrivik.EbidFile
                     err = false;
                 }
 
-                // 与投标工程量清单XML数据文件的一致性：只在投标文件带清单时（整本、商务标）
-                if (qdwjStream != null)
+                // 与投标工程量清单XML数据文件的一致性：只在投标文件带清单时（整本、商务标）。
+                // 数据模板格式的清单（Ver1.2-2020 为公路养护格式、Ver1.1-2024 为通用格式）不带报建编号、标段号与投标人，按代码读其投标报价或总价
+                if (qdwjStream != null && (packInfo.verInfo.qdVersion == "Ver_1_2_2020" || packInfo.verInfo.qdVersion == "Ver_1_1_2024"))
+                {
+                    qdwjStream.Seek(0, SeekOrigin.Begin);
+                    code = packInfo.verInfo.qdVersion == "Ver_1_1_2024" ? "QD050018" : "QD020013";
+                    el = XElement.Load(qdwjStream).Element("正文").Elements("数据项子目").First(c => c.Attribute("数据项代码").Value == code);
+                    if (xmInfo.BidTotal != decimal.Parse(el.Value))
+                    {
+                        msgSB.AppendLine(string.Format("数据项【投标总价QT01020009（{0}）】 与【投标工程量清单XML数据文件】中的数据项【{1}{2}（{3}）】不一致", xmInfo.BidTotal, el.Attribute("数据项名称").Value, code, el.Value));
+                        err = false;
+                    }
+                }
+                else if (qdwjStream != null)
                 {
                     XmxxInfo qdInfo = new XmxxInfo();
                     CheckOtherBussinessSg.GetXmxxFromQdwj(qdwjStream, qdInfo, packInfo.verInfo.qdVersion);

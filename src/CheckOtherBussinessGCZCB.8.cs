@@ -24,8 +24,8 @@ namespace Selrivik.EbidFile
             // A general-contracting bill in the data-template form has the 通用 layout (QD05…) when
             // its version is Ver1.1-2024 and the 公路养护 layout (QD02…) otherwise, and it is checked
             // by the rules of that checker. Those checkers take CZB as the tender bill, so a QZB is
-            // handed to them as CZB and any other package as CTB; only the tender bill is not
-            // compared with zbqdPath.
+            // handed to them as CZB and any other package as CTB; a bid bill is compared with the
+            // tender bill at zbqdPath only when one is given (CheckQdwj: a .QZB carries no bill).
             PackageInfo qdPackInfo = new PackageInfo
             {
                 PackageID = packInfo.PackageID,

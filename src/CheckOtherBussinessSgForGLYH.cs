@@ -1556,9 +1556,10 @@ namespace Selrivik.EbidFile
             }
 
             //检查计价
-            if (!istcp)
+            if (!istcp && !string.IsNullOrEmpty(zbqdPath))
             {
-                // Only bid packages are compared against the tender bill at zbqdPath. Both bill
+                // Only bid packages are compared against the tender bill at zbqdPath, when one is
+                // given (a general-contracting bid's tender carries no bill). Both bill
                 // rows and provisional-sum rows are passed, but the comparison itself uses only
                 // bill rows.
                 List<Selrivik.EbidFile.QdCheck.GclqdInfo> zbQdList = allQD.Where(c => c.Sfgclqd || c.Sfzgj).ToList();

@@ -124,8 +124,8 @@ namespace Selrivik.EbidFile
 
                 string checkErrMeg;
                 // Only non-CZB bids are compared with the tender file, which is opened from
-                // zbqdPath; that path must therefore point to a readable file.
-                if (!isCzb)
+                // zbqdPath when one is given (a general-contracting bid's tender carries no bill).
+                if (!isCzb && !string.IsNullOrEmpty(zbqdPath))
                 {
                     checkErrMeg = CheckTbqdInZbqd(dataList, zbqdPath, validateConfig, packInfo);
                     if (!string.IsNullOrEmpty(checkErrMeg))

@@ -5,7 +5,7 @@ namespace Selrivik.EbidFile.Tests
 {
     /// <summary>
     /// 工程量清单：CheckQdwj（招标清单、投标清单对招标清单）与 CheckZgxjQdwj（最高投标限价清单对招标清单），
-    /// 上海格式各清单版本及数据模板格式清单（公路养护、工程总承包）。样例在 tests/data/qd/〈清单版本〉。
+    /// 上海格式各清单版本及数据模板格式清单（公路养护、工程总承包）。样例在 tests/data/qd/〈清单版本〉（GC_〈清单版本〉：工程总承包的 Ver1.2-2020、Ver1.1-2024、1.1(2024) 清单）。
     /// </summary>
     public class BillTests
     {
@@ -30,6 +30,8 @@ namespace Selrivik.EbidFile.Tests
         [Theory]
         [InlineData("Ver_1_2_2020", "Ver1.2-2020", "C-Ver2.9-2020", "C-02-Ver1-2020")]
         [InlineData("Ver_1_0_2023", "Ver1.0-2023", "Q-Ver1.7-2023", "Q-01-Ver1.1-2023")]
+        [InlineData("GC_Ver_1_2_2020", "Ver1.2-2020", "Q-Ver1.7-2023", "Q-01-Ver1.1-2023")]
+        [InlineData("GC_Ver_1_1_2024", "Ver1.1-2024", "Q-Ver1.7-2023", "Q-01-Ver1.1-2023")]
         public void DataTemplateTenderBillAndBidBillPass(string folder, string qdVersion, string dataVersion, string fileVersion)
         {
             string dir = Packages.Copy("qd/" + folder);

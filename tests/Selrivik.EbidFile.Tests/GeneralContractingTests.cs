@@ -76,6 +76,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("zongchengbao/qtb-js", "TB.xml", ">壹佰元整<", ">贰佰元整<", "001", "B002", "投标总价（大写）（QT01020008）")]
         // 拟任项目负责人基本情况表必填
         [InlineData("zongchengbao/qtb", "TB.xml", "数据表代码=\"QT01060022\"", "数据表代码=\"QT01060099\"", "001", "B002", "数据表【拟任项目负责人基本情况表（QT01060022）】 需必填 且唯一")]
+        // 文件须按投标文件的报建编号与标段号命名
+        [InlineData("zongchengbao/qtb", "TB.xml", "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\">001<", "002", "B002", "文件【投标工程量清单.XML】名称错误，标准的名称格式应为：“招标项目编号”+“TBQD”，扩展名为.XML")]
         // 2.0(2025) 清单：投标总价须等于各项合计
         [InlineData("zongchengbao/qtb", "TBQD.xml", "<投标-投标总价>283.4<", "<投标-投标总价>300<", "001", "B002", "【投标总价】验算不通过")]
         public void BidRuleRejects(string folder, string fileEnd, string find, string replace, string bdh, string code, string message)
@@ -100,6 +102,32 @@ namespace Selrivik.EbidFile.Tests
         {
             string tender = Packages.Zip("zongchengbao/qzb", Tender);
             CheckEbidFile check = Packages.Open(Packages.Zip(folder, "2501ZC0001001.QTB", fileEnd, find, replace));
+            Assert.Equal("B002", check.FileUnPack(tender));
+            Assert.Contains(message, check.LogMsg);
+        }
+
+        /// <summary>
+        /// 带其他版本清单的投标文件（Ver1.2-2020 为公路养护格式、Ver1.1-2024 为通用格式的数据模板清单，1.1(2024) 为上海格式；
+        /// 样例清单在 tests/data/qd/GC_〈清单版本〉）解包后封包；清单中的一处错误：合计不平（清单规则），
+        /// 数据模板清单的合计与投标总价不一致、上海格式清单的投标人与投标文件不一致（CheckXmyzx）。
+        /// </summary>
+        [Theory]
+        [InlineData("GC_Ver_1_2_2020", "Ver1.2-2020", "（不含计日工总额）-金额（元）\">283.4<", "（不含计日工总额）-金额（元）\">283.5<", "数据项【投标报价-金额（元）（QD020013）】检验失败")]
+        [InlineData("GC_Ver_1_2_2020", "Ver1.2-2020", ">283.4<", ">283.5<", "数据项【投标总价QT01020009（283.4）】 与【投标工程量清单XML数据文件】中的数据项【投标报价-金额（元）QD020013（283.5）】不一致")]
+        [InlineData("GC_Ver_1_1_2024", "Ver1.1-2024", "其他项目费合计\">283.4<", "其他项目费合计\">283.5<", "数据项【总价（QD050018）】检验失败")]
+        [InlineData("GC_Ver_1_1_2024", "Ver1.1-2024", ">283.4<", ">283.5<", "数据项【投标总价QT01020009（283.4）】 与【投标工程量清单XML数据文件】中的数据项【总价QD050018（283.5）】不一致")]
+        [InlineData("GC_Ver_1_1_2024_SL", "1.1(2024)", "<投标人>上海某某工程总承包有限公司<", "<投标人>上海某某建设有限公司<", "不包含【投标工程量清单XML数据文件】中的【投标人（上海某某建设有限公司）】")]
+        public void BidWithABillOfEachVersion(string folder, string qdVersion, string find, string replace, string message)
+        {
+            string tender = Packages.Zip("zongchengbao/qzb", Tender);
+            string bid = Packages.Copy("zongchengbao/qtb", "TB.xml", "工程量清单文件版本号=\"2.0(2025)\"", "工程量清单文件版本号=\"" + qdVersion + "\"");
+            File.Copy(Path.Combine(Packages.DataDir, "qd", folder, "TBQD.xml"), Path.Combine(bid, "工程量清单", "2501ZC0001001TBQD.xml"), true);
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(bid, "2501ZC0001001.QTB"));
+            Assert.Equal("000", check.FileUnPack(tender));
+            Assert.Equal("000", check.FilePack(check.LstDoc));
+
+            Packages.Replace(bid, "TBQD.xml", find, replace);
+            check = Packages.Open(Packages.ZipDir(bid, "2501ZC0001001.QTB"));
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
         }
