@@ -11,6 +11,37 @@ namespace Selrivik.EbidFile.Tests
         private const string Bjbh = "2501TY0001";
         private const string Tender = "2501TY0001001.CZB";
 
+        /// <summary>投标文件的投标保证金金额、有效期与是否为投标保函（否），及填上金额、有效期、改为“是”。</summary>
+        private const string NoGuarantee = "数据项名称=\"投标保证金-金额\"></数据项子目>\n"
+            + "    <数据项子目 章节序号=\"1\" 数据项代码=\"CT05010040\" 数据项名称=\"投标保证金-有效期\"></数据项子目>\n"
+            + "    <数据项子目 章节序号=\"1\" 数据项代码=\"CT05010041\" 数据项名称=\"是否为投标保函\">否<";
+        private const string Guarantee = "数据项名称=\"投标保证金-金额\">2</数据项子目>\n"
+            + "    <数据项子目 章节序号=\"1\" 数据项代码=\"CT05010040\" 数据项名称=\"投标保证金-有效期\">90</数据项子目>\n"
+            + "    <数据项子目 章节序号=\"1\" 数据项代码=\"CT05010041\" 数据项名称=\"是否为投标保函\">是<";
+
+        /// <summary>招标清单最后一张表之后加一张分部分项工程量清单与计价表，其一行的合价（7）不等于工程量（2）乘综合单价（3）。</summary>
+        private const string BillEnd = "</数据表子目>\n  </正文>";
+        private const string BillWithWrongItem = "</数据表子目>\n"
+            + "    <数据表子目 数据表代码=\"QD050019\" 数据表名称=\"分部分项工程量清单与计价表\">\n"
+            + "      <数据行子目 行排序号=\"1\">\n"
+            + "        <数据列子目 数据列代码=\"QD05001901\" 数据列名称=\"GUID\">3f2b8c1e-0d6a-4c51-9b7e-2a1d4e5f6a02</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD05001907\" 数据列名称=\"计量单位\">m3</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD05001908\" 数据列名称=\"工程量\">2</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD05001909\" 数据列名称=\"综合单价\">3</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD05001910\" 数据列名称=\"合价\">7</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD05001911\" 数据列名称=\"其中：人工费\"></数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD05001912\" 数据列名称=\"其中：暂估价\">0</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD05001914\" 数据列名称=\"父级GUID\"></数据列子目>\n"
+            + "      </数据行子目>\n"
+            + "    </数据表子目>\n  </正文>";
+
+        /// <summary>投标文件附件表，及其一行序号“x”、文件格式“exe”。</summary>
+        private const string NoAttachment = "数据表代码=\"CT05040037\" 数据表名称=\"投标文件附件\"/>";
+        private const string ExeAttachment = "数据表代码=\"CT05040037\" 数据表名称=\"投标文件附件\"><数据行子目 行排序号=\"1\">"
+            + "<数据列子目 数据列代码=\"CT0504003701\" 数据列名称=\"序号\">x</数据列子目>"
+            + "<数据列子目 数据列代码=\"CT0504003702\" 数据列名称=\"文件名称\">说明</数据列子目>"
+            + "<数据列子目 数据列代码=\"CT0504003703\" 数据列名称=\"文件格式\">exe</数据列子目></数据行子目></数据表子目>";
+
         [Fact]
         public void TenderVerifies()
         {
@@ -56,11 +87,27 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("ZB.xml", ">票决制<", ">打分制<", "技术标详细评审表（票决制）（CP180010）")]
         // 工程量清单的数据项按清单配置校验
         [InlineData("ZBQD.xml", "数据项名称=\"总价\">100<", "数据项名称=\"总价\">一百<", "总价（QD050018）")]
+        // 没有联合体备案时，中标单位持股比例不填
+        [InlineData("ZB.xml", "数据项名称=\"中标单位持股比例\"><", "数据项名称=\"中标单位持股比例\">11<", "数据项【中标单位持股比例（CZ05020086）】检验失败")]
+        // 经评审的合理低价法/最低价中标法不填投标报价预估
+        [InlineData("ZB.xml", "数据项名称=\"投标报价预估\"><", "数据项名称=\"投标报价预估\">1<", "数据项【投标报价预估（CP180017）】检验失败")]
+        // 清单表的合价须等于工程量乘综合单价
+        [InlineData("ZBQD.xml", BillEnd, BillWithWrongItem, "数据列【合价（QD05001910）】检验失败")]
         public void TenderRuleRejects(string fileEnd, string find, string replace, string message)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("tongyong/czb", Tender, fileEnd, find, replace));
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
+        }
+
+        /// <summary>资格审查方法为合格制时，资格预审合格申请人数量不填。</summary>
+        [Fact]
+        public void PrequalificationRuleRejects()
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("tongyong/czy", "2501TY0001001.CZY", "ZY.xml",
+                "数据项名称=\"资格预审合格申请人数量\"><", "数据项名称=\"资格预审合格申请人数量\">9<"));
+            Assert.Equal("B002", check.FileVerify());
+            Assert.Contains("数据项【资格预审合格申请人数量（CY05030083）】检验失败", check.LogMsg);
         }
 
         [Theory]
@@ -69,7 +116,11 @@ namespace Selrivik.EbidFile.Tests
         // 投标报价大写须与小写一致
         [InlineData(">壹佰元整<", ">贰佰元整<", "001", "投标报价（大写）（CT05030036）")]
         // C-Ver5.13-2021 起：招标文件不要求投标保函时，是否为投标保函不能为“是”
-        [InlineData("数据项名称=\"是否为投标保函\">否<", "数据项名称=\"是否为投标保函\">是<", "001", "是否为投标保函（CT05010041）")]
+        [InlineData(NoGuarantee, Guarantee, "001", "是否为投标保函（CT05010041）")]
+        // C-Ver5.13-2021 起：不是投标保函时，投标保证金金额不填
+        [InlineData("数据项名称=\"投标保证金-金额\"><", "数据项名称=\"投标保证金-金额\">2<", "001", "数据项【投标保证金-金额（CT05010039）】检验失败")]
+        // 投标文件附件的序号为整数，文件格式为规定的格式
+        [InlineData(NoAttachment, ExeAttachment, "001", "数据列【文件格式（CT0504003703）】检验失败")]
         // 项目管理机构须有安全负责人
         [InlineData(">安全负责人<", ">资料员<", "001", "职务（CT0502002301）")]
         public void BidRuleRejects(string find, string replace, string bdh, string message)
