@@ -40,6 +40,25 @@ namespace Selrivik.EbidFile.Tests
             + "        <数据列子目 数据列代码=\"QD07001408\" 数据列名称=\"所对父行的GUID\"></数据列子目>\n"
             + "      </数据行子目>\n    </数据表子目>";
 
+        /// <summary>公路招标文件的附件表，及其一行文件格式“exe”。</summary>
+        private const string GlNoAttachment = "数据表代码=\"CZ07110114\" 数据表名称=\"附件\"/>";
+        private const string GlExeAttachment = "数据表代码=\"CZ07110114\" 数据表名称=\"附件\"><数据行子目 行排序号=\"1\">"
+            + "<数据列子目 数据列代码=\"CZ0711011401\" 数据列名称=\"序号\">1</数据列子目>"
+            + "<数据列子目 数据列代码=\"CZ0711011402\" 数据列名称=\"文件名称\">说明</数据列子目>"
+            + "<数据列子目 数据列代码=\"CZ0711011403\" 数据列名称=\"文件格式\">exe</数据列子目></数据行子目></数据表子目>";
+
+        /// <summary>公路清单第100章表之后加一张第200章表（招标清单没有）。</summary>
+        private const string GlRoadTable = "</数据行子目>\n    </数据表子目>\n"
+            + "    <数据表子目 数据表代码=\"QD070015\" 数据表名称=\"第200章 路基\">\n"
+            + "      <数据行子目 行排序号=\"1\">\n"
+            + "        <数据列子目 数据列代码=\"QD07001501\" 数据列名称=\"GUID\">6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0003</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001504\" 数据列名称=\"单位\">m3</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001505\" 数据列名称=\"数量\">10</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001506\" 数据列名称=\"单价\">5</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001507\" 数据列名称=\"合价\">50</数据列子目>\n"
+            + "        <数据列子目 数据列代码=\"QD07001508\" 数据列名称=\"所对父行的GUID\"></数据列子目>\n"
+            + "      </数据行子目>\n    </数据表子目>";
+
         private static CheckEbidFile Verify(string package, out string code)
         {
             CheckEbidFile check = Packages.Open(package);
@@ -161,11 +180,13 @@ namespace Selrivik.EbidFile.Tests
             AssertPacks(check);
         }
 
-        /// <summary>招标文件：评标办法编号须与评标办法一致、V74 投标保证金上限、配置的必填项。</summary>
+        /// <summary>招标文件：评标办法编号须与评标办法一致、V74 投标保证金上限、配置的必填项、中小企业份额不预留时不填比例、附件的文件格式。</summary>
         [Theory]
         [InlineData(GlZb, ">CP22<", ">CP23<", "数据项【评标办法编号（CZ07030120）】的值（CP23）应与{CZ07030053}中定义的评标办法保持一致（CP22）。")]
         [InlineData(GlZb, "数据项名称=\"投标保证金\">2<", "数据项名称=\"投标保证金\">2.5<", "数据项【投标保证金（CZ07010040）】检验失败")]
         [InlineData(GlZb, "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\"><", "数据项【标段号（CZ07010013）】检验失败，数据格式：需必填")]
+        [InlineData(GlZb, "数据项名称=\"中小企业预留份额比例\"><", "数据项名称=\"中小企业预留份额比例\">30<", "数据项【中小企业预留份额比例（CZ07010118）】检验失败")]
+        [InlineData(GlZb, GlNoAttachment, GlExeAttachment, "数据列【文件格式（CZ0711011403）】检验失败")]
         public void GlTenderRuleRejects(string file, string oldText, string newText, string expected)
         {
             string code;
@@ -175,11 +196,13 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains(expected, check.LogMsg);
         }
 
-        /// <summary>投标文件对照招标文件：联合体、保函与招标文件的要求，投标清单与招标清单。</summary>
+        /// <summary>投标文件对照招标文件：联合体、保函与招标文件的要求，投标报价的大写，投标清单与招标清单。</summary>
         [Theory]
         [InlineData(null, null, null, GlZb, "数据项名称=\"是否接受联合体投标\">是<", "数据项名称=\"是否接受联合体投标\">否<", "数据项【是否联合体（CT07010010）】不填。")]
         [InlineData(null, null, null, GlZb, "数据项名称=\"是否设置投标保证金\">是<", "数据项名称=\"是否设置投标保证金\">否<", "数据项【是否为投标保函（CT07010027）】的值为“否”。")]
+        [InlineData(GlTb, ">伍仟壹佰元整<", ">伍仟元整<", null, null, null, "数据项【投标报价（大写）（CT07040023）】检验失败")]
         [InlineData(GlTbqd, ">保险费<", ">工程保险费<", null, null, null, "子目名称：工程保险费")]
+        [InlineData(GlTbqd, LastRow, GlRoadTable, null, null, null, "投标工程量清单表数据表【第200章 路基（QD070015）】下存在数据，但对应招标工程量清单表数据表下无数据")]
         [InlineData(GlTbqd, LastRow, GlExtraRow, null, null, null, "投标工程量清单数据表【第100章 总则（QD070014）】下的数据列【GUID（QD07001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”不在对应招标工程量清单数据表下")]
         [InlineData(null, null, null, GlZbqd, LastRow, GlExtraRow, "招标工程量清单数据表【第100章 总则（QD070014）】下的数据列【GUID（QD07001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”在对应投标工程量清单数据表下未找到")]
         public void GlBidRuleRejects(string bidFile, string bidOld, string bidNew, string tenderFile, string tenderOld, string tenderNew, string expected)
