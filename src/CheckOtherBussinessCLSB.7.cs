@@ -170,8 +170,8 @@ namespace Selrivik.EbidFile
             List<FileInfo> fis = null;//实际的文件
             foreach (var details in vinfo.DirectoryList)
             {
-                // Folders are matched by the text after the last backslash, and the match is
-                // case-sensitive, unlike the file names.
+                // Folders are matched by their name, and the match is case-sensitive, unlike the
+                // file names.
                 dir = fiList.FirstOrDefault(c => Path.GetFileName(c) == details.Name);
                 if (details.Required)
                 {

@@ -260,13 +260,10 @@ namespace Selrivik.EbidFile
                 //投标人勘察资质要求：发布机构、类别、等级须符合企业资质标准；
                 //同一逻辑分组内同一机构发布的资质，企业资质标准版本应相同
                 KCZZHelper kcFind = new KCZZHelper();
-                Dictionary<string, Dictionary<string, string>> zzList = new Dictionary<string, Dictionary<string, string>>();
                 xmllist = dataList.Where(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "AZ01010026").ToList();
                 string zzbzfbjgmc = "";
                 string zclb = "";
                 string zzdj = "";
-                string zzbh = "";
-                string zzgzbh = "";
                 foreach (var sjh in xmllist)
                 {
                     foreach (var sjhdrow in sjh.Elements("数据行子目"))
@@ -274,8 +271,6 @@ namespace Selrivik.EbidFile
                         zzbzfbjgmc = "";
                         zclb = "";
                         zzdj = "";
-                        zzbh = "";
-                        zzgzbh = "";
                         item = sjhdrow.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "AZ0101002602");
                         if (item != null)
                             zzbzfbjgmc = item.Value;
@@ -290,34 +285,10 @@ namespace Selrivik.EbidFile
                             errMsg.AppendLine("数据表【投标人勘察资质要求-资质要求（AZ01010026）】下的数据列【资质标准发布机构名称（AZ0101002602）】、【类别（AZ0101002603）】、【等级（AZ0101002604）】对应关系不符合企业资质标准");
                             err = false;
                         }
-
-                        item = sjhdrow.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "AZ0101002605");
-                        if (item != null)
-                            zzbh = item.Value;
-                        item = sjhdrow.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "AZ0101002606");
-                        if (item != null)
-                            zzgzbh = item.Value;
-                        if (zzList.Keys.Contains(zzbh))
-                        {
-                            if (zzList[zzbh].Keys.Contains(zzbzfbjgmc))
-                            {
-                                // 与勘察设计合并的同一规则一样，只提示，不置检验失败
-                                if (zzList[zzbh][zzbzfbjgmc] != zzgzbh)
-                                {
-                                    errMsg.AppendLine("数据表【投标人勘察资质要求-资质要求（AZ01010026）】下的数据列【企业资质标准版本（AZ0101002606）】检验失败，数据格式：需必填 数据类型（string） 数据长度（50） 枚举：（住建部勘察2013）。同一逻辑分组内的资质要求，属于同一机构发布的企业资质标准的，它们的企业资质标准版本应相同。枚举值参见：B.3.7 企业资质标准版本定义。");
-                                }
-                            }
-                            else
-                            { zzList[zzbh].Add(zzbzfbjgmc, zzgzbh); }
-                        }
-                        else
-                        {
-                            Dictionary<string, string> dic3 = new Dictionary<string, string>();
-                            dic3.Add(zzbzfbjgmc, zzgzbh);
-                            zzList.Add(zzbh, dic3);
-                        }
                     }
                 }
+                // 与勘察设计合并的同一规则一样，只提示，不置检验失败
+                CheckHelper.CheckZzbb(dataList, errMsg, "AZ01010026", "B.3.7");
 
                 //项目勘察负责人资格要求：发布机构、类别须符合勘察工程师资格标准
                 xmllist = dataList.Where(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "AZ01010032").ToList();

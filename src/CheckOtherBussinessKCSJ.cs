@@ -1792,8 +1792,6 @@ namespace Selrivik.EbidFile
             List<FileInfo> files = null;
             foreach (var dir in verifyInfo.DirectoryList)
             {
-                // Folders are matched by the text after the last backslash, so this check expects
-                // Windows-style paths.
                 path = folders.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)//必要项
                 {

@@ -242,8 +242,7 @@ namespace Selrivik.EbidFile
             #region 配置中的文件检查
             foreach (VerifyDirectory item in rootNode.DirectoryList)
             {
-                // The folder is matched by the last segment of its path, split on a backslash,
-                // with an exact, case-sensitive name comparison.
+                // The folder is matched by its name, with an exact, case-sensitive comparison.
                 cwjj = dirs.FirstOrDefault(c => Path.GetFileName(c) == item.Name);
                 if (item.Required)
                 {

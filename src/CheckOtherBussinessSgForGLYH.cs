@@ -2511,8 +2511,6 @@ namespace Selrivik.EbidFile
             List<FileInfo> files = null;
             foreach (Selrivik.EbidFile.ValidateData.VerifyDirectory dir in verify.DirectoryList)
             {
-                // Folders are matched by the last path segment after '\\', so this relies on
-                // Windows separators.
                 subPath = folder.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 // Each required folder must exist. Each required named file inside it must be
                 // called report number + section number + name + extension, compared without

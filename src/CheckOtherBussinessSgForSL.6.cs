@@ -219,8 +219,6 @@ namespace Selrivik.EbidFile
             List<FileInfo> files = null;
             foreach (var dir in verifyInfo.DirectoryList)
             {
-                // Takes the text after the last backslash as the folder name, which assumes
-                // Windows path separators.
                 folderPath = dirList.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)
                 {

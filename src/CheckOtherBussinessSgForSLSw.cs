@@ -165,8 +165,6 @@ namespace Selrivik.EbidFile
             List<string> mls = Directory.GetDirectories(dstPath).ToList();
             foreach (VerifyDirectory dir in info.DirectoryList)
             {
-                // Folders are matched by the last path segment after a backslash, so this relies
-                // on Windows-style paths.
                 mlDir = mls.FirstOrDefault(c => Path.GetFileName(c) == dir.Name);
                 if (dir.Required)//必填
                 {

@@ -210,8 +210,7 @@ namespace Selrivik.EbidFile
 
             string folder = "";
             VerifyInfo veriInfo = CheckHelper.GetVerifyInfo(packInfo);
-            // Top-level folders are matched by the text after the last backslash, so the name
-            // match is exact and case-sensitive.
+            // Top-level folders are matched by their name, exactly and case-sensitively.
             List<string> verFolderList = Directory.GetDirectories(dstPath).ToList();
             List<FileInfo> allFile = null;
             foreach (VerifyDirectory dir in veriInfo.DirectoryList)

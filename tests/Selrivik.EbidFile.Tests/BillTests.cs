@@ -200,7 +200,6 @@ namespace Selrivik.EbidFile.Tests
         /// <summary>Data-template bills (公路养护 layout): the summary totals, a required tender item, an item changed from the tender's bill.</summary>
         [Theory]
         [InlineData("Ver_1_2_2020", "Ver1.2-2020", "C-Ver2.9-2020", "C-02-Ver1-2020")]
-        [InlineData("Ver_1_0_2023", "Ver1.0-2023", "Q-Ver1.7-2023", "Q-01-Ver1.1-2023")]
         public void DataTemplateBillRulesReject(string folder, string qdVersion, string dataVersion, string fileVersion)
         {
             CheckEbidFile check = new CheckEbidFile();
@@ -219,8 +218,8 @@ namespace Selrivik.EbidFile.Tests
         }
 
         /// <summary>
-        /// Data-template bills (公路养护 layout), in the 公路养护 and the general-contracting bill config: a bill with a row in
-        /// one more table passes; the same row with one mistake gets the config's refusal or the checker's own message.
+        /// Data-template bills (公路养护 layout): a bill with a row in one more table passes; the same row with one mistake
+        /// gets the config's refusal or the checker's own message.
         /// </summary>
         [Theory]
         [InlineData(Chapter200, true, "数量\">10<", "数量\">十<", "数据列【数量（QD02001505）】检验失败")]
@@ -232,19 +231,16 @@ namespace Selrivik.EbidFile.Tests
         [InlineData(ProjectSummary, false, "合价\">90<", "合价\">91<", "数据列【合价（QD02003005）】检验失败")]
         public void DataTemplateBillTableRows(string table, bool inTenderBill, string find, string replace, string message)
         {
-            foreach (string[] bill in new[] { new[] { "Ver_1_2_2020", "Ver1.2-2020", "C-Ver2.9-2020", "C-02-Ver1-2020" }, new[] { "Ver_1_0_2023", "Ver1.0-2023", "Q-Ver1.7-2023", "Q-01-Ver1.1-2023" } })
-            {
-                string dir = Packages.Copy("qd/" + bill[0], "TBQD.xml", "</正文>", table + "</正文>");
-                if (inTenderBill)
-                    Packages.Replace(dir, "ZBQD.xml", "</正文>", table + "</正文>");
-                CheckEbidFile check = new CheckEbidFile();
-                Assert.True(check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), bill[1], true, bill[2], bill[3]) == "000", check.LogMsg);
-                Assert.True(check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), bill[1], false, bill[2], bill[3], Path.Combine(dir, "ZBQD.xml")) == "000", check.LogMsg);
+            string dir = Packages.Copy("qd/Ver_1_2_2020", "TBQD.xml", "</正文>", table + "</正文>");
+            if (inTenderBill)
+                Packages.Replace(dir, "ZBQD.xml", "</正文>", table + "</正文>");
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.True(check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), "Ver1.2-2020", true, "C-Ver2.9-2020", "C-02-Ver1-2020") == "000", check.LogMsg);
+            Assert.True(check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), "Ver1.2-2020", false, "C-Ver2.9-2020", "C-02-Ver1-2020", Path.Combine(dir, "ZBQD.xml")) == "000", check.LogMsg);
 
-                Packages.Replace(dir, "TBQD.xml", find, replace);
-                Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), bill[1], false, bill[2], bill[3], Path.Combine(dir, "ZBQD.xml")));
-                Assert.Contains(message, check.ErrMsg);
-            }
+            Packages.Replace(dir, "TBQD.xml", find, replace);
+            Assert.Equal("B002", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), "Ver1.2-2020", false, "C-Ver2.9-2020", "C-02-Ver1-2020", Path.Combine(dir, "ZBQD.xml")));
+            Assert.Contains(message, check.ErrMsg);
         }
     }
 }

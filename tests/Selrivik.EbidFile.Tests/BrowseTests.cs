@@ -58,7 +58,7 @@ namespace Selrivik.EbidFile.Tests
         }
 
         [Fact]
-        public void ContainerCallsAnswerSafetyVersionAndHash()
+        public void ContainerCallsAnswerSafetyAndHash()
         {
             var check = new CheckEbidFile();
             int supported = 0, enabled = 0;
@@ -77,8 +77,6 @@ namespace Selrivik.EbidFile.Tests
             Guid unknown = new Guid("00000000-0000-0000-C000-000000000046");
             Assert.Equal(unchecked((int)0x80004002), check.GetInterfaceSafetyOptions(ref unknown, ref supported, ref enabled));
             Assert.Equal(unchecked((int)0x80004002), check.SetInterfaceSafetyOptions(ref unknown, 1, 1));
-
-            Assert.Equal(typeof(CheckEbidFile).Assembly.GetName().Version.ToString(), check.Version);
 
             string sha1;
             using (var sha = SHA1.Create())

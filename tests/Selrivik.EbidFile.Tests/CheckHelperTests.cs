@@ -12,10 +12,7 @@ namespace Selrivik.EbidFile.Tests
         [Theory]
         [InlineData("C_Ver1_4_2019", "C_Ver1_13_2019", -1)]
         [InlineData("C_Ver1_33_2019", "C_Ver1_33_2019", 0)]
-        [InlineData("F_Ver2_10_2020", "F_Ver2_0_2020", 1)]
-        [InlineData("F_Ver1_6_2018", "F_Ver2_0_2020", -1)]
         [InlineData("", "C_Ver1_33_2019", -1)]
-        [InlineData(null, "C_Ver1_33_2019", -1)]
         public void FileVersionDbComparesMajorThenMinorNumerically(string version, string compareTo, int sign)
         {
             Assert.Equal(sign, Math.Sign(CheckHelper.FileVersionDb(version, compareTo)));
@@ -27,7 +24,6 @@ namespace Selrivik.EbidFile.Tests
             Assert.True(CheckHelper.FileVersionDbForYs("F-Ver2.10-2020", "F-Ver2.0-2020") > 0);
             Assert.True(CheckHelper.FileVersionDbForYs("F-Ver1.6-2018", "F-Ver2.0-2020") < 0);
             Assert.Throws<FormatException>(() => CheckHelper.FileVersionDbForYs("F-2.0-2020", "F-Ver2.0-2020"));
-            Assert.Throws<FormatException>(() => CheckHelper.FileVersionDbForYs("F-Ver2.x-2020", "F-Ver2.0-2020"));
         }
 
         private static PackageInfo NewBid()

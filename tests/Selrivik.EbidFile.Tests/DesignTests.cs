@@ -55,7 +55,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("BP01000405", 5, "4", "评审因素为“信用得分”的评审标准的评审因素分值上限“4”与应用文本中对应评审标准的评审因素分值上限“5”不一致")]
         public void GeneralTenderRejectsAnEvaluationTableThatDiffersFromTheText(string column, int row, string value, string message)
         {
-            string package = SampleEdits.Zip("sheji/bzb", Tender, root => SampleEdits.EditPbbf(root, "BZ01020074", p => SampleEdits.SetColumn(p, column, row, value)));
+            string package = Packages.Zip("sheji/bzb", Tender, root => Packages.EditPbbf(root, "BZ01020074", p => Packages.SetColumn(p, column, row, value)));
             var check = Packages.Open(package);
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains(message, check.LogMsg);
@@ -64,10 +64,10 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void TenderRejectsAQualificationGradeAndABimListLeftEmpty()
         {
-            string package = SampleEdits.Zip("sheji/bzb", Tender, root =>
+            string package = Packages.Zip("sheji/bzb", Tender, root =>
             {
-                SampleEdits.SetColumn(root, "BZ0101002808", 0, "乙级");
-                SampleEdits.SetItem(root, "BZ01020078", "是");
+                Packages.SetColumn(root, "BZ0101002808", 0, "乙级");
+                Packages.SetItem(root, "BZ01020078", "是");
                 root.Element("正文").Add(new XElement("数据表子目", new XAttribute("数据表代码", "BZ01050099"), new XAttribute("数据表名称", "BIM应用项清单")));
             });
             var check = Packages.Open(package);
@@ -80,7 +80,7 @@ namespace Selrivik.EbidFile.Tests
         public void ArchitectTenderChecksItsOwnScoringTables()
         {
             // B-02 goes through BidScoringRuleHelper: 技术标分值上限之和须在40至50之间
-            string package = SampleEdits.Zip("sheji/bzb-jzs", Tender, root => SampleEdits.EditPbbf(root, "BZ02020095", p => SampleEdits.SetColumn(p, "BP02000905", 0, "14")));
+            string package = Packages.Zip("sheji/bzb-jzs", Tender, root => Packages.EditPbbf(root, "BZ02020095", p => Packages.SetColumn(p, "BP02000905", 0, "14")));
             var check = Packages.Open(package);
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains("所有评审因素分值上限{BP02000905}之和（52）应大于等于40，小于等于50", check.LogMsg);
@@ -92,10 +92,10 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("sheji/bzb-jzs", "BZ02")]
         public void TenderNamingTwoTenderersListsBoth(string folder, string prefix)
         {
-            string package = SampleEdits.Zip(folder, Tender, root =>
+            string package = Packages.Zip(folder, Tender, root =>
             {
-                SampleEdits.SetItem(root, prefix + "000006", "上海某某置业有限公司,上海某某城投有限公司");
-                SampleEdits.SetItem(root, prefix + "000007", "913101150000000001,91310115000000009X");
+                Packages.SetItem(root, prefix + "000006", "上海某某置业有限公司,上海某某城投有限公司");
+                Packages.SetItem(root, prefix + "000007", "913101150000000001,91310115000000009X");
             });
             var check = Packages.Open(package);
             Assert.Equal("000", check.FileVerify());
@@ -109,8 +109,8 @@ namespace Selrivik.EbidFile.Tests
         public void DesignPlanTenderIsCheckedByItsOwnTables(string firstUpperLimit, string code, string message)
         {
             XElement plan = XElement.Load(Path.Combine(Packages.DataDir, "sheji", "pbbf-sjfa.xml"));
-            SampleEdits.SetColumn(plan, "BP02001105", 0, firstUpperLimit);
-            string package = SampleEdits.Zip("sheji/bzb-jzs", Tender, root => SampleEdits.EditPbbf(root, "BZ02020095", p => p.ReplaceNodes(plan.Elements())));
+            Packages.SetColumn(plan, "BP02001105", 0, firstUpperLimit);
+            string package = Packages.Zip("sheji/bzb-jzs", Tender, root => Packages.EditPbbf(root, "BZ02020095", p => p.ReplaceNodes(plan.Elements())));
             var check = Packages.Open(package);
             Assert.Equal(code, check.FileVerify());
             Assert.Contains(message, check.LogMsg);
@@ -119,7 +119,7 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void BidWhoseSectionDiffersFromItsTenderIsRejected()
         {
-            string bid = SampleEdits.Zip("sheji/btb", "2501SJ0001002.BTB", root => SampleEdits.SetItem(root, "BT01000002", "002"), "2501SJ0001001", "2501SJ0001002");
+            string bid = Packages.Zip("sheji/btb", "2501SJ0001002.BTB", root => Packages.SetItem(root, "BT01000002", "002"), "2501SJ0001001", "2501SJ0001002");
             var check = Packages.Open(bid);
             Assert.Equal("B002", check.FileUnPack(Packages.Zip("sheji/bzb", Tender)));
             Assert.Contains("数据项【标段号BT01000002（002）】 与选入的招标文件下数据项【标段号BZ01000002（001）】不一致", check.LogMsg);
@@ -131,48 +131,6 @@ namespace Selrivik.EbidFile.Tests
             var check = Packages.Open(Packages.Zip("sheji/btb-jzs", Bid));
             Assert.Equal("B002", check.FileUnPack(Packages.Zip("sheji/bzb", Tender)));
             Assert.Contains("选入招标文件的标准文本版本号（B-Ver1.15-2020）不在当前投标文件（B-Ver2.2-2025）允许的版本号内（B-Ver2.2-2025）", check.LogMsg);
-        }
-    }
-
-    /// <summary>
-    /// Makes a variant of a sample package: copies tests/data/&lt;folder&gt;, edits its main XML data file and zips it.
-    /// </summary>
-    internal static class SampleEdits
-    {
-        /// <summary>Copies the sample, renames files (from → to), lets edit change the main data file's root and zips it as fileName.</summary>
-        public static string Zip(string folder, string fileName, Action<XElement> edit, string from = null, string to = null)
-        {
-            string dir = Packages.Copy(folder);
-            if (from != null)
-            {
-                Packages.Rename(dir, from, to);
-            }
-            string main = Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories).Single(c => c.EndsWith("ZB.xml") || c.EndsWith("TB.xml"));
-            XElement root = XElement.Load(main);
-            edit(root);
-            root.Save(main);
-            return Packages.ZipDir(dir, fileName);
-        }
-
-        /// <summary>Sets a data item of a main data file (under 正文) or of an evaluation-method document (under its root).</summary>
-        public static void SetItem(XElement root, string code, string value)
-        {
-            (root.Element("正文") ?? root).Elements("数据项子目").First(c => c.Attribute("数据项代码").Value == code).Value = value;
-        }
-
-        /// <summary>Sets the column of the given row (counted over every table that has the column).</summary>
-        public static void SetColumn(XElement scope, string code, int row, string value)
-        {
-            scope.Descendants("数据列子目").Where(c => c.Attribute("数据列代码").Value == code).ElementAt(row).Value = value;
-        }
-
-        /// <summary>Edits the evaluation-method document carried by the item code.</summary>
-        public static void EditPbbf(XElement root, string code, Action<XElement> edit)
-        {
-            XElement item = root.Element("正文").Elements("数据项子目").First(c => c.Attribute("数据项代码").Value == code);
-            XElement pbbf = XElement.Parse(item.Value);
-            edit(pbbf);
-            item.ReplaceNodes(new XCData(pbbf.ToString()));
         }
     }
 }

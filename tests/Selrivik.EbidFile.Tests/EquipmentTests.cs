@@ -40,15 +40,15 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void TenderRejectsAnEvaluationMethodThatBreaksTheRp01Rules()
         {
-            string package = SampleEdits.Zip("cailiao/rzb", Tender, root => SampleEdits.EditPbbf(root, "RZ01030082", p =>
+            string package = Packages.Zip("cailiao/rzb", Tender, root => Packages.EditPbbf(root, "RZ01030082", p =>
             {
                 // 报价评分标准的分值下限之和不高于35分，分值上限之和为100
-                SampleEdits.SetColumn(p, "RP01000405", 2, "36");
-                SampleEdits.SetColumn(p, "RP01000406", 2, "55");
+                Packages.SetColumn(p, "RP01000405", 2, "36");
+                Packages.SetColumn(p, "RP01000406", 2, "55");
                 // 评审程序须覆盖应用文本的每一步
                 p.Elements("数据表子目").First(c => c.Attribute("数据表代码").Value == "RP010001").Elements("数据行子目").Last().Remove();
                 // RP010007 须为 RP010008 的一半，按评标办法配置给出说明
-                SampleEdits.SetItem(p, "RP010007", "25");
+                Packages.SetItem(p, "RP010007", "25");
             }));
             var check = Packages.Open(package);
             Assert.Equal("B002", check.FileVerify());
@@ -62,7 +62,7 @@ namespace Selrivik.EbidFile.Tests
         public void TenderRejectsAnAgentRuleLeftOpen()
         {
             // 不接受代理商投标时，“投标人为代理商”须列为否决情形
-            string package = SampleEdits.Zip("cailiao/rzb", Tender, root => SampleEdits.SetItem(root, "RZ01010111", "否"));
+            string package = Packages.Zip("cailiao/rzb", Tender, root => Packages.SetItem(root, "RZ01010111", "否"));
             var check = Packages.Open(package);
             Assert.Equal("B002", check.FileVerify());
             Assert.Contains("投标人为代理商的否决投标（RZ01010111）", check.LogMsg);
@@ -82,13 +82,13 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void CentralizedTenderLeavesItsBuildNumberEmpty()
         {
-            string package = SampleEdits.Zip("cailiao/rzb", "JC2501001.RZB", root =>
+            string package = Packages.Zip("cailiao/rzb", "JC2501001.RZB", root =>
             {
-                SampleEdits.SetItem(root, "RZ01000001", "");
-                SampleEdits.SetItem(root, "RZ01000002", "");
-                SampleEdits.SetItem(root, "RZ01000106", "JC2501001");
-                SampleEdits.SetItem(root, "RZ01000107", "否");
-                SampleEdits.SetItem(root, "RZ01010032", "是");
+                Packages.SetItem(root, "RZ01000001", "");
+                Packages.SetItem(root, "RZ01000002", "");
+                Packages.SetItem(root, "RZ01000106", "JC2501001");
+                Packages.SetItem(root, "RZ01000107", "否");
+                Packages.SetItem(root, "RZ01010032", "是");
                 XElement list = new XElement("数据表子目", new XAttribute("章节序号", "1"), new XAttribute("数据表代码", "RZ01010033"), new XAttribute("数据表名称", "集中采购招标项目清单"));
                 foreach (string[] row in new[] { new[] { "2501CL0001", "某某项目电梯采购", "1" }, new[] { "2501CL0002", "某某二期电梯采购", "2" } })
                 {
@@ -106,11 +106,11 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void BidIsCheckedAgainstItsTender()
         {
-            string bid = SampleEdits.Zip("cailiao/rtb", "2501CL0001002.RTB", root =>
+            string bid = Packages.Zip("cailiao/rtb", "2501CL0001002.RTB", root =>
             {
-                SampleEdits.SetItem(root, "RT01000002", "002");
+                Packages.SetItem(root, "RT01000002", "002");
                 // 分项报价表须按招标文件的材料需求一览表报价
-                SampleEdits.SetColumn(root, "RT0107002003", 0, "件");
+                Packages.SetColumn(root, "RT0107002003", 0, "件");
             }, "2501CL0001001", "2501CL0001002");
             var check = Packages.Open(bid);
             Assert.Equal("B002", check.FileUnPack(Packages.Zip("cailiao/rzb", Tender)));
@@ -121,7 +121,7 @@ namespace Selrivik.EbidFile.Tests
         [Fact]
         public void BidRejectsATotalThatDiffersFromItsPricedItems()
         {
-            string bid = SampleEdits.Zip("cailiao/rtb", Bid, root => SampleEdits.SetItem(root, "RT01070033", "13000"));
+            string bid = Packages.Zip("cailiao/rtb", Bid, root => Packages.SetItem(root, "RT01070033", "13000"));
             var check = Packages.Open(bid);
             Assert.Equal("B002", check.FileUnPack(Packages.Zip("cailiao/rzb", Tender)));
             Assert.Contains("项目总价（元）（RT01070033）", check.LogMsg);

@@ -2,12 +2,13 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
 {
     /// <summary>
-    /// Zips a sample package from tests/data (as it is, or a copy with its text edited) and calls CheckEbidFile as the client does.
+    /// Zips a sample package from tests/data (as it is, or a copy with its text or its main data file edited) and calls CheckEbidFile as the client does.
     /// </summary>
     internal static class Packages
     {
@@ -105,11 +106,11 @@ namespace Selrivik.EbidFile.Tests
         /// </summary>
         public static void VerifyTenderNamingAnAgency(string folder, string fileName, string code, string message, params string[] items)
         {
-            CheckEbidFile check = Open(SampleEdits.Zip(folder, fileName, root =>
+            CheckEbidFile check = Open(Zip(folder, fileName, root =>
             {
                 for (int i = 0; i < items.Length; i += 2)
                 {
-                    SampleEdits.SetItem(root, items[i], items[i + 1]);
+                    SetItem(root, items[i], items[i + 1]);
                 }
             }));
             Assert.Equal(code, check.FileVerify());
@@ -122,6 +123,42 @@ namespace Selrivik.EbidFile.Tests
             {
                 Assert.Contains("\"SignerName\":\"" + items[1] + "\",\"SignerCode\":\"" + items[3] + "\"", check.LstSigner);
             }
+        }
+
+        /// <summary>Copies the sample, renames files (from → to), lets edit change the main data file's root and zips it as fileName.</summary>
+        public static string Zip(string folder, string fileName, Action<XElement> edit, string from = null, string to = null)
+        {
+            string dir = Copy(folder);
+            if (from != null)
+            {
+                Rename(dir, from, to);
+            }
+            string main = Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories).Single(c => c.EndsWith("ZB.xml") || c.EndsWith("TB.xml"));
+            XElement root = XElement.Load(main);
+            edit(root);
+            root.Save(main);
+            return ZipDir(dir, fileName);
+        }
+
+        /// <summary>Sets a data item of a main data file (under 正文) or of an evaluation-method document (under its root).</summary>
+        public static void SetItem(XElement root, string code, string value)
+        {
+            (root.Element("正文") ?? root).Elements("数据项子目").First(c => c.Attribute("数据项代码").Value == code).Value = value;
+        }
+
+        /// <summary>Sets the column of the given row (counted over every table that has the column).</summary>
+        public static void SetColumn(XElement scope, string code, int row, string value)
+        {
+            scope.Descendants("数据列子目").Where(c => c.Attribute("数据列代码").Value == code).ElementAt(row).Value = value;
+        }
+
+        /// <summary>Edits the evaluation-method document carried by the item code.</summary>
+        public static void EditPbbf(XElement root, string code, Action<XElement> edit)
+        {
+            XElement item = root.Element("正文").Elements("数据项子目").First(c => c.Attribute("数据项代码").Value == code);
+            XElement pbbf = XElement.Parse(item.Value);
+            edit(pbbf);
+            item.ReplaceNodes(new XCData(pbbf.ToString()));
         }
     }
 }

@@ -77,11 +77,11 @@ namespace Selrivik.EbidFile.Tests
         public void TenderUsingTheSignerRuleVerifies(string folder, string fileName, string prefix)
         {
             // 否决条款 on, code "2" chosen and its signer given.
-            string package = SampleEdits.Zip(folder, fileName, root =>
+            string package = Packages.Zip(folder, fileName, root =>
             {
                 root.Element("正文").AddFirst(new XElement("数据项子目", new XAttribute("数据项代码", prefix + "0031"), new XAttribute("数据项名称", "否决条款"), "是"));
-                SampleEdits.SetItem(root, prefix + "0095", "2");
-                SampleEdits.SetItem(root, prefix + "0033", "李四");
+                Packages.SetItem(root, prefix + "0095", "2");
+                Packages.SetItem(root, prefix + "0033", "李四");
             });
             var check = Packages.Open(package);
 
