@@ -2,6 +2,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -220,6 +221,57 @@ namespace Selrivik.EbidFile.Tests
             CheckEbidFile check = Packages.Open(ZipWith("czb", Id + ".CZB", "ZB.XML", items));
 
             Rejects(check.FileVerify(), check.LogMsg, entries);
+        }
+
+        /// <summary>
+        /// A tender whose CZ01020178 names another method than the sample's CP05, its evaluation part holding that method's
+        /// marker 〈method〉0001 (which picks the method's config) and the items of <paramref name="items"/>
+        /// ("名称（CODE）=value" for a config entry, "CODE=value" for an item only read; a CZ code sets the main file's item):
+        /// the rules of that method's branch reject it with the message of each entry.
+        /// </summary>
+        [Theory]
+        // 中标候选人数 is required when the method's 投标担保方式 takes the 复核澄清 way (CheckOther)
+        [InlineData("CP06", "中标候选人数（CP060014）=;CP060023=采用复核澄清方式确定中标人", "中标候选人数（CP060014）")]
+        // it is 1 when the winner is named directly (V117)
+        [InlineData("CP07", "中标候选人数（CP070015）=3;CP070024=直接确定中标人", "中标候选人数（CP070015）")]
+        // the pass mark is parsed, 60 to 100 (V112); CheckOther's rule as for CP06
+        [InlineData("CP08", "技术标合格分（CP080009）=55;中标候选人数（CP080010）=;CP080018=采用复核澄清方式确定中标人", "技术标合格分（CP080009）", "中标候选人数（CP080010）")]
+        // V117 as for CP07; with 是否要求投标担保 是 the 投标担保方式 is the 复核澄清 one (V141)
+        [InlineData("CP25", "CZ01010192=是;中标候选人数（CP250003）=2;投标担保方式（CP250005）=直接确定中标人", "中标候选人数（CP250003）", "投标担保方式（CP250005）")]
+        // as for CP25, and the half score is parsed, half of CP270024 / CP280012 rounded to one place (V141)
+        [InlineData("CP27", "CZ01010192=是;中标候选人数（CP270009）=2;投标担保方式（CP270016）=直接确定中标人;CP270024=37.5;半数分值（CP270025）=18", "中标候选人数（CP270009）", "投标担保方式（CP270016）", "半数分值（CP270025）")]
+        [InlineData("CP28", "CZ01010192=是;中标候选人数（CP280015）=2;投标担保方式（CP280024）=直接确定中标人;CP280012=25.3;半数分值（CP280036）=12.6", "中标候选人数（CP280015）", "投标担保方式（CP280024）", "半数分值（CP280036）")]
+        public void OtherMethodRuleRejects(string method, string items, params string[] entries)
+        {
+            string dir = Packages.Copy("fangjian/czb");
+            string main = Path.Combine(dir, "施工电子招标正文", Id + "ZB.XML");
+            XElement root = XElement.Load(main);
+            Packages.SetItem(root, "CZ01020178", method);
+            Packages.EditPbbf(root, "CZ01020142", pbbf =>
+            {
+                pbbf.RemoveNodes();
+                pbbf.Add(PbbfItem(method + "0001", "评标办法", "澄清低价法"));
+                foreach (string part in items.Split(';'))
+                {
+                    string key = part.Substring(0, part.IndexOf('='));
+                    string value = part.Substring(key.Length + 1);
+                    int open = key.IndexOf('（');
+                    string code = open < 0 ? key : key.Substring(open + 1, key.Length - open - 2);
+                    if (code.StartsWith("CZ"))
+                        Packages.SetItem(root, code, value);
+                    else
+                        pbbf.Add(PbbfItem(code, open < 0 ? code : key.Substring(0, open), value));
+                }
+            });
+            root.Save(main);
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(dir, Id + ".CZB"));
+
+            Rejects(check.FileVerify(), check.LogMsg, entries);
+        }
+
+        private static XElement PbbfItem(string code, string name, string value)
+        {
+            return new XElement("数据项子目", new XAttribute("章节序号", "1"), new XAttribute("数据项代码", code), new XAttribute("数据项名称", name), value);
         }
 
         /// <summary>The same for the whole bid's rules (CheckOther, V135, V136, V141) and the commercial bid's sum.</summary>
