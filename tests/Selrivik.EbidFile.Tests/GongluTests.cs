@@ -199,6 +199,25 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains(expected, check.LogMsg);
         }
 
+        /// <summary>
+        /// 拟采用评标办法为 SgForGL 认得但未启用的评标办法（CP21，以 CP210008 标识；CP24 同）时，按该办法的 pbbf 配置读入，
+        /// 由校验规则以“未启用”拒绝。
+        /// </summary>
+        [Fact]
+        public void GlTenderOfAMethodNotInUseRejects()
+        {
+            string code;
+            CheckEbidFile check = Verify(Packages.Zip("gonglu/czb", "2501GL0001001.CZB", root =>
+            {
+                Packages.SetItem(root, "CZ07030120", "CP21");
+                Packages.SetItem(root, "CZ07030054", "合理低价法");
+                Packages.EditPbbf(root, "CZ07030053", p => p.ReplaceNodes(Packages.Items("CP210008", "评标办法", "")));
+            }), out code);
+
+            Assert.Equal("B002", code);
+            Assert.Contains("评标办法“合理低价法”未启用", check.LogMsg);
+        }
+
         /// <summary>投标文件对照招标文件：联合体、保函与招标文件的要求，投标报价的大写，投标清单与招标清单。</summary>
         [Theory]
         [InlineData(null, null, null, GlZb, "数据项名称=\"是否接受联合体投标\">是<", "数据项名称=\"是否接受联合体投标\">否<", "数据项【是否联合体（CT07010010）】不填。")]

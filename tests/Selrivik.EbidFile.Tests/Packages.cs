@@ -152,6 +152,13 @@ namespace Selrivik.EbidFile.Tests
             scope.Descendants("数据列子目").Where(c => c.Attribute("数据列代码").Value == code).ElementAt(row).Value = value;
         }
 
+        /// <summary>Data items of (code, name, value) triples, e.g. the items of an evaluation-method document.</summary>
+        public static XElement[] Items(params string[] triples)
+        {
+            return Enumerable.Range(0, triples.Length / 3).Select(i => new XElement("数据项子目",
+                new XAttribute("数据项代码", triples[3 * i]), new XAttribute("数据项名称", triples[3 * i + 1]), triples[3 * i + 2])).ToArray();
+        }
+
         /// <summary>Edits the evaluation-method document carried by the item code.</summary>
         public static void EditPbbf(XElement root, string code, Action<XElement> edit)
         {
