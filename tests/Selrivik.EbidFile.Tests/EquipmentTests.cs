@@ -59,6 +59,24 @@ namespace Selrivik.EbidFile.Tests
         }
 
         [Fact]
+        public void TenderRejectsAnRp02PassMarkThatIsNotHalfTheMaximum()
+        {
+            // 经评审的最低投标价法（RP02，以 RP020005 选定评标办法配置）：RP020010 须为 RP020011 的一半，按评标办法配置给出说明
+            string package = Packages.Zip("cailiao/rzb", Tender, root =>
+            {
+                Packages.SetItem(root, "RZ01030094", "RP02");
+                Packages.EditPbbf(root, "RZ01030082", p => p.ReplaceNodes(
+                    Packages.Item("RP020005", "评标办法", "经评审的最低投标价法"),
+                    Packages.Item("RP020011", "技术详细评审满分分值", "100"),
+                    Packages.Item("RP020010", "技术详细评审合格分值", "40")));
+            });
+            var check = Packages.Open(package);
+            Assert.Equal("B002", check.FileVerify());
+            Assert.Contains("数据项【技术详细评审合格分值（RP020010）】检验失败", check.LogMsg);
+            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
+        }
+
+        [Fact]
         public void TenderRejectsAnAgentRuleLeftOpen()
         {
             // 不接受代理商投标时，“投标人为代理商”须列为否决情形

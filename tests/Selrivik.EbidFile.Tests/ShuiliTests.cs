@@ -180,6 +180,36 @@ namespace Selrivik.EbidFile.Tests
             Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
         }
 
+        /// <summary>
+        /// A tender whose 拟采用评标办法 (CZ04030110) is another method, picked by its marker item or (CP31 to CP33) by the
+        /// 评标办法编号 (CZ04030147) naming it, with one mistake, is refused with that method's rule message (worded from its
+        /// pbbf config, when the rule looks the item up). 是否限定评标办法 (CZ04010036) is 否, as the methods other than the
+        /// two low-price ones need. Items are given as code, name, value.
+        /// </summary>
+        [Theory]
+        // CP15 经评审的合理低价法: under 打分制（一） (CP150006) CP150007 is filled.
+        [InlineData("CP15", "数据项【打分制（一）评审要求（CP150007）】检验失败", "CP150006", "技术标评审办法", "打分制（一）", "CP150007", "打分制（一）评审要求", "")]
+        // CP16 综合评估法（一）: CP160011 and CP160007 add up to 100.
+        [InlineData("CP16", "数据项【评分分值（CP160011）】检验失败", "CP160011", "评分分值", "60", "CP160007", "分值", "30", "CP160013", "合格分值", "50")]
+        // CP17 综合评估法（二）: CP170013 is at least 10 below CP170011.
+        [InlineData("CP17", "数据项【合格分值（CP170013）】检验失败", "CP170011", "评分分值", "60", "CP170004", "分值", "40", "CP170013", "合格分值", "55")]
+        // CP31 经评审的合理低价法: CP310012 is half of CP310011.
+        [InlineData("CP31", "数据项【履约担保金额的50%（CP310012）】检验失败", "CP310011", "履约担保金额", "100", "CP310012", "履约担保金额的50%", "40")]
+        // CP33 综合评估法方法B (its config, like CP32's, names no item): the 技术标详细评审表 (CP330005) adds up to 100.
+        [InlineData("CP33", "数据表【适用于采用综合评标法方法B的技术标详细评审表（CP330005）】下的数据校验不通过：")]
+        public void TenderOfAnotherMethodIsCheckedByItsRules(string method, string message, params string[] items)
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("shuili/czb", Id + ".CZB", root =>
+            {
+                Packages.SetItem(root, "CZ04030147", method);
+                Packages.SetItem(root, "CZ04010036", "否");
+                Packages.EditPbbf(root, "CZ04030110", p => p.ReplaceNodes(Enumerable.Range(0, items.Length / 3).Select(i => Packages.Item(items[3 * i], items[3 * i + 1], items[3 * i + 2]))));
+            }));
+
+            Assert.Equal("B002", check.FileVerify());
+            AssertMessages(check, new[] { message });
+        }
+
         /// <summary>A bid that disagrees with the tender it is unpacked against is refused by CheckXmyzx.</summary>
         [Theory]
         // The 标段号 of the tender differs from the bid's.
