@@ -471,6 +471,7 @@ namespace Selrivik.EbidFile
                     case "C_Ver1_42_2019":
                     case "C_Ver1_43_2019":
                     case "C_Ver1_44_2019":
+                    case "C_Ver1_45_2019":
                         //校验IC是否使用了建设编号
                         returnMsg += CheckOtherBussinessSg.CheckOtherForV135(dataList, validateConfig, validateConfig_Pbbf, packInfo);
                         //校验AR1的证件号码是否有12个111交易账号业务接收录入的值，AR1	数据项证件号码为空的情况下，不允许保存。

@@ -222,10 +222,12 @@ namespace Selrivik.EbidFile.Tests
             Rejects(check.FileVerify(), check.LogMsg, entries);
         }
 
-        /// <summary>The same for the whole bid's rules (CheckOther, V135, V136, V141) and the commercial bid's sum.</summary>
+        /// <summary>The same for the whole bid's rules (CheckOther, V135, V136, V141), the technical bid's (V141 at 1.45 too) and the commercial bid's sum.</summary>
         [Theory]
         [InlineData("ctb", "CT01010011=是", "联合体成员数（CT01020047）", "联合体协议书（CT01010060）")]
         [InlineData("ctb", "CT01010050=是", "投标保函出具机构（CT01010048）", "投标保函编号（CT01010049）")]
+        // the 履约担保 rate (row 13 of the 投标函附录) is a number
+        [InlineData("ctb-js", "<数据表子目 章节序号=\"1\" 数据表代码=\"CT01010017\" 数据表名称=\"投标函附录\"><数据行子目 行排序号=\"1\"><数据列子目 列排序号=\"1\" 数据列代码=\"CT0101001701\" 数据列名称=\"序号\">13</数据列子目><数据列子目 列排序号=\"4\" 数据列代码=\"CT0101001704\" 数据列名称=\"约定内容\">百分之五</数据列子目></数据行子目></数据表子目>", "约定内容（CT0101001704）")]
         // the amounts are parsed (the 1.13 rule; the commercial bid's sum)
         [InlineData("ctb", "CT01010038=壹仟贰佰伍拾", "合计报价（CT01010038）")]
         [InlineData("ctb-sw", "CT01010034=零", "措施项目费（CT01010034）")]

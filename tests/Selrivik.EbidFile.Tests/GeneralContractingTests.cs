@@ -72,6 +72,14 @@ namespace Selrivik.EbidFile.Tests
             Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
         }
 
+        /// <summary>资审文件递交截止时间只在有 QZ01010027 时读取（其后至少4天），未填的招标文件通过（招标配置 QZ01010028 非必填）。</summary>
+        [Fact]
+        public void TenderWithoutItsPrequalificationDeadlineVerifies()
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("zongchengbao/qzb", Tender, "ZB.xml", ">2025-03-10 17:00:00<", "><"));
+            Assert.Equal("000", check.FileVerify());
+        }
+
         /// <summary>招标代理机构有值时，其信用代码、地址、联系人、联系电话及（Q-Ver1.7-2023 起）电子邮箱必填。</summary>
         [Theory]
         [InlineData("daili@example.cn", "000", null)]

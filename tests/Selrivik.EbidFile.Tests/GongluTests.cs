@@ -183,13 +183,13 @@ namespace Selrivik.EbidFile.Tests
             AssertPacks(check);
         }
 
-        /// <summary>招标文件：评标办法编号须与评标办法一致、V74 投标保证金上限、配置的必填项、中小企业份额不预留时不填比例、附件的文件格式。</summary>
+        /// <summary>招标文件：评标办法编号须与评标办法一致、V74 投标保证金上限、配置的必填项、中小企业份额不预留时不填比例、附件表列出的文件须在其他附件资料文件夹中。</summary>
         [Theory]
         [InlineData(GlZb, ">CP22<", ">CP23<", "数据项【评标办法编号（CZ07030120）】的值（CP23）应与{CZ07030053}中定义的评标办法保持一致（CP22）。")]
         [InlineData(GlZb, "数据项名称=\"投标保证金\">2<", "数据项名称=\"投标保证金\">2.5<", "数据项【投标保证金（CZ07010040）】检验失败")]
         [InlineData(GlZb, "数据项名称=\"标段号\">001<", "数据项名称=\"标段号\"><", "数据项【标段号（CZ07010013）】检验失败，数据格式：需必填")]
         [InlineData(GlZb, "数据项名称=\"中小企业预留份额比例\"><", "数据项名称=\"中小企业预留份额比例\">30<", "数据项【中小企业预留份额比例（CZ07010118）】检验失败")]
-        [InlineData(GlZb, GlNoAttachment, GlExeAttachment, "数据列【文件格式（CZ0711011403）】检验失败")]
+        [InlineData(GlZb, GlNoAttachment, GlExeAttachment, "数据表【附件（CZ07110114）】中规定的文件【说明.EXE】未在文件夹【其他附件资料文件】中找到")]
         public void GlTenderRuleRejects(string file, string oldText, string newText, string expected)
         {
             string code;

@@ -119,8 +119,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData(NoGuarantee, Guarantee, "001", "是否为投标保函（CT05010041）")]
         // C-Ver5.13-2021 起：不是投标保函时，投标保证金金额不填
         [InlineData("数据项名称=\"投标保证金-金额\"><", "数据项名称=\"投标保证金-金额\">2<", "001", "数据项【投标保证金-金额（CT05010039）】检验失败")]
-        // 投标文件附件的序号为整数，文件格式为规定的格式
-        [InlineData(NoAttachment, ExeAttachment, "001", "数据列【文件格式（CT0504003703）】检验失败")]
+        // 投标文件附件表列出的文件须在其他附件资料文件夹中
+        [InlineData(NoAttachment, ExeAttachment, "001", "数据表【附件（CT05040037）】中规定的文件【说明.EXE】未在文件夹【其他附件资料文件】中找到")]
         // 项目管理机构须有安全负责人
         [InlineData(">安全负责人<", ">资料员<", "001", "职务（CT0502002301）")]
         public void BidRuleRejects(string find, string replace, string bdh, string message)
@@ -131,6 +131,18 @@ namespace Selrivik.EbidFile.Tests
             CheckEbidFile check = Packages.Open(Packages.ZipDir(bid, Bjbh + bdh + ".CTB"));
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
+        }
+
+        /// <summary>附件表的序号只按整数读取、文件名称.文件格式与文件夹中的文件不分大小写比对：序号“x”、文件格式“PDF”而有说明.PDF 的投标文件通过。</summary>
+        [Fact]
+        public void BidAttachmentInItsFolderIsAccepted()
+        {
+            string tender = Packages.Zip("tongyong/czb", Tender);
+            string bid = Packages.Copy("tongyong/ctb", "TB.xml", NoAttachment, ExeAttachment.Replace(">exe<", ">PDF<"));
+            Directory.CreateDirectory(Path.Combine(bid, "其他附件资料文件"));
+            File.WriteAllText(Path.Combine(bid, "其他附件资料文件", "说明.PDF"), "");
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(bid, "2501TY0001001.CTB"));
+            Assert.Equal("000", check.FileUnPack(tender));
         }
 
         /// <summary>投标包中的清单也按通用清单的规则校验（CheckOtherForGCLQD）：总价须等于各部分之和。</summary>

@@ -36,6 +36,15 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains(Id + "ZBQD.xml", check.LstDoc);
         }
 
+        /// <summary>The 2% rule parses 概算造价 as any decimal and rounds to 6 decimals: one of four decimals verifies.</summary>
+        [Fact]
+        public void TenderWithAnEstimateOfFourDecimalsVerifies()
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/czb", Id + ".CZB", root => Packages.SetItem(root, "CZ03010024", "1000000.5678")));
+
+            Assert.Equal("000", check.FileVerify());
+        }
+
         [Theory]
         [InlineData("ctb", true)]
         [InlineData("ctb-js", false)]
