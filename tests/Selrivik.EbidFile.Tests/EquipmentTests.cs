@@ -65,10 +65,10 @@ namespace Selrivik.EbidFile.Tests
             string package = Packages.Zip("cailiao/rzb", Tender, root =>
             {
                 Packages.SetItem(root, "RZ01030094", "RP02");
-                Packages.EditPbbf(root, "RZ01030082", p => p.ReplaceNodes(
-                    Packages.Item("RP020005", "评标办法", "经评审的最低投标价法"),
-                    Packages.Item("RP020011", "技术详细评审满分分值", "100"),
-                    Packages.Item("RP020010", "技术详细评审合格分值", "40")));
+                Packages.EditPbbf(root, "RZ01030082", p => p.ReplaceNodes(Packages.Items(
+                    "RP020005", "评标办法", "经评审的最低投标价法",
+                    "RP020011", "技术详细评审满分分值", "100",
+                    "RP020010", "技术详细评审合格分值", "40")));
             });
             var check = Packages.Open(package);
             Assert.Equal("B002", check.FileVerify());

@@ -250,7 +250,7 @@ namespace Selrivik.EbidFile.Tests
             Packages.EditPbbf(root, "CZ01020142", pbbf =>
             {
                 pbbf.RemoveNodes();
-                pbbf.Add(PbbfItem(method + "0001", "评标办法", "澄清低价法"));
+                pbbf.Add(Packages.Items(method + "0001", "评标办法", "澄清低价法"));
                 foreach (string part in items.Split(';'))
                 {
                     string key = part.Substring(0, part.IndexOf('='));
@@ -260,18 +260,13 @@ namespace Selrivik.EbidFile.Tests
                     if (code.StartsWith("CZ"))
                         Packages.SetItem(root, code, value);
                     else
-                        pbbf.Add(PbbfItem(code, open < 0 ? code : key.Substring(0, open), value));
+                        pbbf.Add(Packages.Items(code, open < 0 ? code : key.Substring(0, open), value));
                 }
             });
             root.Save(main);
             CheckEbidFile check = Packages.Open(Packages.ZipDir(dir, Id + ".CZB"));
 
             Rejects(check.FileVerify(), check.LogMsg, entries);
-        }
-
-        private static XElement PbbfItem(string code, string name, string value)
-        {
-            return new XElement("数据项子目", new XAttribute("章节序号", "1"), new XAttribute("数据项代码", code), new XAttribute("数据项名称", name), value);
         }
 
         /// <summary>The same for the whole bid's rules (CheckOther, V135, V136, V141), the technical bid's (V141 at 1.45 too) and the commercial bid's sum.</summary>

@@ -146,12 +146,6 @@ namespace Selrivik.EbidFile.Tests
             (root.Element("正文") ?? root).Elements("数据项子目").First(c => c.Attribute("数据项代码").Value == code).Value = value;
         }
 
-        /// <summary>A data item (数据项子目) to put into an evaluation-method document.</summary>
-        public static XElement Item(string code, string name, string value)
-        {
-            return new XElement("数据项子目", new XAttribute("数据项代码", code), new XAttribute("数据项名称", name), value);
-        }
-
         /// <summary>Sets the column of the given row (counted over every table that has the column).</summary>
         public static void SetColumn(XElement scope, string code, int row, string value)
         {

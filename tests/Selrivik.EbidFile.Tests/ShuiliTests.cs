@@ -203,7 +203,7 @@ namespace Selrivik.EbidFile.Tests
             {
                 Packages.SetItem(root, "CZ04030147", method);
                 Packages.SetItem(root, "CZ04010036", "否");
-                Packages.EditPbbf(root, "CZ04030110", p => p.ReplaceNodes(Enumerable.Range(0, items.Length / 3).Select(i => Packages.Item(items[3 * i], items[3 * i + 1], items[3 * i + 2]))));
+                Packages.EditPbbf(root, "CZ04030110", p => p.ReplaceNodes(Packages.Items(items)));
             }));
 
             Assert.Equal("B002", check.FileVerify());

@@ -154,8 +154,8 @@ namespace Selrivik.EbidFile.Tests
         // CP11 (marked by CP110006): CP110014 is not above 80.
         [InlineData("CP11", "数据项【不大于80的数值（CP110014）】检验失败", "CP110006", "评标办法", "", "CP110014", "不大于80的数值", "85")]
         // CP29 (CP290007) and CP30 (CP300009): CP290018 / CP300029 is half of CP290016 / CP300012 to one decimal (7.5 gives 3.8).
-        [InlineData("CP29", "数据项【CP290016值的50%（CP290018）】检验失败", "CP290007", "评标办法", "", "CP290016", "CP290016", "7.5", "CP290018", "CP290016值的50%", "3.7", "CP290021", "CZ03010026有值时必填项", "")]
-        [InlineData("CP30", "数据项【CP300012值的50%（CP300029）】检验失败", "CP300009", "评标办法", "", "CP300012", "CP300012", "7.5", "CP300029", "CP300012值的50%", "3.7", "CP300032", "CZ03010026有值时必填项", "")]
+        [InlineData("CP29", "数据项【半数分值（CP290018）】检验失败", "CP290007", "评标办法", "", "CP290016", "CP290016", "7.5", "CP290018", "半数分值", "3.7", "CP290021", "CZ03010026有值时必填项", "")]
+        [InlineData("CP30", "数据项【半数分值（CP300029）】检验失败", "CP300009", "评标办法", "", "CP300012", "CP300012", "7.5", "CP300029", "半数分值", "3.7", "CP300032", "CZ03010026有值时必填项", "")]
         public void TenderOfAnotherMethodIsRefusedByItsRule(string method, string message, params string[] items)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/czb", Id + ".CZB", root =>
