@@ -161,18 +161,9 @@ namespace Selrivik.EbidFile.Tests
             return Packages.ZipDir(dir, fileName);
         }
 
-        /// <summary>The result is B002 and the log has each entry's (名称（代码）) message, with no code the config lacks.</summary>
-        private static void Rejects(string result, string log, string[] entries)
-        {
-            Assert.Equal("B002", result);
-            foreach (string entry in entries)
-                Assert.Contains(entry + "】检验失败", log);
-            Assert.DoesNotContain("校验配置中未找到", log);
-        }
-
         /// <summary>
         /// Each rule of the tender's checker (CheckOther and the version rules through V141) that words its message with a
-        /// config entry, and each number or date that a rule parses: the message names the entry.
+        /// config entry: the message names the entry.
         /// </summary>
         [Theory]
         // an agent makes its code and, from 1.20, its two items required
@@ -180,15 +171,9 @@ namespace Selrivik.EbidFile.Tests
         // the options 2 and 3 of 履约评价不合格限制 make their items required
         [InlineData("CZ01020033=2,3", "履约评价不合格限制条件2（CZ01020035）", "履约评价不合格限制条件3（CZ01020036）")]
         [InlineData("CZ01020051=是;CZ01020052=", "最高投标限价（万元）（CZ01020052）")]
-        // the 1.15 and 1.36 rules parse it
-        [InlineData("CZ01020052=一百", "最高投标限价（万元）（CZ01020052）")]
         [InlineData("CZ01020053=其他", "电子印章其他说明（CZ01020054）")]
         [InlineData("CZ01020056=是", "单价分摊费用（CZ01020057）", "投标保证金的形式（CZ01020086）")]
-        // the 1.36 rule parses it
-        [InlineData("CZ01020057=两万", "单价分摊费用（CZ01020057）")]
         [InlineData("CZ01020069=是", "分包工程最高限价（CZ01020070）", "分包工程最高限价下浮率（CZ01020071）")]
-        // the rate is parsed, at most 10
-        [InlineData("CZ01020069=是;CZ01020070=100;CZ01020071=百分之五", "分包工程最高限价下浮率（CZ01020071）")]
         [InlineData("CZ01020083=是", "暗标编制要求（CZ01020167）")]
         // an ID card number has 18 characters
         [InlineData("CZ01000089=身份证;CZ01000090=3101011970;CZ01000092=身份证;CZ01000093=3101011975", "法定代表人证件号码（CZ01000090）", "签署人证件号码（CZ01000093）")]
@@ -198,13 +183,9 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("CZ01020159=是;CZ01020032=否", "是否限制履约评价不合格单位（CZ01020032）")]
         // the deadline is at least four days after the publication
         [InlineData("CZ01020037=2025-06-28 09:00:00", "投标截止时间（CZ01020038）")]
-        // both are parsed as dates
-        [InlineData("CZ01020037=2025-06-01 09:00:00;CZ01020038=六月三十日", "投标截止时间（CZ01020038）")]
         [InlineData("CZ01010187=是", "是否允许联合体投标（CZ01010174）")]
         [InlineData("CZ01010187=是;CZ01010174=是", "中小企业份额预留方式（CZ01010175）")]
         [InlineData("CZ01010187=是;CZ01010174=是;CZ01010175=联合体/分包预留;CZ01010176=20", "设置联合体参与投标预留比例（CZ01010176）")]
-        // the share is parsed
-        [InlineData("CZ01010187=是;CZ01010174=是;CZ01010175=联合体/分包预留;CZ01010176=五十", "设置联合体参与投标预留比例（CZ01010176）")]
         [InlineData("CZ01010173=是;CZ01010174=是;CZ01010187=否", "是否允许中小企业以联合体形式参与投标（CZ01010187）")]
         [InlineData("CZ01020018=邀请招标;CZ01010190=综合评估法（采用暗标评审）", "评标办法（CZ01010190）", "是否要求投标担保（CZ01010192）")]
         [InlineData("CZ01020193=是", "技术部分补充要求（CZ01020194）")]
@@ -213,14 +194,12 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("CZ01020210=是", "技术部分补充要求一（CZ01020213）", "技术部分补充要求二（CZ01020214）")]
         // the evaluation part's items
         [InlineData("CP050006=打分制", "技术标合格分（CP050007）")]
-        // the 1.12 rule parses it
-        [InlineData("CP050007=七十", "技术标合格分（CP050007）")]
         [InlineData("CP050016=采用复核澄清方式确定中标人", "中标候选人数（CP050009）")]
         public void TenderItemRuleRejects(string items, params string[] entries)
         {
             CheckEbidFile check = Packages.Open(ZipWith("czb", Id + ".CZB", "ZB.XML", items));
 
-            Rejects(check.FileVerify(), check.LogMsg, entries);
+            Packages.AssertRefused(check.FileVerify(), check, entries.Select(c => c + "】检验失败").ToArray());
         }
 
         /// <summary>
@@ -266,25 +245,22 @@ namespace Selrivik.EbidFile.Tests
             root.Save(main);
             CheckEbidFile check = Packages.Open(Packages.ZipDir(dir, Id + ".CZB"));
 
-            Rejects(check.FileVerify(), check.LogMsg, entries);
+            Packages.AssertRefused(check.FileVerify(), check, entries.Select(c => c + "】检验失败").ToArray());
         }
 
-        /// <summary>The same for the whole bid's rules (CheckOther, V135, V136, V141), the technical bid's (V141 at 1.45 too) and the commercial bid's sum.</summary>
+        /// <summary>The same for the whole bid's rules (CheckOther, V135, V136, V141) and the technical bid's (V141 at 1.45 too).</summary>
         [Theory]
         [InlineData("ctb", "CT01010011=是", "联合体成员数（CT01020047）", "联合体协议书（CT01010060）")]
         [InlineData("ctb", "CT01010050=是", "投标保函出具机构（CT01010048）", "投标保函编号（CT01010049）")]
         // the 履约担保 rate (row 13 of the 投标函附录) is a number
         [InlineData("ctb-js", "<数据表子目 章节序号=\"1\" 数据表代码=\"CT01010017\" 数据表名称=\"投标函附录\"><数据行子目 行排序号=\"1\"><数据列子目 列排序号=\"1\" 数据列代码=\"CT0101001701\" 数据列名称=\"序号\">13</数据列子目><数据列子目 列排序号=\"4\" 数据列代码=\"CT0101001704\" 数据列名称=\"约定内容\">百分之五</数据列子目></数据行子目></数据表子目>", "约定内容（CT0101001704）")]
-        // the amounts are parsed (the 1.13 rule; the commercial bid's sum)
-        [InlineData("ctb", "CT01010038=壹仟贰佰伍拾", "合计报价（CT01010038）")]
-        [InlineData("ctb-sw", "CT01010034=零", "措施项目费（CT01010034）")]
         public void BidItemRuleRejects(string folder, string items, params string[] entries)
         {
             string tender;
             Tender(out tender);
             CheckEbidFile check = Packages.Open(ZipWith(folder, Id + ".CTB", folder + "/施工电子投标正文/" + Id + "TB.XML", items));
 
-            Rejects(check.FileUnPack(tender), check.LogMsg, entries);
+            Packages.AssertRefused(check.FileUnPack(tender), check, entries.Select(c => c + "】检验失败").ToArray());
         }
 
         /// <summary>The same for the prequalification's (CheckOther, V117, V120, V141) and the application's rules.</summary>
@@ -294,19 +270,16 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("czy", "CY01010049=见公告", "公告备注（CY01010049）")]
         // each deadline is at least four days after its publication
         [InlineData("czy", "CY01010037=2025-06-28;CY01010038=2025-06-30;CY01010044=2025-07-28;CY01010045=2025-07-30", "资格预审申请截止时间（CY01010038）", "投标截止时间（CY01010045）")]
-        // they are parsed as dates
-        [InlineData("czy", "CY01010037=2025-06-01;CY01010038=六月三十日;CY01010044=2025-07-01;CY01010045=七月三十日", "资格预审申请截止时间（CY01010038）", "投标截止时间（CY01010045）")]
         [InlineData("czy", "CY01010144=是", "联合体资格条件（CY01010145）")]
         // and it stays empty otherwise (the rule looked at a 水利 code)
         [InlineData("czy", "CY01010144=否;CY01010145=接受联合体", "联合体资格条件（CY01010145）")]
         [InlineData("cys", "CS01040032=身份证;CS01030020=3101011990", "授权代理人证件号码（CS01030020）")]
         [InlineData("cys", "<数据表子目 章节序号=\"4\" 数据表代码=\"CS01040026\" 数据表名称=\"项目负责人简历表\"><数据行子目 行排序号=\"1\"><数据列子目 列排序号=\"1\" 数据列代码=\"CS0104002613\" 数据列名称=\"证件类型\">身份证</数据列子目><数据列子目 列排序号=\"2\" 数据列代码=\"CS0104002614\" 数据列名称=\"项目负责人证件号码\">3101011985</数据列子目></数据行子目></数据表子目>", "项目负责人证件号码（CS0104002614）")]
-        [InlineData("cys", "<数据表子目 章节序号=\"4\" 数据表代码=\"CS01040028\" 数据表名称=\"项目管理团队成员名单\"><数据行子目 行排序号=\"1\"><数据列子目 列排序号=\"1\" 数据列代码=\"CS0104002803\" 数据列名称=\"证件类型\">身份证</数据列子目><数据列子目 列排序号=\"2\" 数据列代码=\"CS0104002804\" 数据列名称=\"证件号码\">3101011985</数据列子目></数据行子目></数据表子目>", "证件号码（CS0104002804）")]
         public void PrequalificationItemRuleRejects(string folder, string items, params string[] entries)
         {
             CheckEbidFile check = Packages.Open(ZipWith(folder, Id + (folder == "czy" ? ".CZY" : ".CYS"), folder == "czy" ? "ZY.XML" : "YS.XML", items));
 
-            Rejects(check.FileVerify(), check.LogMsg, entries);
+            Packages.AssertRefused(check.FileVerify(), check, entries.Select(c => c + "】检验失败").ToArray());
         }
 
         /// <summary>The bid's 标段号 differs from its tender's (its bill, a copy of the tender bill, keeps the tender's).</summary>

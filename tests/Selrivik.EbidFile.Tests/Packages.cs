@@ -100,6 +100,20 @@ namespace Selrivik.EbidFile.Tests
         }
 
         /// <summary>
+        /// Asserts that the check refused the package (B002, not a crash such as B005) and logged each of the messages (a
+        /// rule's own or the config's refusal), with no config lookup failing (校验配置中未找到…).
+        /// </summary>
+        public static void AssertRefused(string result, CheckEbidFile check, params string[] messages)
+        {
+            Assert.Equal("B002", result);
+            foreach (string message in messages)
+            {
+                Assert.Contains(message, check.LogMsg);
+            }
+            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
+        }
+
+        /// <summary>
         /// Verifies the tender of tests/data/&lt;folder&gt; with data items set (code, value, …: first the agency's name, then its
         /// code) and asserts the result: on "000" the agency is among the signers, otherwise <paramref name="message"/> is logged;
         /// either way no config lookup fails.

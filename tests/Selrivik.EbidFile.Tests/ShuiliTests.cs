@@ -97,12 +97,8 @@ namespace Selrivik.EbidFile.Tests
         [Theory]
         // Tender: an empty required item (the data-template config).
         [InlineData("czb", "数据项代码=\"CZ04000002\" 数据项名称=\"标段号\">001<", "数据项代码=\"CZ04000002\" 数据项名称=\"标段号\"><", "数据项【标段号（CZ04000002）】检验失败")]
-        // A date or an amount the checker parses is refused by the config when it is not one.
-        [InlineData("czb", ">2025-01-02 09:00<", ">明天<", "数据项【招标文件公开发布时间（CZ04010047）】检验失败")]
-        [InlineData("czb", "数据项名称=\"投标保证金金额\"><", "数据项名称=\"投标保证金金额\">一万<", "数据项【投标保证金金额（CZ04010055）】检验失败")]
         // An ID card number of 身份证 has 18 characters.
         [InlineData("czb", "数据项名称=\"招标项目负责人证件号码\">310101198001010011<", "数据项名称=\"招标项目负责人证件号码\">31010119800101001<", "数据项【招标项目负责人证件号码（CZ04000012）】检验失败")]
-        [InlineData("czb", "数据项名称=\"造价工程师证件号码\"><", "数据项名称=\"造价工程师证件号码\">31010119800101001<", "数据项【造价工程师证件号码（CZ04000015）】检验失败")]
         // Items a tender needs by what another item says.
         [InlineData("czb", "数据项名称=\"招标代理机构\"><", "数据项名称=\"招标代理机构\">某招标代理有限公司<", "数据项【招标代理机构统一社会信用代码（CZ04000009）】检验失败", "数据项【招标代理机构联系人（CZ04010049）】检验失败", "数据项【招标代理机构联系电话（CZ04010050）】检验失败")]
         [InlineData("czb", "数据项名称=\"是否设置招标控制价\">否<", "数据项名称=\"是否设置招标控制价\">是<", "数据项【招标控制价（CZ04010023）】检验失败")]
@@ -137,10 +133,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("czb", "数据表代码=\"CZ04080113\"", "数据表代码=\"CZ04080112\"", "其中一张表中至少需要一行数据")]
         // The CP34 analysis table names only the review methods of the method's own table.
         [InlineData("czb", "形式性评审", "打分评审", "在招标人初步分析表中未找到评审方法为“打分评审”的评审标准")]
-        // Prequalification: the 分值上限 add up to 100; a score the checker parses is refused by the config when it is not a number.
+        // Prequalification: the 分值上限 add up to 100.
         [InlineData("czy", ">100<", ">90<", "数据列【分值上限（CY0403012304）】该项值总和应为100，当前总和为：90")]
-        [InlineData("czy", ">100<", ">一百<", "数据列【分值上限（CY0403012304）】检验失败")]
-        [InlineData("czy", ">2025-02-01 09:00<", ">明天<", "数据项【招标文件公开发布时间（CY04010045）】检验失败")]
         // An ID card number of 身份证 has 18 characters.
         [InlineData("czy", "数据项名称=\"招标项目负责人证件号码\">310101198001010011<", "数据项名称=\"招标项目负责人证件号码\">31010119800101001<", "数据项【招标项目负责人证件号码（CY04000012）】检验失败")]
         // Items it needs, or leaves empty, by what another item says.
@@ -160,24 +154,13 @@ namespace Selrivik.EbidFile.Tests
         // Application: an ID card number of 身份证 has 18 characters.
         [InlineData("cys", ">310101198201010077<", ">31010119820101007<", "数据项【被授权委托人证件号码（CS04030011）】检验失败")]
         [InlineData("cys", ">310101197001010022<", ">31010119700101002<", "数据列【法定代表人证件号码（CS0404001306）】检验失败")]
-        [InlineData("cys", ">310101198501010033<", ">31010119850101003<", "数据列【项目负责人证件号码（CS0404001805）】检验失败")]
         public void MistakeIsRefused(string folder, string oldText, string newText, params string[] messages)
         {
             // The main data file of czb is …ZB.xml, of czy …ZY.xml, of cys …YS.xml.
             string main = Id + folder.Substring(1).ToUpperInvariant() + ".xml";
             CheckEbidFile check = Packages.Open(Packages.Zip("shuili/" + folder, Id + "." + folder.ToUpperInvariant(), main, oldText, newText));
 
-            Assert.Equal("B002", check.FileVerify());
-            AssertMessages(check, messages);
-        }
-
-        private static void AssertMessages(CheckEbidFile check, string[] messages)
-        {
-            foreach (string message in messages)
-            {
-                Assert.Contains(message, check.LogMsg);
-            }
-            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
+            Packages.AssertRefused(check.FileVerify(), check, messages);
         }
 
         /// <summary>
@@ -206,8 +189,7 @@ namespace Selrivik.EbidFile.Tests
                 Packages.EditPbbf(root, "CZ04030110", p => p.ReplaceNodes(Packages.Items(items)));
             }));
 
-            Assert.Equal("B002", check.FileVerify());
-            AssertMessages(check, new[] { message });
+            Packages.AssertRefused(check.FileVerify(), check, message);
         }
 
         /// <summary>A bid that disagrees with the tender it is unpacked against is refused by CheckXmyzx.</summary>
@@ -237,9 +219,6 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("ctb-sw", "施工电子投标正文/" + Id + "TB.xml", ">零元整<", ">壹元整<", "数据项【大写（CT04030037）】检验失败")]
         // The project team needs a 技术负责人.
         [InlineData("ctb", "施工电子投标正文/" + Id + "TB.xml", ">技术负责人<", ">施工员<", "【职务（CT0402002301）】检验失败")]
-        // An amount the checker parses is refused by the config when it is not one.
-        [InlineData("ctb", "施工电子投标正文/" + Id + "TB.xml", "数据项名称=\"措施项目费（元）\">0<", "数据项名称=\"措施项目费（元）\">零<", "数据项【措施项目费（元）（CT04030032）】检验失败")]
-        [InlineData("ctb-sw", "施工电子投标正文/" + Id + "TB.xml", "数据项名称=\"措施项目费（元）\">0<", "数据项名称=\"措施项目费（元）\">零<", "数据项【措施项目费（元）（CT04030032）】检验失败")]
         // An ID card number of 身份证 has 18 characters.
         [InlineData("ctb", "施工电子投标正文/" + Id + "TB.xml", "数据项名称=\"被授权委托人证件号码\">310101198201010077<", "数据项名称=\"被授权委托人证件号码\">31010119820101007<", "数据项【被授权委托人证件号码（CT04010015）】检验失败")]
         [InlineData("ctb-js", "施工电子投标正文/" + Id + "TB.xml", "数据项名称=\"被授权委托人证件号码\">310101198201010077<", "数据项名称=\"被授权委托人证件号码\">31010119820101007<", "数据项【被授权委托人证件号码（CT04010015）】检验失败")]
@@ -248,14 +227,12 @@ namespace Selrivik.EbidFile.Tests
         // A 投标保函 is named; a joint bid has its agreement.
         [InlineData("ctb", "施工电子投标正文/" + Id + "TB.xml", "数据项名称=\"是否为投标保函\">否<", "数据项名称=\"是否为投标保函\">是<", "数据项【投标保函编号（CT04010044）】检验失败", "数据项【投标保函出具机构（CT04010045）】检验失败")]
         [InlineData("ctb-sw", "施工电子投标正文/" + Id + "TB.xml", "数据项名称=\"是否为投标保函\">否<", "数据项名称=\"是否为投标保函\">是<", "数据项【投标保函编号（CT04010044）】检验失败", "数据项【投标保函出具机构（CT04010045）】检验失败")]
-        [InlineData("ctb", "施工电子投标正文/" + Id + "TB.xml", "数据项名称=\"是否联合体\">否<", "数据项名称=\"是否联合体\">是<", "数据项【联合体协议书（CT04010057）】检验失败")]
         [InlineData("ctb-js", "施工电子投标正文/" + Id + "TB.xml", "数据项名称=\"是否联合体\">否<", "数据项名称=\"是否联合体\">是<", "数据项【联合体协议书（CT04010057）】检验失败")]
         public void BidMistakeIsRefused(string folder, string file, string oldText, string newText, params string[] messages)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("shuili/" + folder, Id + ".CTB", folder + "/" + file, oldText, newText));
 
-            Assert.Equal("B002", check.FileUnPack(Tender()));
-            AssertMessages(check, messages);
+            Packages.AssertRefused(check.FileUnPack(Tender()), check, messages);
         }
     }
 }

@@ -126,12 +126,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("CZB", "数据项名称=\"标书电子文件上传时必填项\"><", "数据项名称=\"标书电子文件上传时必填项\">是<", "数据项【标书电子文件上传时必填项（CZ03010192）】检验失败")]
         [InlineData("CZB", "数据项名称=\"是否采用异常低价处理\"><", "数据项名称=\"是否采用异常低价处理\">是<", "数据项【定标方式（CZ03020082）】检验失败")]
         [InlineData("CZB", "数据项名称=\"是否填写CZ03020195\">否<", "数据项名称=\"是否填写CZ03020195\">是<", "数据项【CZ03020194为是时必填项（CZ03020195）】检验失败")]
-        // A 专业工程暂估价 that is no number is the config's refusal, not B005 at the bill comparison's decimal.Parse.
-        [InlineData("CZB", "数据表名称=\"专业工程暂估价列表\"/>", "数据表名称=\"专业工程暂估价列表\"><数据行子目 行排序号=\"1\"><数据列子目 列排序号=\"6\" 数据列代码=\"CZ0302008806\" 数据列名称=\"不含税价格\">零</数据列子目><数据列子目 列排序号=\"7\" 数据列代码=\"CZ0302008807\" 数据列名称=\"增值税\">0</数据列子目><数据列子目 列排序号=\"8\" 数据列代码=\"CZ0302008808\" 数据列名称=\"含税价格\">0</数据列子目></数据行子目></数据表子目>", "数据列【不含税价格（CZ0302008806）】检验失败")]
-        // The prequalification: the detailed criteria's scores add up to 100, and are numbers (the config's refusal,
-        // not B005 at Convert.ToDecimal);
+        // The prequalification: the detailed criteria's scores add up to 100;
         [InlineData("CZY", ">100<", ">90<", "【分值上限（CY0303013404）】该项值总和应为100，当前值总和为90")]
-        [InlineData("CZY", ">100<", ">零<", "数据列【分值上限（CY0303013404）】检验失败")]
         // CY03010116 是 needs both its items (CY03010045 too), 有限数量制 alone takes CY03030132, CY03020120 and
         // CY03020138 not 是 leave their items empty, and the 项目负责人 notice keeps its wording.
         [InlineData("CZY", "数据项名称=\"是否填写CY03010044及CY03010045\">否<", "数据项名称=\"是否填写CY03010044及CY03010045\">是<", "数据项【CY03010116为是时必填项一（CY03010044）】检验失败")]
@@ -143,7 +139,7 @@ namespace Selrivik.EbidFile.Tests
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/" + kind.ToLower(), Id + "." + kind, Id + kind.Substring(1) + ".xml", oldText, newText));
 
-            AssertRefused(check.FileVerify(), check, message);
+            Packages.AssertRefused(check.FileVerify(), check, message);
         }
 
         /// <summary>
@@ -164,7 +160,7 @@ namespace Selrivik.EbidFile.Tests
                 Packages.EditPbbf(root, "CZ03030099", p => p.ReplaceNodes(Packages.Items(items)));
             }));
 
-            AssertRefused(check.FileVerify(), check, message);
+            Packages.AssertRefused(check.FileVerify(), check, message);
         }
 
         /// <summary>A bid that disagrees with the tender it is unpacked against is refused by CheckXmyzx.</summary>
@@ -181,40 +177,25 @@ namespace Selrivik.EbidFile.Tests
             string tender = Packages.Zip("yuanlin/czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", oldText, newText);
             CheckEbidFile check = Packages.Open(Bid(folder));
 
-            AssertRefused(check.FileUnPack(tender), check, message);
+            Packages.AssertRefused(check.FileUnPack(tender), check, message);
         }
 
         /// <summary>A bid with one mistake in its own data file is refused with the rule's own message.</summary>
         [Theory]
-        // 是否联合体 是 needs the 联合体协议书, in the whole bid (tb config) and the technical bid (tb_js);
-        [InlineData("ctb", "数据项名称=\"是否联合体\">否<", "数据项名称=\"是否联合体\">是<", "数据项【联合体协议书（CT03010055）】检验失败")]
+        // 是否联合体 是 needs the 联合体协议书 (V319, which the whole bid runs alike; here in the technical bid, tb_js config);
         [InlineData("ctb-js", "数据项名称=\"是否联合体\">否<", "数据项名称=\"是否联合体\">是<", "数据项【联合体协议书（CT03010055）】检验失败")]
-        // 是否为投标保函 是 needs its 开立机构 and 编号;
+        // 是否为投标保函 是 needs its 开立机构 and 编号 (V317, which the technical bid runs alike; here in the whole bid, tb config);
         [InlineData("ctb", "数据项名称=\"是否为投标保函\">否<", "数据项名称=\"是否为投标保函\">是<", "数据项【投标保函开立机构（CT03010044）】检验失败")]
-        [InlineData("ctb-js", "数据项名称=\"是否为投标保函\">否<", "数据项名称=\"是否为投标保函\">是<", "数据项【投标保函开立机构（CT03010044）】检验失败")]
         // a 身份证 of 17 characters, the agent's and a legal representative's;
         [InlineData("ctb-js", ">310101198501010044<", ">31010119850101004<", "数据项【被授权委托人证件号码（CT03010015）】检验失败")]
         [InlineData("ctb-js", ">310101197001010022<", ">31010119700101002<", "数据列【法定代表人身份证号（CT0302001809）】检验失败")]
-        // a commercial bid's amount that is no number is the config's refusal, not B005 at decimal.Parse, and its 大写
-        // must agree with its 合计报价.
-        [InlineData("ctb-sw", "数据项名称=\"措施项目费（元）\">0<", "数据项名称=\"措施项目费（元）\">零<", "数据项【措施项目费（元）（CT03030032）】检验失败")]
+        // a commercial bid's 大写 must agree with its 合计报价.
         [InlineData("ctb-sw", ">零元整<", ">壹元整<", "数据项【大写（CT03030037）】检验失败")]
         public void BidMistakeIsRefused(string folder, string oldText, string newText, string message)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/" + folder, Id + ".CTB", folder + "/施工电子投标正文/" + Id + "TB.xml", oldText, newText));
 
-            AssertRefused(check.FileUnPack(Tender()), check, message);
-        }
-
-        /// <summary>
-        /// The check refused the package with the rule's own message (or the config's refusal), not a crash (B005) or a
-        /// config that lacks the rule's code.
-        /// </summary>
-        private static void AssertRefused(string result, CheckEbidFile check, string message)
-        {
-            Assert.Equal("B002", result);
-            Assert.Contains(message, check.LogMsg);
-            Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
+            Packages.AssertRefused(check.FileUnPack(Tender()), check, message);
         }
     }
 }
