@@ -2,7 +2,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Xml.Linq;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -222,28 +221,26 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("CP28", "CZ01010192=是;中标候选人数（CP280015）=2;投标担保方式（CP280024）=直接确定中标人;CP280012=25.3;半数分值（CP280036）=12.6", "中标候选人数（CP280015）", "投标担保方式（CP280024）", "半数分值（CP280036）")]
         public void OtherMethodRuleRejects(string method, string items, params string[] entries)
         {
-            string dir = Packages.Copy("fangjian/czb");
-            string main = Path.Combine(dir, "施工电子招标正文", Id + "ZB.XML");
-            XElement root = XElement.Load(main);
-            Packages.SetItem(root, "CZ01020178", method);
-            Packages.EditPbbf(root, "CZ01020142", pbbf =>
+            CheckEbidFile check = Packages.Open(Packages.Zip("fangjian/czb", Id + ".CZB", root =>
             {
-                pbbf.RemoveNodes();
-                pbbf.Add(Packages.Items(method + "0001", "评标办法", "澄清低价法"));
-                foreach (string part in items.Split(';'))
+                Packages.SetItem(root, "CZ01020178", method);
+                Packages.EditPbbf(root, "CZ01020142", pbbf =>
                 {
-                    string key = part.Substring(0, part.IndexOf('='));
-                    string value = part.Substring(key.Length + 1);
-                    int open = key.IndexOf('（');
-                    string code = open < 0 ? key : key.Substring(open + 1, key.Length - open - 2);
-                    if (code.StartsWith("CZ"))
-                        Packages.SetItem(root, code, value);
-                    else
-                        pbbf.Add(Packages.Items(code, open < 0 ? code : key.Substring(0, open), value));
-                }
-            });
-            root.Save(main);
-            CheckEbidFile check = Packages.Open(Packages.ZipDir(dir, Id + ".CZB"));
+                    pbbf.RemoveNodes();
+                    pbbf.Add(Packages.Items(method + "0001", "评标办法", "澄清低价法"));
+                    foreach (string part in items.Split(';'))
+                    {
+                        string key = part.Substring(0, part.IndexOf('='));
+                        string value = part.Substring(key.Length + 1);
+                        int open = key.IndexOf('（');
+                        string code = open < 0 ? key : key.Substring(open + 1, key.Length - open - 2);
+                        if (code.StartsWith("CZ"))
+                            Packages.SetItem(root, code, value);
+                        else
+                            pbbf.Add(Packages.Items(code, open < 0 ? code : key.Substring(0, open), value));
+                    }
+                });
+            }));
 
             Packages.AssertRefused(check.FileVerify(), check, entries.Select(c => c + "】检验失败").ToArray());
         }

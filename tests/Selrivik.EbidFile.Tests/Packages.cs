@@ -147,7 +147,8 @@ namespace Selrivik.EbidFile.Tests
             {
                 Rename(dir, from, to);
             }
-            string main = Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories).Single(c => c.EndsWith("ZB.xml") || c.EndsWith("TB.xml"));
+            string main = Directory.GetFiles(dir, "*", SearchOption.AllDirectories)
+                .Single(c => c.EndsWith("ZB.xml", StringComparison.OrdinalIgnoreCase) || c.EndsWith("TB.xml", StringComparison.OrdinalIgnoreCase));
             XElement root = XElement.Load(main);
             edit(root);
             root.Save(main);
