@@ -1902,7 +1902,6 @@ namespace Selrivik.EbidFile
                     }
                     SignPackageName = packFileName;
                     SignPackageHash = FileHelper.SHA1File(packFileName);
-                    packInfo = new PackageInfo();
                     if (packInfo.Fileinfos == null)
                         packInfo.Fileinfos = new List<DocInfo>();
                     else
@@ -2150,8 +2149,8 @@ namespace Selrivik.EbidFile
                     }
                 }
                 System.IO.StringWriter writer = new System.IO.StringWriter();
-                XslTransform xslt = new XslTransform();
-                xslt.Load(xslturl);
+                XslCompiledTransform xslt = new XslCompiledTransform();
+                xslt.Load(xslturl, XsltSettings.Default, new XmlUrlResolver());
                 xslt.Transform(docNav, null, writer);
                 string HtmlString = writer.ToString();
                 return HtmlString;
