@@ -1172,13 +1172,13 @@ namespace Selrivik.EbidFile
                 }
                 if (elenum3 != null)
                 {
-                    if (int.TryParse(elenum3.Value, out ivalue)) num4 = (num4.HasValue ? num4.Value + ivalue : ivalue);
+                    if (int.TryParse(elenum3.Value, out ivalue)) num3 = (num3.HasValue ? num3.Value + ivalue : ivalue);
                 }
                 if (num3.HasValue || num4.HasValue)
                 {
                     // This comparison reports a mismatch between the committee size and the sum of
                     // the representative count and the expert count. The two HasValue clauses
-                    // require both sides to be present, and num4 adds FP030002 and FP030003 when
+                    // require both sides to be present, and num3 adds FP030001 and FP030003 when
                     // either one parses.
                     if (!((!num3.HasValue || num4.HasValue) && (num3.HasValue || !num4.HasValue) && (num3.Value == num4.Value)))
                     {
@@ -1290,7 +1290,7 @@ namespace Selrivik.EbidFile
                     }
                     if (elenumber7 != null)
                     {
-                        if (int.TryParse(elenumber7.Value, out ivalue)) num6 = (num6.HasValue ? num6.Value + ivalue : ivalue);
+                        if (int.TryParse(elenumber7.Value, out ivalue)) num5 = (num5.HasValue ? num5.Value + ivalue : ivalue);
                     }
                     if (num5.HasValue || num6.HasValue)
                     {
