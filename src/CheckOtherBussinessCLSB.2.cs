@@ -104,17 +104,15 @@ namespace Selrivik.EbidFile
                     err = false;
                 }
                 xEle = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "RZ01010036");
-                if (xEle != null)
+                if (xEle != null && DateTime.TryParse(xEle.Value, out DateTime dt))
                 {
-                    var dt = DateTime.Parse(xEle.Value);
                     xEle = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "RZ01010037");
-                    if (xEle != null)
+                    if (xEle != null && DateTime.TryParse(xEle.Value, out DateTime dt2))
                     {
-                        var dt2 = DateTime.Parse(xEle.Value);
                         // The deadline date RZ01010037 must fall at least four calendar days after
                         // RZ01010036, and the time of day is ignored. For example, a start on the
                         // 10th allows a deadline on the 14th or later, while the 13th fails.
-                        // DateTime.Parse throws on a value it cannot read.
+                        // A date that cannot be read skips this comparison.
                         if (dt.Date.AddDays(4) > dt2.Date)
                         {
                             data = CheckHelper.GetColumnValidateData("RZ01010037", validateConfig, out str);
@@ -573,7 +571,7 @@ namespace Selrivik.EbidFile
                     xEleList = dataList.Where(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "RP010002").ToList();
                     // The third argument is true when RZ01010093 has any value. It uses the tender
                     // category value read just above.
-                    str = pbbfhelper.CheckCbps(xEleList, xEle.Value, xEleZblbCompare != null && !string.IsNullOrEmpty(xEleZblbCompare.Value), "RP010002");
+                    str = pbbfhelper.CheckCbps(xEleList, xEle != null ? xEle.Value : "", xEleZblbCompare != null && !string.IsNullOrEmpty(xEleZblbCompare.Value), "RP010002");
                     if (!string.IsNullOrEmpty(str))
                     {
                         errMsg.AppendLine("数据表【初步评审（RP010002）】下的数据校验不通过：");
@@ -645,7 +643,7 @@ namespace Selrivik.EbidFile
                 if (xEle != null && !string.IsNullOrEmpty(xEle.Value))
                     dTemp1 = decimal.Parse(xEle.Value);
                 var xEle2 = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "RT01020011");
-                if (!string.IsNullOrEmpty(xEle2.Value))
+                if (xEle2 != null && !string.IsNullOrEmpty(xEle2.Value))
                 {
                     // The amount in words must match one of the spellings produced for the numeric
                     // amount. An empty words field skips this check.
@@ -665,7 +663,7 @@ namespace Selrivik.EbidFile
                 if (xEle != null && !string.IsNullOrEmpty(xEle.Value))
                     dTemp1 = decimal.Parse(xEle.Value);
                 xEle2 = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "RT01020026");
-                if (!string.IsNullOrEmpty(xEle2.Value))
+                if (xEle2 != null && !string.IsNullOrEmpty(xEle2.Value))
                 {
                     lstTemp = CheckHelper.GetUpperFromDecimal(dTemp1);
                     if (!lstTemp.Contains(xEle2.Value))
@@ -758,18 +756,29 @@ namespace Selrivik.EbidFile
                         foreach (var xe2 in xe1.Elements("数据行子目"))
                         {
                             dTemp = 0;
+                            decimal dPrice, dTotal;
                             xEle = xe2.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "RT0107002004");
-                            if (xEle != null)
-                                dTemp = decimal.Parse(xEle.Value);
+                            if (xEle != null && !decimal.TryParse(xEle.Value, out dTemp))
+                            {
+                                checkFlag = false;
+                                break;
+                            }
                             xEle = xe2.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "RT0107002005");
                             // Quantity times unit price is rounded to 2 places, half away from
                             // zero, and must then equal the total exactly. For example, 3 × 1.005
                             // = 3.015 rounds to 3.02, so a total of 3.01 fails. If the price
                             // column is absent, the quantity alone is compared with the total.
                             if (xEle != null)
-                                dTemp = decimal.Round(dTemp * decimal.Parse(xEle.Value), 2, MidpointRounding.AwayFromZero);
+                            {
+                                if (!decimal.TryParse(xEle.Value, out dPrice))
+                                {
+                                    checkFlag = false;
+                                    break;
+                                }
+                                dTemp = decimal.Round(dTemp * dPrice, 2, MidpointRounding.AwayFromZero);
+                            }
                             xEle = xe2.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "RT0107002006");
-                            if (xEle != null && dTemp != decimal.Parse(xEle.Value))
+                            if (xEle != null && (!decimal.TryParse(xEle.Value, out dTotal) || dTemp != dTotal))
                             {
                                 checkFlag = false;
                                 // This break leaves only the row loop of the current table. Any
