@@ -90,20 +90,24 @@ namespace Selrivik.EbidFile
                 //保证金大于项目总投资百分之二，校验错误
                 //RZ01010043
                 element = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "RZ01010043");
-                // An empty or missing deposit skips the check. A non-numeric value makes
-                // decimal.Parse throw instead of producing a message.
+                // An empty or missing deposit skips the check. A non-numeric deposit or
+                // investment is reported as a message for its own item.
                 if (element != null && !string.IsNullOrEmpty(element.Value))
                 {
-                    decimal bzj = decimal.Parse(element.Value);
+                    decimal bzj;
+                    bool bzjOk = decimal.TryParse(element.Value, out bzj);
+                    if (!bzjOk) zbList.Add("RZ01010043");
                     element = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "RZ01010023");
                     if (element != null && !string.IsNullOrEmpty(element.Value))
                     {
-                        decimal xmtz = decimal.Parse(element.Value);
+                        decimal xmtz;
+                        bool xmtzOk = decimal.TryParse(element.Value, out xmtz);
+                        if (!xmtzOk) zbList.Add("RZ01010023");
                         // The limit is two percent of total investment, rounded to six places half
                         // away from zero. Example: an investment of 1234.5678 gives a limit of
                         // 24.691356, and a deposit of 24.691357 fails. A deposit equal to the
                         // limit passes.
-                        if (bzj > Math.Round(xmtz * 0.02M, 6, MidpointRounding.AwayFromZero))
+                        else if (bzjOk && bzj > Math.Round(xmtz * 0.02M, 6, MidpointRounding.AwayFromZero))
                         {
                             zbList.Add("RZ01010043");
                         }
