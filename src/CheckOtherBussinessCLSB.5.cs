@@ -162,10 +162,11 @@ namespace Selrivik.EbidFile
                 if (!string.IsNullOrEmpty(fjpsTableCode))
                 {
                     itemList = dataList.Where(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == fjpsTableCode).ToList();
-                    // xeBasic1.Value is read without a null check, so RZ01010088 must be present
-                    // whenever a method is found. The flag passed on is true only when RZ01010093
+                    // A missing RZ01010088 is reported and the check runs with an empty value.
+                    // The flag passed on is true only when RZ01010093
                     // exists and is non-empty.
-                    string s2 = clsbPfbzHelper.CheckCbps(itemList, xeBasic1.Value, xeBasic2 != null && !string.IsNullOrEmpty(xeBasic2.Value), fjpsTableCode);
+                    if (xeBasic1 == null) validateErrorList.Add("RZ01010088");
+                    string s2 = clsbPfbzHelper.CheckCbps(itemList, xeBasic1?.Value ?? "", xeBasic2 != null && !string.IsNullOrEmpty(xeBasic2.Value), fjpsTableCode);
                     if (!string.IsNullOrEmpty(s2))
                     {
                         sb.AppendLine($"数据表【否决评审（{fjpsTableCode}）】下的数据校验不通过：");
