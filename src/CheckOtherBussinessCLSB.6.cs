@@ -58,7 +58,7 @@ namespace Selrivik.EbidFile
             // null, so the item-list comparisons further down depend on this block having run.
             if (packInfo.PackageType == WjType.RTB)
             {
-                string[] zbFileArray = Directory.GetFiles(packPath + "\\zbwj\\材料设备电子招标正文");
+                string[] zbFileArray = Directory.Exists(packPath + "\\zbwj\\材料设备电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\材料设备电子招标正文") : new string[0];
                 // Takes the first file whose lower-cased name ends in "zb.xml"; with several
                 // matches, directory order decides which one is used.
                 string zbFileName = zbFileArray.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
@@ -166,7 +166,7 @@ namespace Selrivik.EbidFile
 
                         // From R_Ver1_6_2021 on, the bid is held to the tender's category,
                         // centralized-purchase answer and registration number, and to its item
-                        // lists. These reads use zbelRoot without a null check.
+                        // lists. When the tender was not read, its lists count as empty.
                         bool needCheckZbwjZbEqual = CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "R_Ver1_6_2021") >= 0;
                         if (needCheckZbwjZbEqual)
                         {
@@ -239,7 +239,7 @@ namespace Selrivik.EbidFile
                             // Rows of the tender requirement list chosen by CodePrefix. The column
                             // order differs from the bid table: the tender's quantity is in 04 and
                             // its unit in 05.
-                            dataTableEleR03List = zbelRoot.Element("正文").Elements("数据表子目").Where(c => c.Attribute("数据表代码").Value == CodePrefix).ToList();
+                            dataTableEleR03List = zbelRoot == null ? new List<XElement>() : zbelRoot.Element("正文").Elements("数据表子目").Where(c => c.Attribute("数据表代码").Value == CodePrefix).ToList();
                             
                             foreach (var dataTableEle in dataTableEleR03List)
                             {
@@ -342,7 +342,7 @@ namespace Selrivik.EbidFile
 
                             // In the tender list, the serial number is taken from column 07, while
                             // project and section come from 01 and 03.
-                            dataTableEleR03List = zbelRoot.Element("正文").Elements("数据表子目").Where(c => c.Attribute("数据表代码").Value == "RZ01010033").ToList();
+                            dataTableEleR03List = zbelRoot == null ? new List<XElement>() : zbelRoot.Element("正文").Elements("数据表子目").Where(c => c.Attribute("数据表代码").Value == "RZ01010033").ToList();
                             foreach (var dataTableEle in dataTableEleR03List)
                             {
                                 if (dataTableEle.Elements("数据行子目").Count() > 0)
