@@ -84,22 +84,21 @@ namespace Selrivik.EbidFile
                 }
                 #endregion
                 //14
+                DateTime kbdate;
+                DateTime zsdate;
                 temp = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "QZ01010027");
-                if (temp != null)
+                if (temp != null && DateTime.TryParse(temp.Value, out kbdate))
                 {
                     //开标日期
-                    var kbdate = DateTime.Parse(temp.Value);
 
                     temp = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "QZ01010028");
-                    if (temp != null)
+                    if (temp != null && DateTime.TryParse(temp.Value, out zsdate))
                     {
                         //资审文件递交截止时间
-                        var zsdate = DateTime.Parse(temp.Value);
                         // The closing date must fall at least four calendar days after the opening
                         // date, compared by date only with the time of day dropped. If kbdate is
-                        // day 1, a zsdate on day 4 fails and one on day 5 passes. DateTime.Parse
-                        // throws on text it cannot read, so both items must hold parseable dates
-                        // whenever they are present.
+                        // day 1, a zsdate on day 4 fails and one on day 5 passes. An item that
+                        // does not hold a readable date skips this comparison.
                         if (kbdate.Date.AddDays(4) > zsdate.Date)
                         {
                             data = CheckHelper.GetColumnValidateData("QZ01010028", validateConfig, out tempErr);
@@ -346,16 +345,14 @@ namespace Selrivik.EbidFile
                 #region 比选表
                 //17
                 temp = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "QZ01010130");
-                if (temp != null)
+                if (temp != null && DateTime.TryParse(temp.Value, out kbdate))
                 {
                     //开标日期
-                    var kbdate = DateTime.Parse(temp.Value);
 
                     temp = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "QZ01010131");
-                    if (temp != null)
+                    if (temp != null && DateTime.TryParse(temp.Value, out zsdate))
                     {
                         //资审文件递交截止时间
-                        var zsdate = DateTime.Parse(temp.Value);
                         // This is the same four-day rule applied to the comparison-table pair.
                         // Here the failure message is built from QZ01010130 rather than from the
                         // closing-date item.
@@ -486,11 +483,11 @@ namespace Selrivik.EbidFile
                             {
                                 if (rulesKCHash[zzgroup].Keys.Contains(zzmc))
                                 {
-                                    // A mismatch appends a message only; err is not changed at
-                                    // this point.
+                                    // A mismatch appends a message and clears err.
                                     if (rulesKCHash[zzgroup][zzmc] != zzversion)
                                     {
                                         errMsg.AppendLine("数据表【投标人勘察资质要求-资质要求（QZ01010112）】下的数据列【企业资质标准版本（QZ0101011206）】检验失败，数据格式：需必填 数据类型（string） 数据长度（50） 枚举：（住建部勘察2013）。同一逻辑分组内的资质要求，属于同一机构发布的企业资质标准的，它们的企业资质标准版本应相同。枚举值参见：B.3.12 企业资质标准版本定义。");
+                                        err = false;
                                     }
                                 }
                                 else
@@ -623,6 +620,7 @@ namespace Selrivik.EbidFile
                                     if (rulesKCHash[zzgroup][zzmc] != zzversion)
                                     {
                                         errMsg.AppendLine("数据表【投标人设计资质要求-资质要求（QZ01010113）】下的数据列【企业资质标准版本（QZ0101011310）】检验失败，数据格式：需必填 数据类型（string） 数据长度（50） 枚举：（住建部设计2007）。同一逻辑分组内的资质要求，属于同一机构发布的企业资质标准的，它们的企业资质标准版本应相同。枚举值参见：B.3.7 企业资质标准版本定义。");
+                                        err = false;
                                     }
                                 }
                                 else
@@ -1565,6 +1563,7 @@ namespace Selrivik.EbidFile
                                     if (rulesKCHash[zzgroup][zzmc] != zzversion)
                                     {
                                         errMsg.AppendLine("数据表【投标人勘察资质要求-资质要求（QY01010030）】下的数据列【企业资质标准版本（QY0101003006）】检验失败，数据格式：需必填 数据类型（string） 数据长度（50） 枚举：（住建部勘察2013）。同一逻辑分组内的资质要求，属于同一机构发布的企业资质标准的，它们的企业资质标准版本应相同。枚举值参见：B.3.12 企业资质标准版本定义。");
+                                        err = false;
                                     }
                                 }
                                 else
@@ -1674,6 +1673,7 @@ namespace Selrivik.EbidFile
                                     if (rulesKCHash[zzgroup][zzmc] != zzversion)
                                     {
                                         errMsg.AppendLine("数据表【投标人设计资质要求-资质要求（QY01010031）】下的数据列【企业资质标准版本（QY0101003110）】检验失败，数据格式：需必填 数据类型（string） 数据长度（50） 枚举：（住建部设计2007）。同一逻辑分组内的资质要求，属于同一机构发布的企业资质标准的，它们的企业资质标准版本应相同。枚举值参见：B.3.7 企业资质标准版本定义。");
+                                        err = false;
                                     }
                                 }
                                 else
@@ -2012,15 +2012,29 @@ namespace Selrivik.EbidFile
                 {
                     foreach (var row in c.Elements("数据行子目"))
                     {
-                        // First throws if a row lacks this column, and decimal.Parse throws on
-                        // empty or non-numeric text. So every row of QY01030103 must carry both
-                        // score columns as numbers. Example: rows with upper limits 60 and 40 sum
-                        // to 100 and pass the check below.
-                        temp = row.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "QY0103010305");
-                        fzsx += decimal.Parse(temp.Value);
+                        // A row that lacks a score column, or holds empty or non-numeric text
+                        // there, is reported as a failure. Example: rows with upper limits 60 and
+                        // 40 sum to 100 and pass the check below.
+                        decimal fz;
+                        temp = row.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "QY0103010305");
+                        if (temp != null && decimal.TryParse(temp.Value, out fz))
+                            fzsx += fz;
+                        else
+                        {
+                            data = CheckHelper.GetTableColumnValidateData("QY01030103", "QY0103010305", validateConfig, out tempErr);
+                            errMsg.AppendLine(data != null ? CheckHelper.GetCheckDataInfo(data, validateConfig.EnumDataList, "1", true) : tempErr);
+                            err = false;
+                        }
 
-                        temp = row.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "QY0103010304");
-                        fzxx += decimal.Parse(temp.Value);
+                        temp = row.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "QY0103010304");
+                        if (temp != null && decimal.TryParse(temp.Value, out fz))
+                            fzxx += fz;
+                        else
+                        {
+                            data = CheckHelper.GetTableColumnValidateData("QY01030103", "QY0103010304", validateConfig, out tempErr);
+                            errMsg.AppendLine(data != null ? CheckHelper.GetCheckDataInfo(data, validateConfig.EnumDataList, "1", true) : tempErr);
+                            err = false;
+                        }
                     }
                 }
                 //校验
