@@ -258,6 +258,7 @@ namespace Selrivik.EbidFile
                                     else if (str_fsmc.StartsWith("商务")) dec_fs_bdh_ip += dec_FZSX_QP02001005.Value;
                                 }
 
+                                dec_FZXX_QP02001004 = null;
                                 rColumn = hjhzb.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "QP02001004");
                                 if (rColumn != null && !string.IsNullOrEmpty(rColumn.Value)) dec_FZXX_QP02001004 = decimal.Parse(rColumn.Value);
 
