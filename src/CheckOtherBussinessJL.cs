@@ -766,7 +766,10 @@ namespace Selrivik.EbidFile
                         needItem = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "FZ01020055" && !string.IsNullOrEmpty(c.Value));
                         // The bond cap is 2% of the FZ01020055 value; for example, 500 allows at
                         // most 10. It is only used outside the 2.0/2.1 rule below.
-                        limitValue = decimal.Parse(needItem.Value) * 0.02m;
+                        if (needItem != null && decimal.TryParse(needItem.Value, out limitValue))
+                            limitValue *= 0.02m;
+                        else
+                            need = false;
                     }
                     data = CheckHelper.GetColumnValidateData("FZ01020056", validateConfig, out outMsg);
                     if (!string.IsNullOrEmpty(outMsg))
@@ -1554,7 +1557,7 @@ namespace Selrivik.EbidFile
                 }
                 //投标文件中 规定： 数据项“大写（FT01020010）”需与小写报价（FT01020009）一致
                 XElement xiaoXiaoHj = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "FT01020010");
-                if (projectfee2.HasValue && !string.IsNullOrEmpty(xiaoXiaoHj.Value))
+                if (projectfee2.HasValue && xiaoXiaoHj != null && !string.IsNullOrEmpty(xiaoXiaoHj.Value))
                 {
                     // The amount is in units of ten thousand (万元), so it is scaled to yuan before
                     // being spelled out; 12.5 becomes 125000. The capital-letter field must equal
@@ -1942,7 +1945,7 @@ namespace Selrivik.EbidFile
             if (packInfo.PackageType == WjType.FTB)
             {
                 //尝试打开监理电子招标标段的zb.xml文件
-                var arr = Directory.GetFiles(packPath + "\\zbwj\\监理电子招标正文");
+                var arr = Directory.Exists(packPath + "\\zbwj\\监理电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\监理电子招标正文") : new string[0];
                 string zbwjPath = arr.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
                 // With no file in the folder, zbwjPath is null, and the load below fails into the
                 // catch. So one missing file produces two messages.
@@ -2020,7 +2023,7 @@ namespace Selrivik.EbidFile
                             item = el.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "FT01140038"); //是否为投标保函
                             if (hasBaoHan)
                             {
-                                if (item.Value != "是")
+                                if (item == null || item.Value != "是")
                                 {
                                     errMsg.AppendLine("当招标文件【投标保证金的形式（FZ01020057）】的值为“投标保函”时，数据项【是否为投标保函（FT01140038）】的值为“是”。");
                                     err = false;
@@ -2028,7 +2031,7 @@ namespace Selrivik.EbidFile
                             }
                             else
                             {
-                                if (item.Value == "是")
+                                if (item != null && item.Value == "是")
                                 {
                                     errMsg.AppendLine("当招标文件【投标保证金的形式（FZ01020057）】的值不为“投标保函”时，数据项【是否为投标保函（FT01140038）】的值为“否”。");
                                     err = false;
