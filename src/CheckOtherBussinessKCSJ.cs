@@ -288,15 +288,12 @@ namespace Selrivik.EbidFile
                 //UZ01010037	投标截止时间
                 //UZ01010038	投标有效期至
                 item = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "UZ01010037"  );
-                if(item!=null)
+                // A date that cannot be read skips this comparison.
+                if(item!=null && DateTime.TryParse(item.Value, out DateTime dataSort))
                 {
-                    // DateTime.Parse throws on a malformed date and aborts the whole check. Both
-                    // dates are expected to be valid by this point.
-                    var dataSort = DateTime.Parse(item.Value);
                      item = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "UZ01010038" );
-                     if (item != null)
+                     if (item != null && DateTime.TryParse(item.Value, out DateTime ksDate))
                      {
-                         var ksDate = DateTime.Parse(item.Value);
                         //投标有效期至不得早于投标截止时间后4天，这里用Date，减少时间影响
                          if (dataSort.Date.AddDays(4)>ksDate.Date)
                          {
@@ -711,7 +708,7 @@ namespace Selrivik.EbidFile
                 // UZ01020082 (project category) selects the scoring rules that BidScoringChecker
                 // applies to the UP01000x tables below.
                 item = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "UZ01020082"  );
-                BidScoringChecker kcsjPfbz = new BidScoringChecker(item.Value, packInfo.verInfo.dataVersion);
+                BidScoringChecker kcsjPfbz = new BidScoringChecker(item == null ? "" : item.Value, packInfo.verInfo.dataVersion);
                 xmllist = dataList.Where(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "UP010003").ToList();
                 msg = kcsjPfbz.CheckTechnicalRejectItems(xmllist);
                 if (!string.IsNullOrEmpty(msg))
@@ -838,7 +835,7 @@ namespace Selrivik.EbidFile
                 item = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "UT01020008");
                 // The uppercase amount must be one of the written forms GetUpperFromDecimal gives
                 // for the numeric amount.
-                if (!string.IsNullOrEmpty(item.Value))
+                if (item != null && !string.IsNullOrEmpty(item.Value))
                 { 
                     var lstValue = CheckHelper.GetUpperFromDecimal(ys);
                     if (!lstValue.Contains(item.Value))
@@ -1112,21 +1109,22 @@ namespace Selrivik.EbidFile
                                         var dm = item.Value;
                                         var mc = tbdwList[item.Value];
                                         item = sjhdrow.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "UT0104004702" );
-                                        if (mc != item.Value)
+                                        if (item == null || mc != item.Value)
                                         {
                                             errMsg.AppendLine("数据表【联合体成员单位职责分工（UT01040047）】下数据列【单位名称（UT0104004702）】与数据表【投标人成员名单（UT01060019）】中的不一致");
                                             err = false;
                                         }
                                         item = sjhdrow.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "UT0104004704");
+                                        var zzfg = item == null ? "" : item.Value;
                                         // The key is code plus duty, so one member may hold
                                         // several different duties but not the same duty twice.
-                                        if (tbColdw.Keys.Contains(dm + item.Value))
+                                        if (tbColdw.Keys.Contains(dm + zzfg))
                                         {
                                             errMsg.AppendLine("单位“" + mc + "”在数据表【联合体成员单位职责分工（UT01040047）】下存在重复的联合体成员单位职责分工信息");
                                             err = false;
                                         }
                                         else
-                                            tbColdw.Add(dm + item.Value,dm);
+                                            tbColdw.Add(dm + zzfg,dm);
 
                                     }
  
@@ -1344,12 +1342,12 @@ namespace Selrivik.EbidFile
                                 item = sjhdrow.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "UZ0101003002");
                                 if (zw1 == "高级工程师" || zw1 == "工程师")
                                 {
-                                    if (!string.IsNullOrEmpty(item.Value))
+                                    if (item != null && !string.IsNullOrEmpty(item.Value))
                                         errMsg.AppendLine("数据表【项目总负责人资格要求-资格要求（UZ01010030）】下的数据列【资格标准发布机构名称（UZ0101003002）】当{UZ0101003003}的值为职称时，该项不填。");
                                 }
                                 else
                                 {
-                                    if (string.IsNullOrEmpty(item.Value))
+                                    if (item == null || string.IsNullOrEmpty(item.Value))
                                         errMsg.AppendLine("数据表【项目总负责人资格要求-资格要求（UZ01010030）】下的数据列【资格标准发布机构名称（UZ0101003002）】当{UZ0101003003}的值为职称时，该项不填，否则必填。");
                                 }
                             } 
@@ -1527,7 +1525,7 @@ namespace Selrivik.EbidFile
             var isTbbh = false;
             if (packInfo.PackageType == WjType.UTB)
             { 
-                var fileList = Directory.GetFiles(packPath + "\\zbwj\\勘察设计合并电子招标正文");
+                var fileList = Directory.Exists(packPath + "\\zbwj\\勘察设计合并电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\勘察设计合并电子招标正文") : new string[0];
                 // Only the first file whose name ends in zb.xml, in any case, is treated as the
                 // tender data file.
                 var zbFile = fileList.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
@@ -1605,7 +1603,7 @@ namespace Selrivik.EbidFile
                             item = sjh.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "UT01050051"); 
                             if (isTbbh)
                             {
-                                if (item.Value != "是")
+                                if (item == null || item.Value != "是")
                                 {
                                     errMsg.AppendLine("当招标文件【投标保证金形式（UZ01020073）】的值为“投标保函”时，数据项【是否为投标保函（UT01050051）】的值必为“是”。");
                                     err = false;
@@ -1613,7 +1611,7 @@ namespace Selrivik.EbidFile
                             }
                             else
                             {
-                                if (item.Value == "是")
+                                if (item != null && item.Value == "是")
                                 {
                                     errMsg.AppendLine("当招标文件【投标保证金形式（UZ01020073）】的值不为“投标保函”时，数据项【是否为投标保函（UT01050051）】的值必为“否”。");
                                     err = false;
