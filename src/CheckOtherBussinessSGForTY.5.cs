@@ -474,7 +474,7 @@ namespace Selrivik.EbidFile
             var guid = GetSjlElementByCode(guidCode, columnElements);
             if (string.IsNullOrEmpty(guid)) guid = "";
 
-            var elements = string.IsNullOrEmpty(pguidCode) ? new List<XElement>() : allSjh.Where(d => d.Elements("数据列子目").Any(c => c.Name == "数据列子目" && c.Attribute("数据列代码").Value == pguidCode && c.Value == guid)).ToList();
+            var elements = (string.IsNullOrEmpty(pguidCode) || guid == "") ? new List<XElement>() : allSjh.Where(d => d.Elements("数据列子目").Any(c => c.Name == "数据列子目" && c.Attribute("数据列代码").Value == pguidCode && c.Value == guid)).ToList();
             var hjValue = GetSjlElementByCode(hjCode, columnElements);
             if (!string.IsNullOrEmpty(slCode) && !string.IsNullOrEmpty(djCode))
             {
