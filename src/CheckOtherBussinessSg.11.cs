@@ -309,10 +309,11 @@ namespace Selrivik.EbidFile
                             else
                             {
                                 // Every file found anywhere under the folder, including files in
-                                // subfolders, must match one of the configured names built from
-                                // the project and section numbers. Any other file is reported,
+                                // subfolders, must match one of the configured names, prefixed
+                                // with the project and section numbers when the file is flagged
+                                // IsBjbhBdhName. Any other file is reported,
                                 // even when it is not marked as required.
-                                if (item.FileList.Count(c => file.Name.ToUpper() == (bjbh + bdh + c.Name + c.Extension).ToUpper()) == 0)
+                                if (item.FileList.Count(c => file.Name.ToUpper() == ((c.IsBjbhBdhName ? bjbh + bdh : "") + c.Name + c.Extension).ToUpper()) == 0)
                                 {
                                     errMsg.AppendLine("文件夹【" + item.Name + "】下的文件【" + file.Name + "】不是规定的文件");
                                     err = false;
