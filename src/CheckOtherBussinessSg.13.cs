@@ -80,7 +80,6 @@ namespace Selrivik.EbidFile
                             else if (currentElementName == "招标-复核人")
                             {
                                 qdwjXmxx.CostEngineer = xReader.Value;
-                                return;
                             }
                             else if (currentElementName == "投标人")
                             {
