@@ -205,7 +205,7 @@ namespace Selrivik.EbidFile
                         if (columnSz.Contains("4"))
                         {
                             xel = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CZ01020146");
-                            if (xel.Elements("数据行子目").Count() == 0)
+                            if (xel == null || xel.Elements("数据行子目").Count() == 0)
                             {
                                 errMsg.AppendLine("数据表【履约评价不合格单位名单（CZ01020146）】 当{CZ01020032}的值中有“4”时，此数据表必填。");
                                 err = false;
@@ -261,19 +261,19 @@ namespace Selrivik.EbidFile
                 }
                 #endregion
                 // Both bounds start at zero, so the comparison runs only when both items are
-                // present.
+                // present and non-empty.
                 decimal hlzdxjl_s = 0;
                 decimal hlzdxjl_x = 0;
                 #region 合理最低下浮率
                 xel = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01020065");
-                if (xel != null)
+                if (xel != null && !string.IsNullOrEmpty(xel.Value))
                 {
-                    // Both CZ01020065 and CZ01020066 must parse as decimals once present, since
-                    // decimal.Parse throws on empty or non-numeric text. The lower bound must be
+                    // Both CZ01020065 and CZ01020066 must parse as decimals once present and
+                    // non-empty, since decimal.Parse throws on non-numeric text. The lower bound must be
                     // strictly less than the upper: 3 and 5 pass, while 5 and 5 fail.
                     hlzdxjl_s = decimal.Parse(xel.Value);
                     xel = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01020066");
-                    if (xel != null)
+                    if (xel != null && !string.IsNullOrEmpty(xel.Value))
                     {
                         hlzdxjl_x = decimal.Parse(xel.Value);
                         if (hlzdxjl_s >= hlzdxjl_x)
