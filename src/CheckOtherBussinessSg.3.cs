@@ -56,10 +56,10 @@ namespace Selrivik.EbidFile
                     // the names as one entry. An empty value still yields one empty entry, which
                     // the loop below reports.
                     var list1 = xElement.Value.Split(',').ToList();
-                    // The credit-code item is read after the name item. Its lookup result is used
-                    // without a null check.
+                    // The credit-code item is read after the name item. A missing item is read as
+                    // an empty value.
                     xElement = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01020003");
-                    var list2 = xElement.Value.Split(',').ToList();
+                    var list2 = (xElement == null ? "" : xElement.Value).Split(',').ToList();
                     // The counts are compared only by number of entries. Order correspondence is
                     // stated in the message but not checked.
                     if (list1.Count != list2.Count)
@@ -100,7 +100,7 @@ namespace Selrivik.EbidFile
                 {
                     var list1 = xElement.Value.Split(',').ToList();
                     xElement = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01020002");
-                    var list2 = xElement.Value.Split(',').ToList();
+                    var list2 = (xElement == null ? "" : xElement.Value).Split(',').ToList();
 
                     if (list1.Count != list2.Count)
                     {
