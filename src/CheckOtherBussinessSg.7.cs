@@ -45,16 +45,15 @@ namespace Selrivik.EbidFile
                         checkColumnList.Add("CZ01020032");
                     }
                 }
-                // The deadline check only runs when both the publication and deadline items exist.
-                // If either is missing, nothing is reported.
+                // The deadline check only runs when both the publication and deadline items exist
+                // and hold readable dates. Otherwise nothing is reported.
+                DateTime time1, time2;
                 _dataItemE = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01020037");
-                if (_dataItemE != null)
+                if (_dataItemE != null && DateTime.TryParse(_dataItemE.Value, out time1))//招标文件公开发布时间（数据项代码：CZ01020037）
                 {
-                    DateTime time1 = DateTime.Parse(_dataItemE.Value);//招标文件公开发布时间（数据项代码：CZ01020037）
                     _dataItemE = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01020038");
-                    if (_dataItemE != null)
+                    if (_dataItemE != null && DateTime.TryParse(_dataItemE.Value, out time2))// CZ01020038	投标截止时间（数据项代码：CZ01020038）的值至少应晚于	招标文件公开发布时间（数据项代码：CZ01020037）的值4日以上
                     {
-                        DateTime time2 = DateTime.Parse(_dataItemE.Value);// CZ01020038	投标截止时间（数据项代码：CZ01020038）的值至少应晚于	招标文件公开发布时间（数据项代码：CZ01020037）的值4日以上
                         // Only the calendar dates are compared, so the time of day is ignored. A
                         // deadline exactly four days after publication passes: published on the
                         // 1st, a deadline on the 5th passes and one on the 4th is flagged.
@@ -72,14 +71,13 @@ namespace Selrivik.EbidFile
             {
                 // This is the same four-day rule as for the tender file, applied to the
                 // CY01010037/CY01010038 pair of the prequalification file.
+                DateTime time1, time2;
                 _dataItemE = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01010037");
-                if (_dataItemE != null)
+                if (_dataItemE != null && DateTime.TryParse(_dataItemE.Value, out time1))
                 {
-                    DateTime time1 = DateTime.Parse(_dataItemE.Value);
                     _dataItemE = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01010038");
-                    if (_dataItemE != null)
+                    if (_dataItemE != null && DateTime.TryParse(_dataItemE.Value, out time2))
                     {
-                        DateTime time2 = DateTime.Parse(_dataItemE.Value);
                         if (time1.Date.AddDays(4) > time2.Date)
                         {
                             checkColumnList.Add("CY01010038");
@@ -89,13 +87,11 @@ namespace Selrivik.EbidFile
                 // This is a second, independent four-day pair, CY01010044 to CY01010045. Each pair
                 // reports only its later field.
                 _dataItemE = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01010044");
-                if (_dataItemE != null)
+                if (_dataItemE != null && DateTime.TryParse(_dataItemE.Value, out time1))
                 {
-                    DateTime time1 = DateTime.Parse(_dataItemE.Value);
                     _dataItemE = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01010045");
-                    if (_dataItemE != null)
+                    if (_dataItemE != null && DateTime.TryParse(_dataItemE.Value, out time2))
                     {
-                        DateTime time2 = DateTime.Parse(_dataItemE.Value);
                         if (time1.Date.AddDays(4) > time2.Date)
                         {
                             checkColumnList.Add("CY01010045");
@@ -133,7 +129,7 @@ namespace Selrivik.EbidFile
                         // direct text, not added to checkColumnList, because it concerns a table
                         // rather than a single field.
                         _dataItemE = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == tableCode);
-                        if (_dataItemE.Elements().Count(c => c.Name == "数据行子目") == 0)
+                        if (_dataItemE == null || _dataItemE.Elements().Count(c => c.Name == "数据行子目") == 0)
                         {
                             sb.AppendLine(string.Format("数据表【{0}（{1}）】下数据不能为空", tableName, tableCode));
                         }
@@ -249,13 +245,17 @@ namespace Selrivik.EbidFile
                     }
                     else
                     {
-                        // The value is read as a bare number in percent, with no "%" sign.
-                        decimal num = decimal.Parse(_dataItemE.Value);
+                        // The value is read as a bare number in percent, with no "%" sign; text
+                        // that is not a number is reported like one out of range.
+                        decimal num;
+                        bool isNumber = decimal.TryParse(_dataItemE.Value, out num);
                         // The lower bound depends on the machine's current clock, not on any date
                         // in the package. Before the cutoff parsed here the range is 40 to 100;
                         // from the cutoff on it is 30 to 100. For example, 35 is flagged before
                         // the cutoff and accepted after it. Both bounds are inclusive.
-                        if (DateTime.Now < DateTime.Parse("2024-1-1"))
+                        if (!isNumber)
+                            checkColumnList.Add("CZ01010176");
+                        else if (DateTime.Now < DateTime.Parse("2024-1-1"))
                         {
                             if (num < 40 || num > 100)
                                 checkColumnList.Add("CZ01010176");
