@@ -231,10 +231,9 @@ namespace Selrivik.EbidFile
                         //履约评价不回合格单位
                         if (cs.Contains("4"))
                         {
-                            // Assumes the table CZ04010043 exists whenever option "4" is chosen; a
-                            // missing table throws NullReferenceException here.
+                            // A missing table CZ04010043 counts as one with no rows.
                             xeData = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CZ04010043");
-                            if (xeData.Elements("数据行子目").Count() == 0)
+                            if (xeData == null || xeData.Elements("数据行子目").Count() == 0)
                             {
                                 errMsg.AppendLine("数据表【履约评价不合格单位名单（CZ04010043）】 当{CZ04010037}的值中有“4”时，此数据表必填。");
                                 err = false;
@@ -271,17 +270,27 @@ namespace Selrivik.EbidFile
                 xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ04010047");
                 if (xeData != null)
                 {
-                    // DateTime.Parse throws on an empty or malformed value, so an existing
-                    // CZ04010047 item must hold a parsable date.
-                    DateTime kbT = DateTime.Parse(xeData.Value);
-                    xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ04010048");
-                    if (xeData != null)
+                    // An empty or malformed CZ04010047 value is reported against that item; an
+                    // unparsable CZ04010048 value is reported against CZ04010048.
+                    DateTime kbT;
+                    bool kbOk = DateTime.TryParse(xeData.Value, out kbT);
+                    if (!kbOk)
                     {
-                        DateTime jzT = DateTime.Parse(xeData.Value);
+                        jyData = CheckHelper.GetColumnValidateData("CZ04010047", validateConfig, out dataName);
+                        if (!string.IsNullOrEmpty(dataName))
+                            errMsg.AppendLine(dataName);
+                        if (jyData != null)
+                            errMsg.AppendLine(CheckHelper.GetCheckDataInfo(jyData, validateConfig.EnumDataList, "2", true));
+                        err = false;
+                    }
+                    xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ04010048");
+                    if (kbOk && xeData != null)
+                    {
+                        DateTime jzT;
                         // The second date must be at least four whole days after the first,
                         // comparing dates only. Example: first 2021-03-01 14:00 needs second ≥
                         // 2021-03-05; 2021-03-04 fails.
-                        if (kbT.Date.AddDays(4) > jzT.Date)
+                        if (!DateTime.TryParse(xeData.Value, out jzT) || kbT.Date.AddDays(4) > jzT.Date)
                         {
                             jyData = CheckHelper.GetColumnValidateData("CZ04010048", validateConfig, out dataName);
                             if (!string.IsNullOrEmpty(dataName))
@@ -555,9 +564,9 @@ namespace Selrivik.EbidFile
                 }
                 if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ04020070" && c.Value == "是") > 0)
                 {
-                    // Assumes table CZ04020071 exists when CZ04020070 is "是"; otherwise it throws.
+                    // A missing table CZ04020071 counts as one with no rows.
                     xeData = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CZ04020071");
-                    if (xeData.Elements("数据行子目").Count() == 0)
+                    if (xeData == null || xeData.Elements("数据行子目").Count() == 0)
                     {
                         errMsg.AppendLine("数据表【中标人自行施工范围内不得分包的非主体非关键工作（CZ04020071）】 当{CZ04020070}的值为“是”时，该表必填。");
                         err = false;
@@ -1373,12 +1382,24 @@ namespace Selrivik.EbidFile
                 xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY04010034");
                 if (xeData != null)
                 {
-                    DateTime kbT = DateTime.Parse(xeData.Value);
-                    xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY04010035");
-                    if (xeData != null)
+                    // An empty or malformed CY04010034 value is reported against that item; an
+                    // unparsable CY04010035 value is reported against CY04010035.
+                    DateTime kbT;
+                    bool kbOk = DateTime.TryParse(xeData.Value, out kbT);
+                    if (!kbOk)
                     {
-                        DateTime jzT = DateTime.Parse(xeData.Value);
-                        if (kbT.Date.AddDays(4) > jzT.Date)
+                        jyData = CheckHelper.GetColumnValidateData("CY04010034", validateConfig, out dataName);
+                        if (!string.IsNullOrEmpty(dataName))
+                            errMsg.AppendLine(dataName);
+                        if (jyData != null)
+                            errMsg.AppendLine(CheckHelper.GetCheckDataInfo(jyData, validateConfig.EnumDataList, "2", true));
+                        err = false;
+                    }
+                    xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY04010035");
+                    if (kbOk && xeData != null)
+                    {
+                        DateTime jzT;
+                        if (!DateTime.TryParse(xeData.Value, out jzT) || kbT.Date.AddDays(4) > jzT.Date)
                         {
                             jyData = CheckHelper.GetColumnValidateData("CY04010035", validateConfig, out dataName);
                             if (!string.IsNullOrEmpty(dataName))
@@ -1456,12 +1477,24 @@ namespace Selrivik.EbidFile
                 xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY04010045");
                 if (xeData != null)
                 {
-                    DateTime kbT = DateTime.Parse(xeData.Value);
-                    xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY04010046");
-                    if (xeData != null)
+                    // An empty or malformed CY04010045 value is reported against that item; an
+                    // unparsable CY04010046 value is reported against CY04010046.
+                    DateTime kbT;
+                    bool kbOk = DateTime.TryParse(xeData.Value, out kbT);
+                    if (!kbOk)
                     {
-                        DateTime jzT = DateTime.Parse(xeData.Value);
-                        if (kbT.Date.AddDays(4) > jzT.Date)
+                        jyData = CheckHelper.GetColumnValidateData("CY04010045", validateConfig, out dataName);
+                        if (!string.IsNullOrEmpty(dataName))
+                            errMsg.AppendLine(dataName);
+                        if (jyData != null)
+                            errMsg.AppendLine(CheckHelper.GetCheckDataInfo(jyData, validateConfig.EnumDataList, "2", true));
+                        err = false;
+                    }
+                    xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY04010046");
+                    if (kbOk && xeData != null)
+                    {
+                        DateTime jzT;
+                        if (!DateTime.TryParse(xeData.Value, out jzT) || kbT.Date.AddDays(4) > jzT.Date)
                         {
                             jyData = CheckHelper.GetColumnValidateData("CY04010046", validateConfig, out dataName);
                             if (!string.IsNullOrEmpty(dataName))
