@@ -109,14 +109,13 @@ namespace Selrivik.EbidFile
                     }
                     else
                     {
-                        // Decimal.Parse throws on any non-numeric text, so a malformed value ends
-                        // the whole check with an exception instead of adding an error code.
-                        bxpsd = Decimal.Parse(x.Value);
+                        // Non-numeric text is reported as an error code for this item.
+                        if (!Decimal.TryParse(x.Value, out bxpsd)) lstCode.Add("CZ04010145");
                         // The lower bound of the accepted range depends on the current clock, not
                         // on file data: before 2024-1-1 the range is 40 to 100, from then on 30 to
                         // 100, both ends inclusive. For example, 35 is rejected before that day
                         // and accepted after it.
-                        if (DateTime.Now < DateTime.Parse("2024-1-1"))
+                        else if (DateTime.Now < DateTime.Parse("2024-1-1"))
                         {
                             if (bxpsd < 40 || bxpsd > 100) lstCode.Add("CZ04010145");
                         }
@@ -189,12 +188,11 @@ namespace Selrivik.EbidFile
                         }
                         else
                         {
-                            // Non-numeric text makes Decimal.Parse throw rather than report an
-                            // error code.
-                            bxpsd = Decimal.Parse(x.Value);
+                            // Non-numeric text is reported as an error code for this item.
+                            if (!Decimal.TryParse(x.Value, out bxpsd)) lstCode.Add("CY04010098");
                             // Same clock-dependent range as the CZB branch: 40 to 100 before
                             // 2024-1-1, 30 to 100 afterwards, both ends inclusive.
-                            if (DateTime.Now < DateTime.Parse("2024-1-1"))
+                            else if (DateTime.Now < DateTime.Parse("2024-1-1"))
                             {
                                 if (bxpsd < 40 || bxpsd > 100) lstCode.Add("CY04010098");
                             }
