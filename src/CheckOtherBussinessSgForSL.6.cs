@@ -278,7 +278,7 @@ namespace Selrivik.EbidFile
                             {
                                 // Every other file must match one rule entry's full composed name,
                                 // or it is reported as not allowed.
-                                if (dir.FileList.Count(c => item.Name.ToUpper() == (bjbh + bdh + c.Name  + c.Extension).ToUpper()) == 0)
+                                if (dir.FileList.Count(c => item.Name.ToUpper() == ((c.IsBjbhBdhName ? bjbh + bdh : "") + c.Name  + c.Extension).ToUpper()) == 0)
                                 {
                                     errMsg.AppendLine($"文件夹【{dir.Name}】下的文件【{item.Name}】不是规定的文件"); err = false;
                                 }
