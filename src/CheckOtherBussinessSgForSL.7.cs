@@ -66,7 +66,7 @@ namespace Selrivik.EbidFile
             // keep their defaults: zb_sfjslhtb true, zb_sftbbh false, and the strings empty.
             if (packInfo.PackageType == WjType.CTB)
             {
-                string[] FilesZhengwen = Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文");
+                string[] FilesZhengwen = Directory.Exists(packPath + "\\zbwj\\施工电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文") : new string[0];
                 // This matches file names case-insensitively. If no file ends in "zb.xml", the
                 // path is null, the reader creation inside the try throws, and the catch reports
                 // it.
@@ -163,10 +163,10 @@ namespace Selrivik.EbidFile
                                 var itemData = subRow.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CZ0402010202").FirstOrDefault();
                                 if (itemData != null) zyInfo.Name = itemData.Value;
                                 itemData = subRow.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CZ0402010206").FirstOrDefault();
-                                // decimal.Parse throws on an empty or non-numeric amount, and only
-                                // the finally block below runs before the exception leaves the
-                                // method. A missing amount column leaves Amount at its default.
-                                if (itemData != null) zyInfo.Amount = decimal.Parse(itemData.Value);
+                                // An empty or non-numeric amount, like a missing amount column,
+                                // leaves Amount at its default.
+                                decimal amountDe;
+                                if (itemData != null && decimal.TryParse(itemData.Value, out amountDe)) zyInfo.Amount = amountDe;
                                 model.MaterialEstimateList.Add(zyInfo);
                             }
                         }
@@ -228,7 +228,7 @@ namespace Selrivik.EbidFile
                             var sfwbhth = root.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "CT04010046");
                             if (zb_sftbbh)
                             {
-                                if (sfwbhth.Value != "是")
+                                if (sfwbhth?.Value != "是")
                                 {
                                     sbError.AppendLine("当招标文件【投标保证金的形式（CZ04020080）】的值为“投标保函”时，数据项【是否为投标保函（CT04010046）】的值为“是”。");
                                     err = false;
@@ -236,7 +236,7 @@ namespace Selrivik.EbidFile
                             }
                             else
                             {
-                                if (sfwbhth.Value == "是")
+                                if (sfwbhth?.Value == "是")
                                 {
                                     sbError.AppendLine("当招标文件【投标保证金的形式（CZ04020080）】的值不为“投标保函”时，数据项【是否为投标保函（CT04010046）】的值为“否”。");
                                     err = false;
@@ -247,7 +247,7 @@ namespace Selrivik.EbidFile
                                 var sfwbhth2 = root.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "CT04030056");
                                 if (zb_sftbbh)
                                 {
-                                    if (sfwbhth2.Value != "是")
+                                    if (sfwbhth2?.Value != "是")
                                     {
                                         sbError.AppendLine("当招标文件【投标保证金的形式（CZ04020080）】的值为“投标保函”时，数据项【是否为投标保函2（CT04030056）】的值为“是”。");
                                         err = false;
@@ -255,7 +255,7 @@ namespace Selrivik.EbidFile
                                 }
                                 else
                                 {
-                                    if (sfwbhth2.Value == "是")
+                                    if (sfwbhth2?.Value == "是")
                                     {
                                         sbError.AppendLine("当招标文件【投标保证金的形式（CZ04020080）】的值不为“投标保函”时，数据项【是否为投标保函2（CT04030056）】的值为“否”。");
                                         err = false;
