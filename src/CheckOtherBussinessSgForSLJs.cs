@@ -528,13 +528,15 @@ namespace Selrivik.EbidFile
             string tbtb_zb = "";
 
             string zzsfebflfs_zb = "";
+
+            string pbbf_zb = "";
             if (packInfo.PackageType == WjType.CTB)
             {
                 #region 读XML数据 招标
                 // Takes the first file in the tender body folder whose name ends in zb.xml. If the
                 // folder has files but no match, zbWjPath is null. Load then throws and the catch
                 // reports the problem.
-                var dirs = Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文");
+                var dirs = Directory.Exists(packPath + "\\zbwj\\施工电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文") : new string[0];
                 var zbWjPath = dirs.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
                 if (dirs.Length == 0)
                 {
@@ -576,6 +578,9 @@ namespace Selrivik.EbidFile
                     data = zbRoot.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "CZ04010144");
                     if (data != null)
                         biaoDunXiaoLv_zb = data.Value;
+                    data = zbRoot.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "CZ04030111");
+                    if (data != null)
+                        pbbf_zb = data.Value;
                 }
                 catch (Exception ex)
                 {
@@ -620,7 +625,7 @@ namespace Selrivik.EbidFile
 
                     //投标文件类型
 
-                    if (root.Element("正文").Elements("数据项子目").Any(c => c.Attribute("数据项代码").Value == "CT04000058" && string.IsNullOrEmpty(c.Value)))
+                    if (pbbf_zb == "有担保的澄清低价法" && root.Element("正文").Elements("数据项子目").Any(c => c.Attribute("数据项代码").Value == "CT04000058" && string.IsNullOrEmpty(c.Value)))
                     {
                         noError.AppendLine("当招标文件【评标办法名称（CZ04030111）】的值为“有担保的澄清低价法”时，数据项【投标文件类型（CT04000058）】必填。");
                         err = false;
