@@ -319,10 +319,11 @@ namespace Selrivik.EbidFile
             string doubleCode2 = "";
             string sqdlr = "";
             bool isThbgfs = false;
+            string pbbf_zb = "";
             // The tender folder is expected under zbwj\施工电子招标正文 inside the package root. Its
             // zb.xml file supplies the report number, section number and deposit form that the bid
             // is checked against.
-            string[] dir = Directory.GetFiles(packPath + @"\zbwj\施工电子招标正文");
+            string[] dir = Directory.Exists(packPath + @"\zbwj\施工电子招标正文") ? Directory.GetFiles(packPath + @"\zbwj\施工电子招标正文") : new string[0];
 
             #region 获取招标文件数据
             //尝试获取招标文件数据
@@ -351,6 +352,9 @@ namespace Selrivik.EbidFile
                 sjx = zbWjXe.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "CZ04020080");
                 if (sjx != null)
                     isThbgfs = sjx.Value == "投标保函";
+                sjx = zbWjXe.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "CZ04030111");
+                if (sjx != null)
+                    pbbf_zb = sjx.Value;
             }
             catch (Exception ex)
             {
@@ -401,7 +405,7 @@ namespace Selrivik.EbidFile
                     // "投标保函", and must not be "是" otherwise.
                     if (isThbgfs)
                     {
-                        if (sjx.Value != "是")
+                        if (sjx == null || sjx.Value != "是")
                         {
                             errMsg.AppendLine("当招标文件【投标保证金的形式（CZ04020080）】的值为“投标保函”时，数据项【是否为投标保函（CT04010046）】的值为“是”。");
                             err = false;
@@ -409,7 +413,7 @@ namespace Selrivik.EbidFile
                     }
                     else
                     {
-                        if (sjx.Value == "是")
+                        if (sjx != null && sjx.Value == "是")
                         {
                             errMsg.AppendLine("当招标文件【投标保证金的形式（CZ04020080）】的值不为“投标保函”时，数据项【是否为投标保函（CT04010046）】的值为“否”。");
                             err = false;
@@ -420,7 +424,7 @@ namespace Selrivik.EbidFile
                     sjx = wjEle.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "CT04030056");
                     if (isThbgfs)
                     {
-                        if (sjx.Value != "是")
+                        if (sjx == null || sjx.Value != "是")
                         {
                             errMsg.AppendLine("当招标文件【投标保证金的形式（CZ04020080）】的值为“投标保函”时，数据项【是否为投标保函2（CT04030056）】的值为“是”。");
                             err = false;
@@ -428,7 +432,7 @@ namespace Selrivik.EbidFile
                     }
                     else
                     {
-                        if (sjx.Value == "是")
+                        if (sjx != null && sjx.Value == "是")
                         {
                             errMsg.AppendLine("当招标文件【投标保证金的形式（CZ04020080）】的值不为“投标保函”时，数据项【是否为投标保函2（CT04030056）】的值为“否”。");
                             err = false;
@@ -436,7 +440,7 @@ namespace Selrivik.EbidFile
                     }
 
                     //判断此数据项是否非空
-                    if (wjEle.Element("正文").Elements("数据项子目").Any(c => c.Attribute("数据项代码").Value == "CT04000058" && string.IsNullOrEmpty(c.Value)))//投标文件类型
+                    if (pbbf_zb == "有担保的澄清低价法" && wjEle.Element("正文").Elements("数据项子目").Any(c => c.Attribute("数据项代码").Value == "CT04000058" && string.IsNullOrEmpty(c.Value)))//投标文件类型
                     {
                         errMsg.AppendLine("当招标文件【评标办法名称（CZ04030111）】的值为“有担保的澄清低价法”时，数据项【投标文件类型（CT04000058）】必填。");
                         err = false;
