@@ -201,11 +201,11 @@ namespace Selrivik.EbidFile
                     CheckXzx("2", "CZ05010040", items, dataList, validateConfig, ref errMsg, ref err);
                     CheckXzx("3", "CZ05010041", items, dataList, validateConfig, ref errMsg, ref err);
                     // Option "4" requires rows in table CZ05010042. FirstOrDefault returns null if
-                    // that table element is absent, and Elements would then throw.
+                    // that table element is absent, and that counts as having no rows.
                     if (items.Contains("4"))
                     {
                         one = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CZ05010042"); ;
-                        if (one.Elements("数据行子目").Count() == 0)
+                        if (one == null || one.Elements("数据行子目").Count() == 0)
                         {
                             errMsg.AppendLine("数据表【履约评价不合格单位名单（CZ05010042）】 当{CZ05010037}的值中有“4”时，此数据表必填。");
                             err = false;
@@ -235,16 +235,13 @@ namespace Selrivik.EbidFile
                     err = false;
                 }
 
-                // DateTime.Parse throws on an empty or badly formatted value, so both dates must
-                // be present and parseable whenever the item exists.
+                // An empty or badly formatted date skips this comparison.
                 one = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ05010047"); ;
-                if (one != null)
+                if (one != null && DateTime.TryParse(one.Value, out DateTime startTime))
                 {
-                    var startTime = DateTime.Parse(one.Value);
                     one = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ05010048"); ;
-                    if (one != null)
+                    if (one != null && DateTime.TryParse(one.Value, out DateTime endTime))
                     {
-                        var endTime = DateTime.Parse(one.Value);
                         //前不少于4日以公告的方式向社会公示
                         if (startTime.Date.AddDays(4) > endTime.Date)
                         {
@@ -542,10 +539,10 @@ namespace Selrivik.EbidFile
                 if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ05020070" && c.Value == "是") > 0)
                 {
                     // FirstOrDefault returns null if the CZ05020071 table element is absent, and
-                    // Elements would then throw.
+                    // that counts as having no rows.
                     one = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CZ05020071");
                     
-                    if (one.Elements("数据行子目").Count() == 0)
+                    if (one == null || one.Elements("数据行子目").Count() == 0)
                     {
                         errMsg.AppendLine("数据表【中标人自行施工范围内不得分包的非主体非关键工作（CZ05020071）】 当{CZ05020070}的值为“是”时，该表必填。");
                         err = false;
@@ -899,13 +896,13 @@ namespace Selrivik.EbidFile
                 }
                 // Exactly one of the two detail tables may have rows. Voting (票决制) needs CP180010
                 // and an empty CP180016. Any other value, including empty, needs the reverse.
-                // Either table element missing makes Elements throw.
+                // A missing table element counts as one with no rows.
                 if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CP180015" && c.Value == "票决制") > 0)
                 {
                     //CP180010 必填 ，CP180016 不填
                     one = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CP180010");
                     
-                    if (one.Elements("数据行子目").Count() == 0)
+                    if (one == null || one.Elements("数据行子目").Count() == 0)
                     {
                         errMsg.AppendLine("数据表【技术标详细评审表（票决制）（CP180010）】 当{CP180015}的值为“票决制”时，该表必填，否则不填。");
                         err = false;
@@ -913,7 +910,7 @@ namespace Selrivik.EbidFile
 
                     one = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CP180016");
                     
-                    if (one.Elements("数据行子目").Count() > 0)
+                    if (one != null && one.Elements("数据行子目").Count() > 0)
                     {
                         errMsg.AppendLine("数据表【技术标详细评审表（打分制）（CP180016）】 当{CP180015}的值为“打分制”时，该表必填，否则不填。");
                         err = false;
@@ -924,7 +921,7 @@ namespace Selrivik.EbidFile
                     //CP180010 不填 ，CP180016 必填
                     one = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CP180010");
                     
-                    if (one.Elements("数据行子目").Count() > 0)
+                    if (one != null && one.Elements("数据行子目").Count() > 0)
                     {
                         errMsg.AppendLine("数据表【技术标详细评审表（票决制）（CP180010）】 当{CP180015}的值为“票决制”时，该表必填，否则不填。");
                         err = false;
@@ -932,7 +929,7 @@ namespace Selrivik.EbidFile
 
                     one = dataList.FirstOrDefault(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == "CP180016");
                     
-                    if (one.Elements("数据行子目").Count() == 0)
+                    if (one == null || one.Elements("数据行子目").Count() == 0)
                     {
                         errMsg.AppendLine("数据表【技术标详细评审表（打分制）（CP180016）】 当{CP180015}的值为“打分制”时，该表必填，否则不填。");
                         err = false;
