@@ -85,25 +85,27 @@ namespace Selrivik.EbidFile
                 // answer it has to be empty.
                 if (dataList.Where(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ03010180" && c.Value == "联合体/分包预留").Count() > 0)
                 {
-                    // First throws when no CZ03010181 item exists, even though the answer above
-                    // asked for it; the check assumes the document always carries this item.
-                    data_Temp = dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ03010181");
-                    if (string.IsNullOrEmpty(data_Temp.Value))
+                    // A missing CZ03010181 item is reported like an empty one, since the answer
+                    // above asked for it.
+                    data_Temp = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ03010181");
+                    if (data_Temp == null || string.IsNullOrEmpty(data_Temp.Value))
                     {
                         dmList.Add("CZ03010181");
                     }
                     else
                     {
-                        // decimal.Parse uses the current culture and throws on text that is not a
-                        // number, so a malformed share aborts the whole check instead of being
-                        // reported.
-                        decimal zb = decimal.Parse(data_Temp.Value);
+                        // decimal.TryParse uses the current culture; a share that is not a number
+                        // is reported like one out of range.
+                        decimal zb;
+                        bool isNumber = decimal.TryParse(data_Temp.Value, out zb);
 
                         // The allowed range depends on the machine clock at run time: before
                         // 2024-1-1 the share must be 40 to 100, from then on 30 to 100. Both
                         // bounds are inclusive, so 30 passes only after that date and 29.9 never
                         // does.
-                        if (DateTime.Now < DateTime.Parse("2024-1-1"))
+                        if (!isNumber)
+                            dmList.Add("CZ03010181");
+                        else if (DateTime.Now < DateTime.Parse("2024-1-1"))
                         {
                             if (zb < 40 || zb > 100)
                                 dmList.Add("CZ03010181");
@@ -167,10 +169,9 @@ namespace Selrivik.EbidFile
 
                     if (dataList.Where(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY03010108" && c.Value == "联合体/分包预留").Count() > 0)
                     {
-                        // First throws rather than returning null when CY03010109 is absent, so
-                        // the null test below only guards against a missing item if this lookup
-                        // changes to FirstOrDefault.
-                        data_Temp = dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY03010109");
+                        // FirstOrDefault returns null when CY03010109 is absent, and the null test
+                        // below then skips the item.
+                        data_Temp = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY03010109");
                         if (data_Temp != null)
                         {
                             if (string.IsNullOrEmpty(data_Temp.Value))
@@ -180,10 +181,13 @@ namespace Selrivik.EbidFile
                             else
                             {
                                 // A value such as "35" passes after 2024-1-1 and fails before it;
-                                // text that is not a number throws here.
-                                decimal zb = decimal.Parse(data_Temp.Value);
+                                // text that is not a number is reported.
+                                decimal zb;
+                                bool isNumber = decimal.TryParse(data_Temp.Value, out zb);
 
-                                if (DateTime.Now < DateTime.Parse("2024-1-1"))
+                                if (!isNumber)
+                                    dmList.Add("CY03010109");
+                                else if (DateTime.Now < DateTime.Parse("2024-1-1"))
                                 {
                                     if (zb < 40 || zb > 100)
                                         dmList.Add("CY03010109");
