@@ -249,8 +249,10 @@ namespace Selrivik.EbidFile
                             // CY0303013404, and Convert.ToDecimal throws FormatException on
                             // non-numeric text; an empty or null value converts to 0, so a blank
                             // cell lowers the sum instead of failing.
-                            upperScore += Convert.ToDecimal(ele.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "CY0303013404").Value);//分值上限
-                            lowerScore += Convert.ToDecimal(ele.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "CY0303013405").Value);//分值下限
+                            string upperText = ele.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "CY0303013404").Value;
+                            string lowerText = ele.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "CY0303013405").Value;
+                            upperScore += string.IsNullOrEmpty(upperText) ? 0m : Convert.ToDecimal(upperText);//分值上限
+                            lowerScore += string.IsNullOrEmpty(lowerText) ? 0m : Convert.ToDecimal(lowerText);//分值下限
                         }
                     }
                     else
