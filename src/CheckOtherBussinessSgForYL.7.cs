@@ -105,7 +105,7 @@ namespace Selrivik.EbidFile
                                 if (str2 == "招标-复核人")
                                 {
                                     qdwjXmxx.CostEngineer = reader.Value;
-                                    return;
+                                    break;
                                 }
                                 if (str2 == "投标人")
                                 {
