@@ -447,7 +447,7 @@ namespace Selrivik.EbidFile
             {
                 // The tender file is read from the zbwj folder of the unpacked package. The first
                 // name ending in "zb.xml" is used, matched without regard to case.
-                string[] xmlFiles = Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文");//获取招标文件下正文子目录文件目录
+                string[] xmlFiles = Directory.Exists(packPath + "\\zbwj\\施工电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文") : new string[0];//获取招标文件下正文子目录文件目录
                 string xml = xmlFiles.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
                 if (xmlFiles.Length == 0)
                 {
@@ -564,7 +564,7 @@ namespace Selrivik.EbidFile
                             element = xe.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "CT03010046");
                             if (youzw)
                             {
-                                if (element.Value != "是")
+                                if (element == null || element.Value != "是")
                                 {
                                     errMsg.AppendLine("当招标文件【投标保证金的形式（CZ03020167）】的值为“投标保函”时，数据项【是否为投标保函（CT03010046）】的值为“是”。");
                                     err = false;
@@ -572,7 +572,7 @@ namespace Selrivik.EbidFile
                             }
                             else
                             {
-                                if (element.Value == "是")
+                                if (element != null && element.Value == "是")
                                 {
                                     errMsg.AppendLine("当招标文件【投标保证金的形式（CZ03020167）】的值不为“投标保函”时，数据项【是否为投标保函（CT03010046）】的值为“否”。");
                                     err = false;
