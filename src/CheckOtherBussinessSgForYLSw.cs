@@ -273,7 +273,7 @@ namespace Selrivik.EbidFile
             #endregion
             #region 读取施工电子招标XML数据文件 中项目信息
             //获取施工电子招标XML 数据文件 与招标文件的报建编号符合性检查、施工电子招标XML 数据文件 与招标文件的标段号符合性检查
-            string[] filesName = Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文");
+            string[] filesName = Directory.Exists(packPath + "\\zbwj\\施工电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文") : new string[0];
             // The tender body is taken as the first file in the zbwj\施工电子招标正文 folder whose name
             // ends in zb.xml, compared case-insensitively.
             string zbNpath = filesName.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
@@ -342,7 +342,7 @@ namespace Selrivik.EbidFile
                         // requires a bid guarantee, and must not be "是" otherwise.
                         if (IsTbbh)
                         {
-                            if (node.Value != "是")
+                            if (node == null || node.Value != "是")
                             {
                                 sbMsg.AppendLine("当招标文件【投标保证金形式（CZ03020167）】的值为“投标保函”时，数据项【是否为投标保函（CT03010046）】的值为“是”。");
                                 err = false;
@@ -350,7 +350,7 @@ namespace Selrivik.EbidFile
                         }
                         else
                         {
-                            if (node.Value == "是")
+                            if (node != null && node.Value == "是")
                             {
                                 sbMsg.AppendLine("当招标文件【投标保证金形式（CZ03020167）】的值不为“投标保函”时，数据项【是否为投标保函（CT03010046）】的值为“否”。");
                                 err = false;
