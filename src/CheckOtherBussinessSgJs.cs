@@ -527,7 +527,7 @@ namespace Selrivik.EbidFile
             if (packInfo.PackageType == WjType.CTB)
             {
                 #region 招标文件
-                string[] allZbOfList = Directory.GetFiles(packPath + @"\zbwj\施工电子招标正文");
+                string[] allZbOfList = Directory.Exists(packPath + @"\zbwj\施工电子招标正文") ? Directory.GetFiles(packPath + @"\zbwj\施工电子招标正文") : new string[0];
                 string zbDataOfPath = allZbOfList.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
                 // When the folder is empty, zbDataOfPath is null. XmlReader.Create then throws,
                 // and the catch below adds a second message. When the folder has files but none
@@ -652,9 +652,8 @@ namespace Selrivik.EbidFile
                                 element = xmlElement.Element("正文").Elements("数据项子目").FirstOrDefault(c => c.Attribute("数据项代码").Value == "CT01010050");
                                 if (zb_bzBaoHanFlag)
                                 {
-                                    // Here CT01010050 is dereferenced without a null check, so a
-                                    // bid without that item throws.
-                                    if (element.Value != "是")
+                                    // A bid without CT01010050 is treated as not "是".
+                                    if (element == null || element.Value != "是")
                                     {
                                         sb.AppendLine("当招标文件【投标保证金的形式（CZ01020086）】的值为“投标保函”时，数据项【是否为投标保函（CT01010050）】的值为“是”。");
                                         err = false;
@@ -662,7 +661,7 @@ namespace Selrivik.EbidFile
                                 }
                                 else
                                 {
-                                    if (element.Value == "是")
+                                    if (element != null && element.Value == "是")
                                     {
                                         sb.AppendLine("当招标文件【投标保证金的形式（CZ01020086）】的值不为“投标保函”时，数据项【是否为投标保函（CT01010050）】的值为“否”。");
                                         err = false;
