@@ -93,9 +93,9 @@ namespace Selrivik.EbidFile.Config
             dirt.Add("F-Ver2.10-2020", new List<string>() { "F-Ver2.10-2020" });
             dirt.Add("F-Ver2.11-2020", new List<string>() { "F-Ver2.11-2020" });
             dirt.Add("F-Ver2.12-2020", new List<string>() { "F-Ver2.12-2020" });
-            // Indexing with a null key would throw, so the Contains check also keeps a null
-            // argument from reaching the indexer.
-            if (dirt.Keys.Contains(dataVersion))
+            // Indexing with a null key would throw, so a null argument is ruled out before the
+            // Contains check and the indexer are reached.
+            if (dataVersion != null && dirt.Keys.Contains(dataVersion))
                 return dirt[dataVersion];
             return null;
         }
