@@ -507,9 +507,9 @@ namespace Selrivik.EbidFile.Dict
                 ecMsg.AppendLine("    所有细分项分值上限{BP01000408}之和（" + xfxfzsx + "）应为20");
             }
 
-            // This repeats the collection condition so that dic is read only when it was filled.
-            // The third case depends on the SystemCode of the last row read.
-            if (_gclb != "其他工程" && !isVer0_10 || isVer0_9 && _gclb == "其他工程" && pfbzInfo.SystemCode == "信用得分")
+            // This follows the collection condition so that dic is read only when it may be filled.
+            // The third case applies to 其他工程 in exactly B_Ver1_9_2020, whatever rows were read.
+            if (_gclb != "其他工程" && !isVer0_10 || isVer0_9 && _gclb == "其他工程")
             {
                 // For every standard business factor, the file's sub-items must add up to that
                 // factor's limits. Factors without rows count as 0/0, so 设计业绩 with standard limits
