@@ -105,7 +105,7 @@ namespace Selrivik.EbidFile.Dict
             _JfxmList.Add(new KCJfxmInfo() { Code = "A10202", ItemName = "30~50m", Unit = "m", Remark = "" });
             _JfxmList.Add(new KCJfxmInfo() { Code = "A10203", ItemName = "50~80m", Unit = "m", Remark = "" });
             _JfxmList.Add(new KCJfxmInfo() { Code = "A10204", ItemName = "80~100m", Unit = "m", Remark = "" });
-            _JfxmList.Add(new KCJfxmInfo() { Code = "A10205", ItemName = "100~100m", Unit = "m", Remark = "" });
+            _JfxmList.Add(new KCJfxmInfo() { Code = "A10205", ItemName = "100~120m", Unit = "m", Remark = "" });
             _JfxmList.Add(new KCJfxmInfo() { Code = "A10206", ItemName = ">120m", Unit = "m", Remark = "" });
             _JfxmList.Add(new KCJfxmInfo() { Code = "A10301", ItemName = "深度≤30m", Unit = "m", Remark = "" });
             _JfxmList.Add(new KCJfxmInfo() { Code = "A10302", ItemName = "30~50m", Unit = "m", Remark = "" });
