@@ -140,6 +140,7 @@ namespace Selrivik.EbidFile.Helper
                                 // No resolver is set, so external DTDs and entities are not
                                 // fetched.
                                 XmlTextReader.XmlResolver = null;
+                                XmlTextReader.DtdProcessing = DtdProcessing.Prohibit;
                                 docxml.Load(XmlTextReader);
                                 System.Xml.XPath.XPathNavigator docnav = docxml.CreateNavigator();
                                 foreach (System.Xml.XPath.XPathNavigator nav1 in docnav.Select("//正文/数据项子目[@数据项代码='FZ030080']"))
