@@ -140,6 +140,8 @@ namespace Selrivik.EbidFile
                     return MsgConstant.ERR_MSG_A002;
                 case MsgConstant.ERR_CODE_A003:
                     return MsgConstant.ERR_MSG_A003;
+                case MsgConstant.ERR_CODE_A004:
+                    return MsgConstant.ERR_MSG_A004;
                 case MsgConstant.ERR_CODE_B001:
                     return MsgConstant.ERR_MSG_B001;
                 case MsgConstant.ERR_CODE_B002:
