@@ -146,6 +146,7 @@ namespace Selrivik.EbidFile.QdCheck
                 {
                     Up = a[ax].ToString();
                     Lp = b[i].ToString();
+                    ZeroFlag = 0;
                 }
                 else
                 {
