@@ -267,7 +267,7 @@ namespace Selrivik.EbidFile.QdCheck
             string tempPath1 = tempPath + @"\temp";
             string tempPath2 = tempPath + @"\data";
             // FileMode.Open throws if the tender file does not exist.
-            using (var zbStream = new System.IO.FileStream(zb, System.IO.FileMode.Open))
+            using (var zbStream = new System.IO.FileStream(zb, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
             {
                 BidderFileOpr.FileClean(zbStream, "ZB.xml", tempPath1, strTemps, strTemps1);
             }
@@ -375,16 +375,22 @@ namespace Selrivik.EbidFile.QdCheck
                             }
                             else if (reader.LocalName == "分部分项")
                             {
-                                bolCalcABC = true;
+                                if (!reader.IsEmptyElement)
+                                    bolCalcABC = true;
                             }
                             else if (reader.LocalName == "总价措施项目")
                             {
                                 double dblZjcsSecure = 0d;
                                 double dblZjcsTotal = 0d;
-                                // ReadOuterXml consumes the whole 总价措施项目 subtree. Its items are
+                                // The whole 总价措施项目 subtree is read through a subtree reader,
+                                // which leaves the main reader on its end tag. Its items are
                                 // therefore summed only by CalcZJCS and are not met again by this
                                 // loop.
-                                CalcZJCS(reader.ReadOuterXml(), out dblZjcsTotal, out dblZjcsSecure);
+                                using (XmlReader subReader = reader.ReadSubtree())
+                                {
+                                    subReader.Read();
+                                    CalcZJCS(subReader.ReadOuterXml(), out dblZjcsTotal, out dblZjcsSecure);
+                                }
                                 dicTotal["措施项目中安全防护文明施工措施合计"] += dblZjcsSecure;
                                 dicTotal["措施项目合计"] += dblZjcsTotal;
                             }
@@ -399,7 +405,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement node = XNode.ReadFrom(reader) as XElement;
+                                    XElement node = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement nodeChild in node.Elements())
                                     {
                                         if (nodeChild.Element("暂列金额明细项金额") != null)
@@ -413,7 +419,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement node = XNode.ReadFrom(reader) as XElement;
+                                    XElement node = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement nodeChild in node.Elements())
                                     {
                                         if (nodeChild.Element("专业工程暂估价明细项-合价") != null)
@@ -427,7 +433,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement node = XNode.ReadFrom(reader) as XElement;
+                                    XElement node = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement nodeChild in node.Elements())
                                     {
                                         if (nodeChild.Element("计日工表明细项-合价") != null)
@@ -441,7 +447,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement node = XNode.ReadFrom(reader) as XElement;
+                                    XElement node = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement nodeChild in node.Elements())
                                     {
                                         if (nodeChild.Element("总承包服务费明细项-金额") != null)
@@ -455,7 +461,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement node = XNode.ReadFrom(reader) as XElement;
+                                    XElement node = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement nodeChild in node.Elements())
                                     {
                                         if (nodeChild.Element("规费项目明细项金额") != null)
@@ -469,7 +475,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement node = XNode.ReadFrom(reader) as XElement;
+                                    XElement node = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement nodeChild in node.Elements())
                                     {
                                         if (nodeChild.Element("税金项目明细项金额") != null)
@@ -484,7 +490,12 @@ namespace Selrivik.EbidFile.QdCheck
                                 // Inside 分部分项, a clause total counts toward that section. Inside
                                 // 单价措施项目, it counts toward both the unit-price measures and the
                                 // overall measures total.
-                                double temp = CalcQDXHJ(reader.ReadOuterXml());
+                                double temp;
+                                using (XmlReader subReader = reader.ReadSubtree())
+                                {
+                                    subReader.Read();
+                                    temp = CalcQDXHJ(subReader.ReadOuterXml());
+                                }
                                 if (bolCalcABC)
                                     dicTotal["分部分项合计"] += temp;
                                 if (bolCalcSECURE)
@@ -799,7 +810,7 @@ namespace Selrivik.EbidFile.QdCheck
                             else if (reader.LocalName == "主要人材机明细")
                             {
                                 //暂估价与合价需要不等才报错
-                                if (objCL.RCJPrice != objCL.ZGPrice || objCL.RCJTotal != objCL.ZGTotal)
+                                if (objCL != null && (objCL.RCJPrice != objCL.ZGPrice || objCL.RCJTotal != objCL.ZGTotal))
                                     blnCheckOK = false;
                                 objCL = null;
                             }
@@ -1065,8 +1076,10 @@ namespace Selrivik.EbidFile.QdCheck
 
             XmlTextReader reader = new XmlTextReader(new StringReader(strXML));
 
-            while (reader.Read())
+            bool advanced = false;
+            while (advanced || reader.Read())
             {
+                advanced = false;
                 // The flag is set only for a non-empty element, because an empty one produces no
                 // end element that could clear it.
                 if (reader.NodeType == XmlNodeType.Element && reader.LocalName == "安全防护文明施工措施项目" && !reader.IsEmptyElement)
@@ -1075,6 +1088,7 @@ namespace Selrivik.EbidFile.QdCheck
                 if (reader.NodeType == XmlNodeType.Element && (reader.LocalName == "总价措施项目子目" || reader.LocalName == "总价措施子目"))
                 {
                     dblTemp = CalcZJCSNode(reader.ReadOuterXml());
+                    advanced = true;
                     ZJCSTotal += dblTemp;
                     if (blnIsAQWM) AQWMCSTotal += dblTemp;
                 }
@@ -1099,8 +1113,10 @@ namespace Selrivik.EbidFile.QdCheck
 
             XmlTextReader reader = new XmlTextReader(new StringReader(strXML));
 
-            while (reader.Read())
+            bool advanced = false;
+            while (advanced || reader.Read())
             {
+                advanced = false;
                 if (reader.NodeType == XmlNodeType.Element) strNodeName2 = reader.LocalName;
                 // The first matching element is this node itself. Any further match inside it
                 // makes the node a group. A group's value is the sum of its children, worked out
@@ -1113,10 +1129,12 @@ namespace Selrivik.EbidFile.QdCheck
                     else
                     {
                         blnOver = true;
-                        // ReadOuterXml moves the reader past the child. The child's own nested
-                        // items are therefore counted only inside the recursive call, not again at
-                        // this level.
+                        // ReadOuterXml moves the reader past the child, onto the node after it,
+                        // which the next pass handles without reading again. The child's own
+                        // nested items are therefore counted only inside the recursive call, not
+                        // again at this level.
                         dblTemp += CalcZJCSNode(reader.ReadOuterXml());
+                        advanced = true;
                     }
                 }
 
@@ -1154,13 +1172,14 @@ namespace Selrivik.EbidFile.QdCheck
 
         /// <summary>
         /// An empty element returns an empty string and leaves the reader where it is. Otherwise
-        /// ReadElementString reads the text and moves the reader past the end tag.
+        /// ReadString reads the text and leaves the reader on the end tag, so the caller's next
+        /// Read moves to the node after the element.
         /// </summary>
         protected String GetCurrElementValue(XmlReader reader)
         {
             if (reader.IsEmptyElement)
                 return "";
-            return reader.ReadElementString();
+            return reader.ReadString();
         }
 
     }
