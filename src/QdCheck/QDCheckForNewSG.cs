@@ -129,7 +129,7 @@ namespace Selrivik.EbidFile.QdCheck
 
             // FileMode.Open throws if the tender list file does not exist. No message is appended
             // to sb in that case.
-            using (FileStream fs = new FileStream(zb, System.IO.FileMode.Open))
+            using (FileStream fs = new FileStream(zb, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
             {
                 BidderFileOpr.FileClean(fs, "ZB.xml", tempPath1, enScapeNames, enScapeAttNames);
             }
@@ -224,15 +224,20 @@ namespace Selrivik.EbidFile.QdCheck
                             }
                             else if (reader.LocalName == "分部分项")
                             {
-                                inQdz = true;
+                                if (!reader.IsEmptyElement)
+                                    inQdz = true;
                             }
                             else if (reader.LocalName == "总价措施项目")
                             {
                                 // Lump-sum measures are summed from the subtree in one pass.
-                                // ReadOuterXml moves the reader past this element, so its end tag
-                                // never reaches the EndElement case below.
+                                // The subtree reader leaves the main reader on this element's
+                                // end tag, which the EndElement case below ignores.
                                 double zjcsHJ = 0, zjcsAqhj = 0;
-                                CalcZJCS(reader.ReadOuterXml(), out zjcsAqhj, out zjcsHJ);
+                                using (XmlReader subReader = reader.ReadSubtree())
+                                {
+                                    subReader.MoveToContent();
+                                    CalcZJCS(subReader.ReadOuterXml(), out zjcsAqhj, out zjcsHJ);
+                                }
                                 calcData["措施项目中安全文明施工措施合计"] += zjcsHJ;
                                 calcData["措施项目合计"] += zjcsAqhj;
                             }
@@ -248,9 +253,10 @@ namespace Selrivik.EbidFile.QdCheck
                                 //其他项目.暂列金额明细项.金额
                                 if (!reader.IsEmptyElement)
                                 {
-                                    // XNode.ReadFrom consumes the whole element including its end
-                                    // tag. Only the direct children's amount elements are summed.
-                                    XElement tmp = XNode.ReadFrom(reader) as XElement;
+                                    // The whole element is loaded through a subtree reader, which
+                                    // leaves the main reader on its end tag. Only the direct
+                                    // children's amount elements are summed.
+                                    XElement tmp = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement node in tmp.Elements())
                                     {
                                         if (node.Element("暂列金额明细项金额") != null)
@@ -265,7 +271,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 //其他项目.专业工程暂估价明细项.合价
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement tmp = XNode.ReadFrom(reader) as XElement;
+                                    XElement tmp = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement node in tmp.Elements())
                                     {
                                         if (node.Element("专业工程暂估价明细项-合价") != null)
@@ -280,7 +286,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 //其他项目.计日工表明细项.合价
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement tmp = XNode.ReadFrom(reader) as XElement;
+                                    XElement tmp = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement node in tmp.Elements())
                                     {
                                         if (node.Element("计日工表明细项-合价") != null)
@@ -295,7 +301,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 //其他项目.总承包服务费明细项.金额
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement tmp = XNode.ReadFrom(reader) as XElement;
+                                    XElement tmp = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement node in tmp.Elements())
                                     {
                                         if (node.Element("总承包服务费明细项-金额") != null)
@@ -313,7 +319,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 //增值税项目.增值税项目明细项.金额
                                 if (!reader.IsEmptyElement)
                                 {
-                                    XElement tmp = XNode.ReadFrom(reader) as XElement;
+                                    XElement tmp = XElement.Load(reader.ReadSubtree());
                                     foreach (XElement node in tmp.Elements())
                                     {
                                         if (node.Element("增值税项目明细项金额") != null)
@@ -325,10 +331,16 @@ namespace Selrivik.EbidFile.QdCheck
                             }
                             else if (reader.LocalName == "清单项子目")
                             {
-                                // ReadOuterXml consumes the whole bill item. One item is added to
+                                // The bill item is read through a subtree reader, which leaves the
+                                // main reader on the item's own end tag. One item is added to
                                 // the section totals of every flag currently set: the itemised
                                 // section, the unit-price measures, or both.
-                                double tmpCalc = CalcQDXHJ(reader.ReadOuterXml());
+                                double tmpCalc;
+                                using (XmlReader subReader = reader.ReadSubtree())
+                                {
+                                    subReader.MoveToContent();
+                                    tmpCalc = CalcQDXHJ(subReader.ReadOuterXml());
+                                }
                                 if (inQdz) calcData["分部分项合计"] += tmpCalc;
                                 if (inDjcs)
                                 {
@@ -553,8 +565,8 @@ namespace Selrivik.EbidFile.QdCheck
                         {
                             // Price and scaled total must match exactly as doubles, with no
                             // rounding tolerance on the price.
-                            if (item2.RCJPrice != item2.ZGPrice ||
-                                item2.RCJTotal != item2.ZGTotal)
+                            if (item2 != null && (item2.RCJPrice != item2.ZGPrice ||
+                                item2.RCJTotal != item2.ZGTotal))
                                 checkedOK = false;
                             item2 = null;
                         }
@@ -638,14 +650,17 @@ namespace Selrivik.EbidFile.QdCheck
             bool inAQWMCS = false;
             using (XmlTextReader reader = new XmlTextReader(new System.IO.StringReader(strXML)))
             {
-                while (reader.Read())
+                bool advanced = false;
+                while (advanced || reader.Read())
                 {
+                    advanced = false;
                     if (reader.NodeType == XmlNodeType.Element && reader.LocalName == "安全文明施工措施项目" && !reader.IsEmptyElement)
                         inAQWMCS = true;
                     // Both tag spellings of a lump-sum sub-item are accepted.
                     if (reader.NodeType == XmlNodeType.Element && (reader.LocalName == "总价措施项目子目" || reader.LocalName == "总价措施子目"))
                     {
                         zjcsHj = CalcZJCSNode(reader.ReadOuterXml());
+                        advanced = true;
                         ZJCSTotal = ZJCSTotal + zjcsHj;
                         if (inAQWMCS) AQWMCSTotal += zjcsHj;
                     }
