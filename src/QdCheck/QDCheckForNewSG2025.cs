@@ -126,7 +126,7 @@ namespace Selrivik.EbidFile.QdCheck
             string dataPath = tempPath + "\\data";
             string[] zbs, tbs;
             string[] strDif;
-            using (FileStream fs = new FileStream(zb, FileMode.Open))
+            using (FileStream fs = new FileStream(zb, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 // The stripped element and attribute names hold priced or signature data that a
                 // bidder legitimately fills in. Removing them from both files first leaves only
@@ -185,9 +185,11 @@ namespace Selrivik.EbidFile.QdCheck
             reader.XmlResolver = null;
             try
             {
+                bool blnSkipRead = false;
                 reader.ResetState();
-                while (reader.Read())
+                while (blnSkipRead || reader.Read())
                 {
+                    blnSkipRead = false;
                     switch (reader.NodeType)
                     {
                         case XmlNodeType.Element:
@@ -226,7 +228,10 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 prjEngIdx = reader.ReadString();
                             }
-                            else if (reader.LocalName == "分部分项") blnFBFX = true;
+                            else if (reader.LocalName == "分部分项")
+                            {
+                                if (!reader.IsEmptyElement) blnFBFX = true;
+                            }
                             else if (reader.LocalName == "措施项目清单子目")
                             {
                                 if (!reader.IsEmptyElement)
@@ -238,6 +243,7 @@ namespace Selrivik.EbidFile.QdCheck
                                     // never seen by the switch, and are handled only through the
                                     // XElement and its XML text.
                                     XElement step = XNode.ReadFrom(reader) as XElement;
+                                    blnSkipRead = true;
                                     string strXML = step.ToString();
                                     var subSteps = step.Elements();
                                     var setfetyPlace = subSteps.FirstOrDefault(c => c.Name == "措施项目清单构成明细子目-金额");
@@ -263,6 +269,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 if (!reader.IsEmptyElement)
                                 {
                                     XElement step = XNode.ReadFrom(reader) as XElement;
+                                    blnSkipRead = true;
                                     foreach (XElement line in step.Elements())
                                     {
                                         if (line.Name == "暂列金额明细项-暂定金额")
@@ -277,6 +284,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 if (!reader.IsEmptyElement)
                                 {
                                     XElement step = XNode.ReadFrom(reader) as XElement;
+                                    blnSkipRead = true;
                                     foreach (XElement line in step.Elements())
                                     {
                                         if (line.Element("专业工程暂估价明细项-含税价格") != null)
@@ -291,6 +299,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 if (!reader.IsEmptyElement)
                                 {
                                     XElement step = XNode.ReadFrom(reader) as XElement;
+                                    blnSkipRead = true;
                                     foreach (XElement line in step.Elements())
                                     {
                                         if (line.Element("计日工表明细项-合价") != null)
@@ -305,6 +314,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 if (!reader.IsEmptyElement)
                                 {
                                     XElement step = XNode.ReadFrom(reader) as XElement;
+                                    blnSkipRead = true;
                                     foreach (XElement line in step.Elements())
                                     {
                                         if (line.Name == "总承包服务费明细项-金额")
@@ -321,6 +331,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 if (!reader.IsEmptyElement)
                                 {
                                     XElement step = XNode.ReadFrom(reader) as XElement;
+                                    blnSkipRead = true;
                                     foreach (XElement line in step.Elements())
                                     {
                                         if (line.Element("增值税项目明细项-金额") != null)
@@ -339,6 +350,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 // 分部分项 element, so bill items elsewhere are still checked but not
                                 // summed.
                                 double dblQDXHJ = CalcQDXHJAndCheck(reader.ReadOuterXml(), sb);
+                                blnSkipRead = true;
                                 if (blnFBFX) dicCalcTotal["分部分项合计"] += dblQDXHJ;
                             }
                             break;
