@@ -96,7 +96,7 @@ namespace Selrivik.EbidFile.QdCheck
             string[] zbLines; string[] tbLines;
             // The tender file is opened for reading only and closed right after cleaning. The bid
             // stream is not disposed here, because the caller owns it.
-            using (FileStream fszb = new FileStream(zb, FileMode.Open))
+            using (FileStream fszb = new FileStream(zb, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 BidderFileOpr.FileClean(fszb, "ZB.xml", temp, ignoreElements, rootNames);
             }
@@ -259,8 +259,10 @@ namespace Selrivik.EbidFile.QdCheck
             {
                 reader.ResetState();
                 reader.XmlResolver = null;
-                while (reader.Read())
+                bool advanced = false;
+                while (advanced || reader.Read())
                 {
+                    advanced = false;
                     switch (reader.NodeType)
                     {
                         case XmlNodeType.Element:
@@ -302,7 +304,7 @@ namespace Selrivik.EbidFile.QdCheck
                             }
                             else if (reader.LocalName == "分部分项")
                             {
-                                dbfbInEle = true;
+                                if (!reader.IsEmptyElement) dbfbInEle = true;
                             }
                             else if (reader.LocalName == "总价措施项目")
                             {
@@ -312,6 +314,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 // already part of zjTotal, so only zjTotal feeds 措施项目合计. This
                                 // keeps the safety amount from being counted twice.
                                 CalcZJCS(reader.ReadOuterXml(), out zjTotal, out aqwmcsTotal);
+                                advanced = true;
                                 totals["措施项目中安全文明施工措施合计"] += aqwmcsTotal;
                                 totals["措施项目合计"] += zjTotal;
                             }
@@ -330,6 +333,7 @@ namespace Selrivik.EbidFile.QdCheck
                                     // element are summed; children without it add nothing. The
                                     // same pattern is used for the sections below.
                                     XElement element = XNode.ReadFrom(reader) as XElement;
+                                    advanced = true;
                                     foreach (var item in element.Elements())
                                     {
                                         if (item.Element("暂列金额明细项金额") != null)
@@ -344,6 +348,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 if (!reader.IsEmptyElement)
                                 {
                                     XElement element = XNode.ReadFrom(reader) as XElement;
+                                    advanced = true;
                                     foreach (var item in element.Elements())
                                     {
                                         if (item.Element("专业工程暂估价明细项-合价") != null)
@@ -358,6 +363,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 if (!reader.IsEmptyElement)
                                 {
                                     XElement element = XNode.ReadFrom(reader) as XElement;
+                                    advanced = true;
                                     foreach (var item in element.Elements())
                                     {
                                         if (item.Element("总承包服务费明细项-金额") != null)
@@ -372,6 +378,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 if (!reader.IsEmptyElement)
                                 {
                                     XElement element = XNode.ReadFrom(reader) as XElement;
+                                    advanced = true;
                                     foreach (var item in element.Elements())
                                     {
                                         if (item.Element("增值税项目明细项金额") != null)
@@ -386,6 +393,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 if (!reader.IsEmptyElement)
                                 {
                                     XElement element = XNode.ReadFrom(reader) as XElement;
+                                    advanced = true;
                                     foreach (var item in element.Elements())
                                     {
                                         if (item.Element("合价") != null)
@@ -403,6 +411,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 // toward both 分部分项合计 and 措施项目合计 only if both flags are set, which
                                 // requires the sections to nest.
                                 double temp = CalcQDXHJ(reader.ReadOuterXml());
+                                advanced = true;
                                 if (dbfbInEle) totals["分部分项合计"] += temp;
                                 if (isDJCSInEle)
                                 {
@@ -569,8 +578,8 @@ namespace Selrivik.EbidFile.QdCheck
                             // A row counts as inconsistent only when its 暂估 value is non-zero and
                             // differs from the priced value. Rows with no 暂估 figures never fail
                             // here.
-                            if ((tempZyzgcl.ZGPrice != 0 && tempZyzgcl.RCJPrice != tempZyzgcl.ZGPrice) ||
-                                (tempZyzgcl.ZGTotal != 0 && tempZyzgcl.RCJTotal != tempZyzgcl.ZGTotal)) yzjgdyx = false;
+                            if (tempZyzgcl != null && ((tempZyzgcl.ZGPrice != 0 && tempZyzgcl.RCJPrice != tempZyzgcl.ZGPrice) ||
+                                (tempZyzgcl.ZGTotal != 0 && tempZyzgcl.RCJTotal != tempZyzgcl.ZGTotal))) yzjgdyx = false;
                             tempZyzgcl = null;
                         }
                         else if (reader.LocalName == QDName)
@@ -734,12 +743,15 @@ namespace Selrivik.EbidFile.QdCheck
             bool ZGGWAQJCFeeInEle = false;
             XmlTextReader reader = new XmlTextReader(new StringReader(strXML));
             reader.XmlResolver = null;
-            while (reader.Read())
+            bool advanced = false;
+            while (advanced || reader.Read())
             {
+                advanced = false;
                 if (reader.NodeType == XmlNodeType.Element && reader.LocalName == "安全文明施工措施项目" && !reader.IsEmptyElement) ZGGWAQJCFeeInEle = true;
                 if (reader.NodeType == XmlNodeType.Element && (reader.LocalName == "总价措施项目子目" || reader.LocalName == "总价措施子目"))
                 {
                     dbTemp = CalcZJCSNode(reader.ReadOuterXml());
+                    advanced = true;
                     ZJCSTotal += dbTemp;
                     if (ZGGWAQJCFeeInEle) AQWMCSTotal += dbTemp;
                 }
