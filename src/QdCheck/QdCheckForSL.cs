@@ -104,9 +104,9 @@ namespace Selrivik.EbidFile.QdCheck
             // fixed names are overwritten on every call.
             string tempPathTemp = tempPath + "\\" + "temp";
             string tempPathData = tempPath + "\\" + "data";
-            // The tender file is opened with FileShare defaults, so another process holding it
-            // open makes this call throw.
-            using (FileStream zbStream = new FileStream(zb, FileMode.Open))
+            // The tender file is opened for reading only, and shared, so a read-only file or one
+            // another process holds open can still be read.
+            using (FileStream zbStream = new FileStream(zb, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 BidderFileOpr.FileClean(zbStream, "ZB.xml", tempPathTemp, attrFilters, elementsFilters);
             }
@@ -361,7 +361,8 @@ namespace Selrivik.EbidFile.QdCheck
                             }
                             else if (reader.LocalName == "分部分项")
                             {
-                                fAreaFB = true;
+                                if (reader.IsEmptyElement == false)
+                                    fAreaFB = true;
                             }
                             else if (reader.LocalName == "总价措施项目")
                             {
@@ -370,9 +371,10 @@ namespace Selrivik.EbidFile.QdCheck
                                 // part counts toward its own total.
                                 double jdFY = 0;
                                 double csFY = 0;
-                                // ReadOuterXml moves the reader past the whole subtree, so the
-                                // elements inside it are never seen by this loop.
-                                CalcZJCS(reader.ReadOuterXml(), out csFY, out jdFY);
+                                // The subtree is loaded through ReadSubtree, so the elements
+                                // inside it are never seen by this loop, and the reader stops on
+                                // its end tag.
+                                CalcZJCS(XElement.Load(reader.ReadSubtree()).ToString(SaveOptions.DisableFormatting), out csFY, out jdFY);
                                 bTotal["措施项目中安全防护文明施工措施合计"] += jdFY;
                                 bTotal["措施项目合计"] += csFY;
                             }
@@ -385,10 +387,9 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (reader.IsEmptyElement == false)
                                 {
-                                    // XElement.ReadFrom consumes the subtree, so the reader ends
-                                    // up past its end tag and that end tag never reaches the
-                                    // EndElement case.
-                                    var x = XElement.ReadFrom(reader) as XElement;
+                                    // The subtree is loaded through ReadSubtree, so the reader
+                                    // stops on its end tag and the loop moves on from there.
+                                    var x = XElement.Load(reader.ReadSubtree());
                                     foreach (var item in x.Elements())
                                     {
                                         if (item.Element("暂列金额明细项金额") != null)
@@ -402,7 +403,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (reader.IsEmptyElement == false)
                                 {
-                                    var x = XElement.ReadFrom(reader) as XElement;
+                                    var x = XElement.Load(reader.ReadSubtree());
                                     foreach (var item in x.Elements())
                                     {
                                         if (item.Element("专业工程暂估价明细项-合价") != null)
@@ -416,7 +417,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (reader.IsEmptyElement == false)
                                 {
-                                    var x = XElement.ReadFrom(reader) as XElement;
+                                    var x = XElement.Load(reader.ReadSubtree());
                                     foreach (var item in x.Elements())
                                     {
                                         if (item.Element("总承包服务费明细项-金额") != null)
@@ -430,7 +431,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (reader.IsEmptyElement == false)
                                 {
-                                    var x = XElement.ReadFrom(reader) as XElement;
+                                    var x = XElement.Load(reader.ReadSubtree());
                                     foreach (var item in x.Elements())
                                     {
                                         if (item.Element("规费项目明细项金额") != null)
@@ -444,7 +445,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (reader.IsEmptyElement == false)
                                 {
-                                    var x = XElement.ReadFrom(reader) as XElement;
+                                    var x = XElement.Load(reader.ReadSubtree());
                                     foreach (var item in x.Elements())
                                     {
                                         if (item.Element("税金项目明细项金额") != null)
@@ -458,7 +459,7 @@ namespace Selrivik.EbidFile.QdCheck
                             {
                                 if (reader.IsEmptyElement == false)
                                 {
-                                    var x = XElement.ReadFrom(reader) as XElement;
+                                    var x = XElement.Load(reader.ReadSubtree());
                                     foreach (var item in x.Elements())
                                     {
                                         if (item.Element("合价") != null)
@@ -473,7 +474,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 // A bill item adds to the sub-item total when it sits under 分部分项,
                                 // and to both the unit-price measures total and the measures total
                                 // when it sits under 单价措施项目. An item under both adds to both.
-                                double hj = CalcQDXHJ(reader.ReadOuterXml());
+                                double hj = CalcQDXHJ(XElement.Load(reader.ReadSubtree()).ToString(SaveOptions.DisableFormatting));
                                 if (fAreaFB)
                                     bTotal["分部分项合计"] += hj;
                                 if (fAreaCS)
@@ -714,7 +715,7 @@ namespace Selrivik.EbidFile.QdCheck
                                 // The record only fails when the provisional price or total is
                                 // non-zero and differs from the regular price or total. Exact
                                 // double comparison is used, on values already rounded by Dot2.
-                                if ((item.ZGPrice != 0 && item.RCJPrice != item.ZGPrice) || (item.ZGTotal != 0 && item.RCJTotal != item.ZGTotal))
+                                if (item != null && ((item.ZGPrice != 0 && item.RCJPrice != item.ZGPrice) || (item.ZGTotal != 0 && item.RCJTotal != item.ZGTotal)))
                                     isEqual = false;
                                 item = null;
                             }
