@@ -777,9 +777,8 @@ namespace Selrivik.EbidFile
 
                                     }
 
-                                    // Only a missing config name stops with "B005". A name with no
-                                    // matching resource leaves cfgPbbfData as it was and
-                                    // continues.
+                                    // A missing config name, or a name with no matching resource,
+                                    // stops with "B005".
                                     if (!string.IsNullOrEmpty(pbbfConfigFile))
                                         pbbfCfgStream = assembly.GetManifestResourceStream(pbbfConfigFile);
                                     else
@@ -796,6 +795,12 @@ namespace Selrivik.EbidFile
                                     finally
                                     {
                                         if (pbbfCfgStream != null) pbbfCfgStream.Close();
+                                    }
+                                    if (cfgPbbfData == null)
+                                    {
+                                        errMsg = "未读取到【拟采用评标办法】";
+                                        err = false;
+                                        return "B005";
                                     }
                                 }
 
