@@ -6,15 +6,19 @@ namespace Selrivik.EbidFile {
     [DataContract]
     public class tree
     {
+        [DataMember]
         public int id { get; set; }
 
+        [DataMember]
         public string text { get; set; }
 
+        [DataMember]
         public string state { get; set; }
 
         /// <summary>
         /// Each child is itself a tree node, so nesting depth follows the directory depth.
         /// </summary>
+        [DataMember]
         public List<tree> children { get; set; }
     }
     #endregion
