@@ -45,7 +45,7 @@ namespace Selrivik.EbidFile
             // The tender is read only for a bid; it was unpacked under packPath\zbwj.
             if (packInfo.PackageType == WjType.QTB)
             {
-                string[] zbFileArray = Directory.GetFiles(packPath + "\\zbwj\\工程总承包电子招标正文");
+                string[] zbFileArray = Directory.Exists(packPath + "\\zbwj\\工程总承包电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\工程总承包电子招标正文") : new string[0];
                 string zbFileName = zbFileArray.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
                 if (zbFileArray.Length == 0)
                 {

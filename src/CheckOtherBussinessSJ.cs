@@ -243,7 +243,7 @@ namespace Selrivik.EbidFile
             string version = "";
             string zbbjbh = "";
             string zbbdh = "";
-            var zbFile = Directory.GetFiles(packPath + "\\zbwj\\设计电子招标正文").FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
+            var zbFile = (Directory.Exists(packPath + "\\zbwj\\设计电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\设计电子招标正文") : new string[0]).FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
             if (zbFile == null)
             {
                 errMsg.AppendLine("设计电子招标文件中设计电子招标XML数据文件不存在");

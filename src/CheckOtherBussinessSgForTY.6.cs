@@ -53,7 +53,7 @@ namespace Selrivik.EbidFile
             if (packInfo.PackageType == WjType.CTB)
             {
                 var zbPath = packPath + "\\zbwj\\施工电子招标正文";
-                var zbArr = Directory.GetFiles(zbPath);
+                var zbArr = Directory.Exists(zbPath) ? Directory.GetFiles(zbPath) : new string[0];
                 // Matching is case-insensitive on the file name ending, so "ZB.xml" and "zb.xml"
                 // both qualify; only the first match is used.
                 var zbxml = zbArr.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));

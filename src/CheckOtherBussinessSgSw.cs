@@ -174,7 +174,7 @@ namespace Selrivik.EbidFile
             bool is_cver1_41_2019 = !string.IsNullOrEmpty(packInfo.verInfo.dataVersion) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver1_41_2019") >= 0;
 
             #region 招标文件
-            string[] files = Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文");
+            string[] files = Directory.Exists(packPath + "\\zbwj\\施工电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文") : new string[0];
             string zbPath = files.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
             if (files.Length == 0)
             {
