@@ -228,13 +228,11 @@ namespace Selrivik.EbidFile
 
                 //AZ01010037 投标截止时间，AZ01010038 投标有效期至：有效期至不得早于截止时间后4天
                 item = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "AZ01010037");
-                if (item != null)
+                if (item != null && DateTime.TryParse(item.Value, out DateTime dataSort))
                 {
-                    var dataSort = DateTime.Parse(item.Value);
                     item = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "AZ01010038");
-                    if (item != null)
+                    if (item != null && DateTime.TryParse(item.Value, out DateTime ksDate))
                     {
-                        var ksDate = DateTime.Parse(item.Value);
                         if (dataSort.Date.AddDays(4) > ksDate.Date)
                         {
                             enumData = CheckHelper.GetColumnValidateData("AZ01010038", validateConfig, out msg);
@@ -493,7 +491,7 @@ namespace Selrivik.EbidFile
             var isTbbh = false;
             if (packInfo.PackageType == WjType.ATB)
             {
-                var fileList = Directory.GetFiles(packPath + "\\zbwj\\勘察电子招标正文");
+                var fileList = Directory.Exists(packPath + "\\zbwj\\勘察电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\勘察电子招标正文") : new string[0];
                 var zbFile = fileList.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
                 if (fileList.Length == 0)
                 {
