@@ -1928,7 +1928,7 @@ namespace Selrivik.EbidFile
             Dictionary<string, List<string>> dic = new Dictionary<string, List<string>>();
             string guid = GetSjlElementByCode(guidCode, self.Elements(WordConfig.xmlName_lieshuzib));
             //对应子项数据
-            List<XElement> children = allSjh.Where(d => d.Elements(WordConfig.xmlName_lieshuzib).Any(c => c.Name == WordConfig.xmlName_lieshuzib && c.Attribute(WordConfig.xmlAttribute_lieshuzibdm).Value == pguidCode && c.Value == guid)).ToList();
+            List<XElement> children = string.IsNullOrEmpty(guid) ? new List<XElement>() : allSjh.Where(d => d.Elements(WordConfig.xmlName_lieshuzib).Any(c => c.Name == WordConfig.xmlName_lieshuzib && c.Attribute(WordConfig.xmlAttribute_lieshuzibdm).Value == pguidCode && c.Value == guid)).ToList();
 
             string dj = GetSjlElementByCode(djCode, self.Elements(WordConfig.xmlName_lieshuzib));
             string sl = GetSjlElementByCode(slCode, self.Elements(WordConfig.xmlName_lieshuzib));
@@ -2313,7 +2313,7 @@ namespace Selrivik.EbidFile
 
             if (packInfo.PackageType == WjType.CTB) {
                 //验证xml文件完整性
-                string[] allFiles = Directory.GetFiles(Path.Combine(packPath, "zbwj", "施工电子招标正文"));
+                string[] allFiles = Directory.Exists(Path.Combine(packPath, "zbwj", "施工电子招标正文")) ? Directory.GetFiles(Path.Combine(packPath, "zbwj", "施工电子招标正文")) : new string[0];
                 string xmlFile = allFiles.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
 
                 //是否缺少zb.xml文件

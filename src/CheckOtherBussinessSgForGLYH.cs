@@ -2282,7 +2282,7 @@ namespace Selrivik.EbidFile
             List<string> errcode = new List<string>();
 
             string guid = GetSjlElementByCode(guidCode, self.Elements("数据列子目"));
-            List<XElement> lowItem = allSjh.Where(d => d.Elements("数据列子目").Any(c => c.Name == "数据列子目" && c.Attribute("数据列代码").Value == pguidCode && c.Value == guid)).ToList();
+            List<XElement> lowItem = string.IsNullOrEmpty(guid) ? new List<XElement>() : allSjh.Where(d => d.Elements("数据列子目").Any(c => c.Name == "数据列子目" && c.Attribute("数据列代码").Value == pguidCode && c.Value == guid)).ToList();
             string dj = GetSjlElementByCode(djCode, self.Elements("数据列子目"));
             string sl = GetSjlElementByCode(slCode, self.Elements("数据列子目"));
             string hj = GetSjlElementByCode(hjCode, self.Elements("数据列子目"));
@@ -2674,7 +2674,7 @@ namespace Selrivik.EbidFile
             {
                 // A bid's tender data is read from the fixed subfolder of packPath. The file used
                 // is the first whose name ends with "zb.xml".
-                string[] strZbw = System.IO.Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文");
+                string[] strZbw = System.IO.Directory.Exists(packPath + "\\zbwj\\施工电子招标正文") ? System.IO.Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文") : new string[0];
                 string strData = strZbw.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
                 if (strZbw.Length == 0)
                 {
