@@ -88,11 +88,14 @@ namespace Selrivik.EbidFile
                     }
                     else
                     {
-                        // decimal.Parse throws on a non-numeric value here; an empty value was
-                        // already turned into a required-field message above.
-                        decimal zgzdpp = decimal.Parse(tempEle.Value);
+                        // A value that is not a number is reported like one out of range; an
+                        // empty value was already turned into a required-field message above.
+                        decimal zgzdpp;
+                        bool isNumber = decimal.TryParse(tempEle.Value, out zgzdpp);
 
-                        if (DateTime.Now < DateTime.Parse("2024-1-1"))
+                        if (!isNumber)
+                            checkColumn.Add("CZ05010159");
+                        else if (DateTime.Now < DateTime.Parse("2024-1-1"))
                         {
                             if (zgzdpp < 40 || zgzdpp > 100)
                                 checkColumn.Add("CZ05010159");
