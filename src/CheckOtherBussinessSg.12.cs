@@ -138,7 +138,7 @@ namespace Selrivik.EbidFile {
                     // true, bid guarantee false, and empty strings.
                     if (packInfo.PackageType == WjType.CTB)
                     {
-                        string[] files = Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文");
+                        string[] files = Directory.Exists(packPath + "\\zbwj\\施工电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文") : new string[0];
                         // The tender data file is taken as the first file in the folder whose
                         // lower-cased name ends in zb.xml. When several files match, the one that
                         // comes first in the directory listing is used.
@@ -277,19 +277,20 @@ namespace Selrivik.EbidFile {
                                             if (item_CZ0102016102 != null) zyinfo.Name = item_CZ0102016102.Value;
                                             //施工电子招标XML数据文件--数据表代码--CZ01020161--（专业工程暂估价列表）--CZ0102016106--含税价格
                                             XElement item_CZ0102016106 = item.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CZ0102016106").FirstOrDefault();
-                                            // The amounts use decimal.Parse, so a row with
-                                            // non-numeric text throws here, while the bid cost
-                                            // fields below use TryParse and keep 0 instead.
-                                            if (item_CZ0102016106 != null) zyinfo.Amount = decimal.Parse(item_CZ0102016106.Value);
+                                            // An amount that is not a number, like a missing
+                                            // column, leaves the field empty, so the row is
+                                            // reported as differing from the bill.
+                                            decimal amountDe;
+                                            if (item_CZ0102016106 != null && decimal.TryParse(item_CZ0102016106.Value, out amountDe)) zyinfo.Amount = amountDe;
 
                                             if (is_gsdz_new)
                                             {
                                                 //施工电子招标XML数据文件--数据表代码--CZ01020161--（专业工程暂估价列表）--增值税
                                                 XElement item_CZ0102016107 = item.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CZ0102016107").FirstOrDefault();
-                                                if (item_CZ0102016107 != null) zyinfo.Vat = decimal.Parse(item_CZ0102016107.Value);
+                                                if (item_CZ0102016107 != null && decimal.TryParse(item_CZ0102016107.Value, out amountDe)) zyinfo.Vat = amountDe;
                                                 //施工电子招标XML数据文件--数据表代码--CZ01020161--（专业工程暂估价列表）--CZ0102016108--不含税
                                                 XElement item_CZ0102016108 = item.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CZ0102016108").FirstOrDefault();
-                                                if (item_CZ0102016108 != null) zyinfo.AmountExclTax = decimal.Parse(item_CZ0102016108.Value);
+                                                if (item_CZ0102016108 != null && decimal.TryParse(item_CZ0102016108.Value, out amountDe)) zyinfo.AmountExclTax = amountDe;
                                             }
                                             xmxxInfo.MaterialEstimateList.Add(zyinfo);
                                         }
@@ -372,7 +373,7 @@ namespace Selrivik.EbidFile {
                                     // including an empty one.
                                     if (zbSftbbh)
                                     {
-                                        if (node.Value != "是")
+                                        if (node == null || node.Value != "是")
                                         {
                                             sb.AppendLine("当招标文件【投标保证金的形式（CZ01020086）】的值为“投标保函”时，数据项【是否为投标保函（CT01010050）】的值为“是”。");
                                             err = false;
@@ -380,7 +381,7 @@ namespace Selrivik.EbidFile {
                                     }
                                     else
                                     {
-                                        if (node.Value == "是")
+                                        if (node != null && node.Value == "是")
                                         {
                                             sb.AppendLine("当招标文件【投标保证金的形式（CZ01020086）】的值不为“投标保函”时，数据项【是否为投标保函（CT01010050）】的值为“否”。");
                                             err = false;

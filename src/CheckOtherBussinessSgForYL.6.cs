@@ -82,7 +82,7 @@ public partial class CheckOtherBussinessSgForYL : ICheckOther
             // Only bid packages carry the chosen tender; its values become the z_ reference fields
             // compared later. Tender packages skip this block and keep the defaults (joint bid
             // accepted, no guarantee, no low-price method).
-            var files = Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文");
+            var files = Directory.Exists(packPath + "\\zbwj\\施工电子招标正文") ? Directory.GetFiles(packPath + "\\zbwj\\施工电子招标正文") : new string[0];
             // The file is picked by a case-insensitive "zb.xml" suffix; if several match, the
             // first listed one is used.
             var zb = files.FirstOrDefault(c => c.ToLower().EndsWith("zb.xml"));
@@ -208,15 +208,16 @@ public partial class CheckOtherBussinessSgForYL : ICheckOther
                             var xeTmp = item.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CZ0302008802").FirstOrDefault();
                             if (xeTmp is not null) zygczgj.Name = xeTmp.Value;
                             xeTmp = item.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CZ0302008806").FirstOrDefault();
-                            // decimal.Parse throws on a non-numeric amount. That exception leaves
-                            // this method, because this try has only a finally.
-                            if (xeTmp is not null) zygczgj.Amount = decimal.Parse(xeTmp.Value);
+                            // An amount that is not a number, like a missing column, leaves the
+                            // field empty, so the row is reported as differing from the bill.
+                            decimal amountDe;
+                            if (xeTmp is not null && decimal.TryParse(xeTmp.Value, out amountDe)) zygczgj.Amount = amountDe;
                             if (isNewVer)
                             {
                                 xeTmp = item.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CZ0302008807").FirstOrDefault();
-                                if (xeTmp is not null) zygczgj.Vat = decimal.Parse(xeTmp.Value);
+                                if (xeTmp is not null && decimal.TryParse(xeTmp.Value, out amountDe)) zygczgj.Vat = amountDe;
                                 xeTmp = item.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CZ0302008808").FirstOrDefault();
-                                if (xeTmp is not null) zygczgj.AmountExclTax = decimal.Parse(xeTmp.Value);
+                                if (xeTmp is not null && decimal.TryParse(xeTmp.Value, out amountDe)) zygczgj.AmountExclTax = amountDe;
                             }
                             tbObj.MaterialEstimateList.Add(zygczgj);
                         }
