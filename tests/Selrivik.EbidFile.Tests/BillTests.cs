@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -25,6 +26,30 @@ namespace Selrivik.EbidFile.Tests
             Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
             Assert.Contains("工程量清单文件内容检查", check.LogMsg);
             Assert.False(Directory.Exists(Path.Combine(dir, "temp")));
+
+            // The tender bill open in another program (for reading): the check only reads it.
+            using (File.Open(Path.Combine(dir, "ZBQD.xml"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
+
+            // The same bills written without whitespace between elements.
+            foreach (string name in new[] { "ZBQD.xml", "TBQD.xml" })
+                File.WriteAllText(Path.Combine(dir, name), Regex.Replace(File.ReadAllText(Path.Combine(dir, name)), @">\s+<", "><"));
+            Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true));
+            Assert.Equal("000", check.CheckQdwj(Path.Combine(dir, "TBQD.xml"), qdVersion, false, Path.Combine(dir, "ZBQD.xml")));
+        }
+
+        /// <summary>A main material block outside a bill item (in a separate quotation) is no crash.</summary>
+        [Theory]
+        [InlineData("Ver_1_1_2016", "1.1(2016)")]
+        [InlineData("Ver_1_2_2023", "1.2(2023)")]
+        [InlineData("Ver_1_0_2018", "1.0(2018)")]
+        [InlineData("Ver_1_1_2024_SL", "1.1(2024)")]
+        public void TenderBillWithMaterialsOutsideAnItemPasses(string folder, string qdVersion)
+        {
+            string dir = Packages.Copy("qd/" + folder, "ZBQD.xml", "</分部分项>",
+                "</分部分项><独立报价明细><主要人材机明细><人材机明细-名称>钢筋</人材机明细-名称></主要人材机明细></独立报价明细>");
+            CheckEbidFile check = new CheckEbidFile();
+            Assert.True(check.CheckQdwj(Path.Combine(dir, "ZBQD.xml"), qdVersion, true) == "000", check.ErrMsg);
         }
 
         [Theory]

@@ -32,9 +32,22 @@ namespace Selrivik.EbidFile.Tests
             Assert.Contains("\"SignerName\":\"孙八\",\"SignerCode\":\"310104197601010044\",\"AffiliatedCompanyName\":\"上海某某机电设备有限公司\"", check.LstSigner);
 
             Assert.Equal("000", check.FilePack(check.LstDoc));
+            // The packed files keep their kind: the main data file is signed by its value.
+            Assert.Contains("\"SignType\":2,\"FileType\":1", check.LstDoc);
             string unzipped = Packages.NewDir();
             ZipFile.ExtractToDirectory(check.SignPackageName, unzipped);
             Assert.True(File.Exists(Path.Combine(unzipped, "材料设备电子投标正文", "2501CL0001001TB.xml")));
+        }
+
+        [Fact]
+        public void BidAgainstATenderWithoutItsDataFileIsRefusedWithTheMessages()
+        {
+            string tender = Packages.Copy("cailiao/rzb");
+            File.Delete(Directory.GetFiles(tender, "2501CL0001001ZB.xml", SearchOption.AllDirectories).Single());
+            var check = Packages.Open(Packages.Zip("cailiao/rtb", Bid));
+
+            Packages.AssertRefused(check.FileUnPack(Packages.ZipDir(tender, Tender)), check,
+                "读取材料设备招标电子文件中材料设备电子招标XML数据文件中的报建编号标段号出现异常", "数据表【分项报价表（RT01070020）】须按招标文件中的材料/设备需求一览表报价");
         }
 
         [Fact]

@@ -68,6 +68,39 @@ namespace Selrivik.EbidFile.Tests
             Assert.True(File.Exists(Path.Combine(unzipped, "其他附件资料文件", "施工组织设计", "施工组织设计.PDF")));
         }
 
+        /// <summary>The bid bill names its reviewer (招标-复核人) before the bidder: the items after it are still read.</summary>
+        [Fact]
+        public void BidBillNamingItsReviewerUnpacks()
+        {
+            string tender;
+            Tender(out tender);
+            CheckEbidFile check = Packages.Open(Packages.Zip("fangjian/ctb", Id + ".CTB", "ctb/工程量清单/" + Id + "TBQD.XML", "<投标人>", "<招标-复核人>孙八</招标-复核人><投标人>"));
+
+            Assert.Equal("000", check.FileUnPack(tender));
+        }
+
+        /// <summary>
+        /// A specialist provisional sum listed alike in the tender (CZ01020161) and its bill (专业工程暂估价明细项): the bill's
+        /// 不含税价格, 增值税 and 含税价格 are read as the tender's columns 06, 07 and 08.
+        /// </summary>
+        [Fact]
+        public void TenderListingItsBillsProvisionalSumVerifies()
+        {
+            string dir = Packages.Copy("fangjian/czb");
+            Packages.Replace(dir, "ZB.XML", "</正文>", "<数据表子目 章节序号=\"2\" 数据表代码=\"CZ01020161\" 数据表名称=\"专业工程暂估价列表\"><数据行子目 行排序号=\"1\">"
+                + "<数据列子目 列排序号=\"2\" 数据列代码=\"CZ0102016102\" 数据列名称=\"专业工程名称\">幕墙工程</数据列子目>"
+                + "<数据列子目 列排序号=\"6\" 数据列代码=\"CZ0102016106\" 数据列名称=\"不含税价格\">100</数据列子目>"
+                + "<数据列子目 列排序号=\"7\" 数据列代码=\"CZ0102016107\" 数据列名称=\"增值税\">9</数据列子目>"
+                + "<数据列子目 列排序号=\"8\" 数据列代码=\"CZ0102016108\" 数据列名称=\"含税价格\">109</数据列子目></数据行子目></数据表子目></正文>");
+            Packages.Replace(dir, "ZBQD.XML", "</工程量清单>", "<工程项目-其他项目><暂估价信息><专业工程暂估价><专业工程暂估价明细项>"
+                + "<专业工程暂估价明细项-专业工程名称>幕墙工程</专业工程暂估价明细项-专业工程名称><专业工程暂估价明细项-不含税价格>100</专业工程暂估价明细项-不含税价格>"
+                + "<专业工程暂估价明细项-增值税>9</专业工程暂估价明细项-增值税><专业工程暂估价明细项-含税价格>109</专业工程暂估价明细项-含税价格>"
+                + "</专业工程暂估价明细项></专业工程暂估价></暂估价信息></工程项目-其他项目></工程量清单>");
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(dir, Id + ".CZB"));
+
+            Assert.Equal("000", check.FileVerify());
+        }
+
         [Fact]
         public void PrequalificationVerifies()
         {
@@ -96,8 +129,12 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("施工电子招标正文/" + Id + "ZB.XML", "数据项代码=\"CP050001\" 数据项名称=\"评标办法\">澄清低价法<", "数据项代码=\"CP050001\" 数据项名称=\"评标办法\"><", "B002", "评标办法（CP050001）】检验失败")]
         // with no marker the method code CZ01020178 selects the config, which then misses CP050001
         [InlineData("施工电子招标正文/" + Id + "ZB.XML", "数据项代码=\"CP050001\"", "数据项代码=\"CP050002\"", "B002", "评标办法（CP050001）】未找到")]
+        // a method with no config for the version (the marker of CP12) is reported, not a crash
+        [InlineData("施工电子招标正文/" + Id + "ZB.XML", "数据项代码=\"CP050001\"", "数据项代码=\"CP120015\"", "B005", "未读取到【拟采用评标办法】")]
         // the bill's tenderer must be the tender's
         [InlineData("工程量清单/" + Id + "ZBQD.XML", "<招标-招标人>上海示例建设有限公司<", "<招标-招标人>另一建设有限公司<", "B002", "【招标-招标人（另一建设有限公司）】不在数据项【招标人CZ01020002")]
+        // from 1.20 option 4 of 履约评价不合格限制 needs the table of failed firms, here absent
+        [InlineData("施工电子招标正文/" + Id + "ZB.XML", "数据项名称=\"履约评价不合格限制\"><", "数据项名称=\"履约评价不合格限制\">4<", "B002", "数据表【履约评价不合格单位名单（CZ01020146）】 当{CZ01020032}的值中有“4”时，此数据表必填。")]
         // the bill's schema
         [InlineData("工程量清单/" + Id + "ZBQD.XML", "<工程量>100<", "<工程量>一百<", "B001", "清单文件检验不通过：该文件不符合XSD规范！")]
         public void TenderRuleRejects(string file, string oldText, string newText, string code, string message)
@@ -171,6 +208,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("CZ01020033=2,3", "履约评价不合格限制条件2（CZ01020035）", "履约评价不合格限制条件3（CZ01020036）")]
         [InlineData("CZ01020051=是;CZ01020052=", "最高投标限价（万元）（CZ01020052）")]
         [InlineData("CZ01020053=其他", "电子印章其他说明（CZ01020054）")]
+        // an empty bound of 合理最低价下浮率 is not compared
+        [InlineData("CZ01020065=;CZ01020066=5;CZ01020053=其他", "电子印章其他说明（CZ01020054）")]
         [InlineData("CZ01020056=是", "单价分摊费用（CZ01020057）", "投标保证金的形式（CZ01020086）")]
         [InlineData("CZ01020069=是", "分包工程最高限价（CZ01020070）", "分包工程最高限价下浮率（CZ01020071）")]
         [InlineData("CZ01020083=是", "暗标编制要求（CZ01020167）")]

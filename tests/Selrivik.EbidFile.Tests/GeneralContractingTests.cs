@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Selrivik.EbidFile.Tests
@@ -64,6 +66,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("ZB.xml", "<数据项子目 数据项代码=\"QP010001\" 数据项名称=\"评标办法\">综合评估法</数据项子目>", "<数据项子目 数据项代码=\"QP020001\" 数据项名称=\"评标办法\">综合评估法</数据项子目><数据项子目 数据项代码=\"QP020004\" 数据项名称=\"设计建议（完成方案设计后招标）满分分值\"></数据项子目><数据项子目 数据项代码=\"QP020005\" 数据项名称=\"设计建议（完成初步设计后招标）满分分值\"></数据项子目><数据项子目 数据项代码=\"QP020013\" 数据项名称=\"投标报价评分扣分值\"></数据项子目><数据项子目 数据项代码=\"QP020014\" 数据项名称=\"高于评标基准价每1%扣分值\"></数据项子目>", "数据项【投标报价评分扣分值（QP020013）】检验失败")]
         // 预留份额方式为“联合体形式预留”时，联合体中中小企业的份额必填（QZ01020152）
         [InlineData("ZB.xml", "数据项名称=\"预留份额方式\"><", "数据项名称=\"预留份额方式\">联合体形式预留<", "联合体中中小企业合同份额占比（QZ01020152）")]
+        // 同一逻辑分组内同一机构发布的勘察资质，企业资质标准版本应相同
+        [InlineData("ZB.xml", "</正文>", "<数据表子目 数据表代码=\"QZ01010112\" 数据表名称=\"投标人勘察资质要求-资质要求\"><数据行子目><数据列子目 数据列代码=\"QZ0101011202\" 数据列名称=\"资质标准发布机构名称\">中华人民共和国住房和城乡建设部</数据列子目><数据列子目 数据列代码=\"QZ0101011203\" 数据列名称=\"类别\">工程勘察综合资质</数据列子目><数据列子目 数据列代码=\"QZ0101011204\" 数据列名称=\"等级\">甲级</数据列子目><数据列子目 数据列代码=\"QZ0101011205\" 数据列名称=\"逻辑分组\">1</数据列子目><数据列子目 数据列代码=\"QZ0101011206\" 数据列名称=\"企业资质标准版本\">住建部勘察2013</数据列子目></数据行子目><数据行子目><数据列子目 数据列代码=\"QZ0101011202\" 数据列名称=\"资质标准发布机构名称\">中华人民共和国住房和城乡建设部</数据列子目><数据列子目 数据列代码=\"QZ0101011203\" 数据列名称=\"类别\">工程勘察综合资质</数据列子目><数据列子目 数据列代码=\"QZ0101011204\" 数据列名称=\"等级\">甲级</数据列子目><数据列子目 数据列代码=\"QZ0101011205\" 数据列名称=\"逻辑分组\">1</数据列子目><数据列子目 数据列代码=\"QZ0101011206\" 数据列名称=\"企业资质标准版本\">住建部勘察2001</数据列子目></数据行子目></数据表子目></正文>", "企业资质标准版本（QZ0101011206）】检验失败")]
         public void TenderRuleRejects(string fileEnd, string find, string replace, string message)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("zongchengbao/qzb", Tender, fileEnd, find, replace));
@@ -72,11 +76,27 @@ namespace Selrivik.EbidFile.Tests
             Assert.DoesNotContain("校验配置中未找到", check.LogMsg);
         }
 
-        /// <summary>资审文件递交截止时间只在有 QZ01010027 时读取（其后至少4天），未填的招标文件通过（招标配置 QZ01010028 非必填）。</summary>
-        [Fact]
-        public void TenderWithoutItsPrequalificationDeadlineVerifies()
+        /// <summary>资审文件递交截止时间只在有 QZ01010027 时读取（其后至少4天），未填的招标文件通过（招标配置 QZ01010028 非必填），有 QZ01010027 时也通过。</summary>
+        [Theory]
+        [InlineData("><")]
+        [InlineData("></数据项子目><数据项子目 章节序号=\"1\" 数据项代码=\"QZ01010027\" 数据项名称=\"开标日期\">2025-03-01<")]
+        public void TenderWithoutItsPrequalificationDeadlineVerifies(string replace)
         {
-            CheckEbidFile check = Packages.Open(Packages.Zip("zongchengbao/qzb", Tender, "ZB.xml", ">2025-03-10 17:00:00<", "><"));
+            CheckEbidFile check = Packages.Open(Packages.Zip("zongchengbao/qzb", Tender, "ZB.xml", ">2025-03-10 17:00:00<", replace));
+            Assert.Equal("000", check.FileVerify());
+        }
+
+        /// <summary>综合评估法：详细评审标准（QP020010）中分值下限未填的行不作不低于分值上限 50% 的校验（不沿用上一行的下限）。</summary>
+        [Fact]
+        public void TenderWithAScoringRowWithoutALowerLimitVerifies()
+        {
+            string rows = string.Concat(new[] { "项目管理组织方案一|50|60", "项目管理组织方案二||40" }.Select(r => r.Split('|')).Select(v =>
+                "<数据行子目><数据列子目 数据列代码=\"QP02001002\" 数据列名称=\"评分因素\">" + v[0] + "</数据列子目><数据列子目 数据列代码=\"QP02001004\" 数据列名称=\"分值下限\">" + v[1]
+                + "</数据列子目><数据列子目 数据列代码=\"QP02001005\" 数据列名称=\"分值上限\">" + v[2] + "</数据列子目></数据行子目>"));
+            CheckEbidFile check = Packages.Open(Packages.Zip("zongchengbao/qzb", Tender, root => Packages.EditPbbf(root, "QZ01030108", pbbf => pbbf.ReplaceNodes(
+                Packages.Items("QP020001", "评标办法", "综合评估法", "QP020002", "项目管理组织方案满分分值", "100", "QP020004", "设计建议（完成方案设计后招标）满分分值", "",
+                    "QP020005", "设计建议（完成初步设计后招标）满分分值", "", "QP020013", "投标报价评分扣分值", "1", "QP020014", "高于评标基准价每1%扣分值", ""),
+                XElement.Parse("<数据表子目 数据表代码=\"QP020010\" 数据表名称=\"详细评审标准\">" + rows + "</数据表子目>")))));
             Assert.Equal("000", check.FileVerify());
         }
 

@@ -126,6 +126,8 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("czb", "数据项名称=\"递交投标文件方式\"><", "数据项名称=\"递交投标文件方式\">现场递交<", "数据项【递交投标文件方式（CZ04010051）】检验失败")]
         [InlineData("czb", "数据项名称=\"开标地点\"><", "数据项名称=\"开标地点\">某会议室<", "数据项【开标地点（CZ04010054）】检验失败")]
         [InlineData("czb", ">2025-01-22 09:00<", ">2025-01-05 09:00<", "数据项【投标截止时间（CZ04010048）】检验失败")]
+        // A date that the config's pattern lets through but that is no day (2025 has no 29 February).
+        [InlineData("czb", ">2025-01-02 09:00<", ">2025-02-29 09:00<", "数据项【招标文件公开发布时间（CZ04010047）】检验失败")]
         // A table the tender needs by what an item says, left without rows.
         [InlineData("czb", "数据项名称=\"联合体资格条件\"><", "数据项名称=\"联合体资格条件\">4<", "数据表【履约评价不合格单位名单（CZ04010043）】 当{CZ04010037}的值中有“4”时，此数据表必填。")]
         [InlineData("czb", "数据项名称=\"是否有中标人自行施工范围内不得分包的非主体非关键工作\">否<", "数据项名称=\"是否有中标人自行施工范围内不得分包的非主体非关键工作\">是<", "数据表【中标人自行施工范围内不得分包的非主体非关键工作（CZ04020071）】 当{CZ04020070}的值为“是”时，该表必填。")]
@@ -151,6 +153,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData("czy", "数据项名称=\"开标地点\"><", "数据项名称=\"开标地点\">某会议室<", "数据项【开标地点（CY04010049）】检验失败")]
         [InlineData("czy", ">2025-01-22 09:00<", ">2025-01-05 09:00<", "数据项【资格预审申请截止时间（CY04010035）】检验失败")]
         [InlineData("czy", ">2025-02-21 09:00<", ">2025-02-04 09:00<", "数据项【投标截止时间（CY04010046）】检验失败")]
+        [InlineData("czy", ">2025-01-02 09:00<", ">2025-02-29 09:00<", "数据项【资格预审文件公开发布时间（CY04010034）】检验失败")]
         // Application: an ID card number of 身份证 has 18 characters.
         [InlineData("cys", ">310101198201010077<", ">31010119820101007<", "数据项【被授权委托人证件号码（CS04030011）】检验失败")]
         [InlineData("cys", ">310101197001010022<", ">31010119700101002<", "数据列【法定代表人证件号码（CS0404001306）】检验失败")]
@@ -208,6 +211,35 @@ namespace Selrivik.EbidFile.Tests
 
             Assert.Equal("B002", check.FileUnPack(tender));
             Assert.Contains(message, check.LogMsg);
+        }
+
+        /// <summary>A bid unpacked against a tender package without its 施工电子招标正文 folder is refused with a message.</summary>
+        [Theory]
+        [InlineData("ctb")]
+        [InlineData("ctb-js")]
+        [InlineData("ctb-sw")]
+        public void BidAgainstATenderWithoutItsBodyIsRefused(string folder)
+        {
+            string dir = Packages.Copy("shuili/czb");
+            Directory.Delete(Path.Combine(dir, "施工电子招标正文"), true);
+            CheckEbidFile check = Packages.Open(Bid(folder));
+
+            Packages.AssertRefused(check.FileUnPack(Packages.ZipDir(dir, Id + ".CZB")), check, "施工招标电子文件中施工电子招标XML数据文件不存在");
+        }
+
+        /// <summary>
+        /// A bid without 是否为投标保函 (CT04010046, in no config) against a tender whose 投标保证金的形式 is 投标保函 is
+        /// refused as one whose flag is not 是.
+        /// </summary>
+        [Theory]
+        [InlineData("ctb")]
+        [InlineData("ctb-sw")]
+        public void BidWithoutItsGuaranteeFlagIsRefused(string folder)
+        {
+            string tender = Packages.Zip("shuili/czb", Id + ".CZB", "施工电子招标正文/" + Id + "ZB.xml", "数据项名称=\"投标保证金的形式\"><", "数据项名称=\"投标保证金的形式\">投标保函<");
+            CheckEbidFile check = Packages.Open(Packages.Zip("shuili/" + folder, Id + ".CTB", folder + "/施工电子投标正文/" + Id + "TB.xml", "<数据项子目 章节序号=\"1\" 数据项代码=\"CT04010046\" 数据项名称=\"是否为投标保函\">否</数据项子目>", ""));
+
+            Packages.AssertRefused(check.FileUnPack(tender), check, "当招标文件【投标保证金的形式（CZ04020080）】的值为“投标保函”时，数据项【是否为投标保函（CT04010046）】的值为“是”。");
         }
 
         /// <summary>A bid with one mistake of its own is refused, whichever step finds it, with its own messages.</summary>

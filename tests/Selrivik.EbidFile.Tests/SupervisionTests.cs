@@ -116,6 +116,11 @@ namespace Selrivik.EbidFile.Tests
             Assert.Equal("B002", check.FileUnPack(bondTender));
             Assert.Contains("数据项【是否为投标保函（FT01140038）】的值为“是”", check.LogMsg);
             Assert.Contains("必须包含附件名称为“投标保函”的 PDF 文件", check.LogMsg);
+
+            // A tender package without the 监理电子招标正文 folder is reported, not a crash.
+            check = Packages.Open(Packages.Zip("jianli/ftb", Bid212));
+            Assert.Equal("B002", check.FileUnPack(Packages.Zip("kancha/azb", Tender212)));
+            Assert.Contains("监理招标电子文件中监理电子招标XML数据文件不存在", check.LogMsg);
         }
 
         [Theory]

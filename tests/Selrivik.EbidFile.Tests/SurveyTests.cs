@@ -80,7 +80,7 @@ namespace Selrivik.EbidFile.Tests
         {
             // 标准计费项目的备注为空，A30002 的单位也为空
             string[] names = { "序号", "计费项目编码", "计费项目名称", "备注", "单位", "数量", "单价（元）", "费用（元）" };
-            string rows = string.Concat(new[] { "1|A10101|小螺纹钻,深度≤5m||m|10|5.5|55", "2|A30002|技术成果费|||1|1000|1000" }.Select(r =>
+            string rows = string.Concat(new[] { "1|A10101|小螺纹钻,深度≤5m||m|10|5.5|55", "2|A30002|技术成果费|||1|1000|1000", "3|A10205|100~120m||m|2|10|20" }.Select(r =>
                 "<数据行子目>" + string.Concat(r.Split('|').Select((v, i) => "<数据列子目 数据列代码=\"" + table + (i + 1).ToString("00") + "\" 数据列名称=\"" + names[i] + "\">" + v + "</数据列子目>")) + "</数据行子目>"));
             string bid = Packages.Zip(bidFolder, bidName, "TB.xml", "</正文>",
                 "<数据表子目 数据表代码=\"" + table + "\" 数据表名称=\"勘察费投标报价明细表\">" + rows + "</数据表子目></正文>");
@@ -120,6 +120,9 @@ namespace Selrivik.EbidFile.Tests
         // 项目设计负责人资格为职称时，资格标准发布机构名称不填
         [InlineData("</正文>", "<数据表子目 数据表代码=\"UZ01010034\" 数据表名称=\"项目设计负责人资格要求-资格要求\"><数据行子目><数据列子目 数据列代码=\"UZ0101003402\" 数据列名称=\"资格标准发布机构名称\">某某</数据列子目><数据列子目 数据列代码=\"UZ0101003403\" 数据列名称=\"资格类别\">高级工程师</数据列子目></数据行子目></数据表子目></正文>",
             "数据列【资格标准发布机构名称（UZ0101003402）】检验失败")]
+        // 项目总负责人资格不为职称时，资格标准发布机构名称必填（该列缺省亦然）
+        [InlineData("</正文>", "<数据表子目 数据表代码=\"UZ01010030\" 数据表名称=\"项目总负责人资格要求-资格要求\"><数据行子目><数据列子目 数据列代码=\"UZ0101003003\" 数据列名称=\"资格类别\">注册建筑师</数据列子目></数据行子目></数据表子目></正文>",
+            "数据列【资格标准发布机构名称（UZ0101003002）】当{UZ0101003003}的值为职称时，该项不填，否则必填")]
         public void SurveyDesignTenderRuleRejects(string find, string replace, string message)
         {
             CheckEbidFile check = Packages.Open(Packages.Zip("kanchasheji/uzb", KcsjTender, "B.xml", find, replace));

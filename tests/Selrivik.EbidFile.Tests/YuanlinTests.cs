@@ -180,6 +180,45 @@ namespace Selrivik.EbidFile.Tests
             Packages.AssertRefused(check.FileUnPack(tender), check, message);
         }
 
+        /// <summary>
+        /// A tender whose 专业工程暂估价列表 (CZ03020088: 不含税价格, 增值税, 含税价格) agrees with its bill's 专业工程暂估价明细项
+        /// verifies.
+        /// </summary>
+        [Fact]
+        public void TenderWhoseProvisionalSumsAgreeWithItsBillVerifies()
+        {
+            string dir = Packages.Copy("yuanlin/czb");
+            Packages.Replace(dir, "施工电子招标正文/" + Id + "ZB.xml", "<数据表子目 章节序号=\"2\" 数据表代码=\"CZ03020088\" 数据表名称=\"专业工程暂估价列表\"/>",
+                "<数据表子目 章节序号=\"2\" 数据表代码=\"CZ03020088\" 数据表名称=\"专业工程暂估价列表\"><数据行子目 行排序号=\"1\">"
+                + "<数据列子目 列排序号=\"1\" 数据列代码=\"CZ0302008802\" 数据列名称=\"专业工程名称\">景观照明</数据列子目>"
+                + "<数据列子目 列排序号=\"2\" 数据列代码=\"CZ0302008806\" 数据列名称=\"不含税价格\">100</数据列子目>"
+                + "<数据列子目 列排序号=\"3\" 数据列代码=\"CZ0302008807\" 数据列名称=\"增值税\">9</数据列子目>"
+                + "<数据列子目 列排序号=\"4\" 数据列代码=\"CZ0302008808\" 数据列名称=\"含税价格\">109</数据列子目></数据行子目></数据表子目>");
+            Packages.Replace(dir, "工程量清单/" + Id + "ZBQD.xml", "总合计=\"0\"/>",
+                "总合计=\"0\"><工程项目-其他项目><暂估价信息><专业工程暂估价><专业工程暂估价明细项>"
+                + "<专业工程暂估价明细项-专业工程名称>景观照明</专业工程暂估价明细项-专业工程名称><专业工程暂估价明细项-不含税价格>100</专业工程暂估价明细项-不含税价格>"
+                + "<专业工程暂估价明细项-增值税>9</专业工程暂估价明细项-增值税><专业工程暂估价明细项-含税价格>109</专业工程暂估价明细项-含税价格>"
+                + "</专业工程暂估价明细项></专业工程暂估价></暂估价信息></工程项目-其他项目></工程量清单>");
+            CheckEbidFile check = Packages.Open(Packages.ZipDir(dir, Id + ".CZB"));
+
+            Assert.Equal("000", check.FileVerify());
+        }
+
+        /// <summary>
+        /// A bid unpacks whose bill carries 招标-复核人 before 投标人 (read on to the bill element), and a commercial bid
+        /// without 是否为投标保函 (CT03010046, in no config) against a tender that asks for no 投标保函.
+        /// </summary>
+        [Theory]
+        [InlineData("ctb", "工程量清单/" + Id + "TBQD.xml", "<投标人>", "<招标-复核人>王五</招标-复核人><投标人>")]
+        [InlineData("ctb-sw", "工程量清单/" + Id + "TBQD.xml", "<投标人>", "<招标-复核人>王五</招标-复核人><投标人>")]
+        [InlineData("ctb-sw", "施工电子投标正文/" + Id + "TB.xml", "<数据项子目 章节序号=\"1\" 数据项代码=\"CT03010046\" 数据项名称=\"是否为投标保函\">否</数据项子目>", "")]
+        public void BidWithAnotherValidFormUnpacks(string folder, string file, string oldText, string newText)
+        {
+            CheckEbidFile check = Packages.Open(Packages.Zip("yuanlin/" + folder, Id + ".CTB", folder + "/" + file, oldText, newText));
+
+            Assert.Equal("000", check.FileUnPack(Tender()));
+        }
+
         /// <summary>A bid with one mistake in its own data file is refused with the rule's own message.</summary>
         [Theory]
         // 是否联合体 是 needs the 联合体协议书 (V319, which the whole bid runs alike; here in the technical bid, tb_js config);
