@@ -45,19 +45,16 @@ namespace Selrivik.EbidFile
 
             string bjbhCode = BidMakerSgDict.CZ01010073.ToString();
             string bdhCode = BidMakerSgDict.CZ01010074.ToString();
-            //1.3 完成 通用开发 修改 进行判断取值
             if (packInfo.PackageType == WjType.CTB)
             {
                 bjbhCode = BidMakerSgDict.CT01000001.ToString();
                 bdhCode = BidMakerSgDict.CT01000002.ToString();
             }
-            //2.1 开发完成 监理的投标文件为CY开头
             if (packInfo.PackageType == WjType.CZY)
             {
                 bjbhCode = "CY01000024";
                 bdhCode = "CY01000025";
             }
-            //2.2 完成 勘察
             if(packInfo.PackageType == WjType.CYS)
             {
                 bjbhCode = "CS01000001";
@@ -183,7 +180,6 @@ namespace Selrivik.EbidFile
                 wjmcCode = "CY0105009502";
                 wjgsCode = "CY0105009503";
             }
-            //2.2 开发完成
             else if (packInfo.PackageType == WjType.CYS)
             {
                 tableCode = "CS01080033";

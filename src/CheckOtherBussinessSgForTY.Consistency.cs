@@ -212,7 +212,6 @@ namespace Selrivik.EbidFile
                                 _TbbxForm = "投标保函及其基本账户证明";
                             }
 
-                            //20240130 bug 26118
                             if (hasTbbhItem)
                             {
                                 _TbbxForm = "投标保函";

@@ -307,7 +307,7 @@ namespace Selrivik.EbidFile
                                         errMsg.AppendLine("数据表【项目管理机构人员组成表（CT01020023）】下的数据列【证件号码（CT0102002304）】不能重复，存在重复的值：" + str);
                                         err = false;
                                     }
-                                    else //由pm确认后增加证件号码与姓名一一对应校验    
+                                    else //证件号码与姓名一一对应校验    
                                     {
                                         element = c.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == "CT0102002302");
                                         // If the name column is missing, the ID is left out of
@@ -373,7 +373,7 @@ namespace Selrivik.EbidFile
 
 
 
-                //由pm确认后增加职务必填校验
+                //职务必填校验
                 if (!string.IsNullOrEmpty(packInfo.verInfo.dataVersion) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver1_20_2019") >= 0)
                 {
                     // From C_Ver1_20_2019 on, CT01020023 must contain all four roles: project,
