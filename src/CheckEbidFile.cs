@@ -657,7 +657,7 @@ namespace Selrivik.EbidFile
                                 packsizeStandard = 80;
                             else
                                 packsizeStandard = 100;
-                        if (packInfo.PackageType == WjType.QTB && ((int)packInfo.TbwjlType == 0 || packInfo.TbwjlType == EnumClass.TbwjType.技术标) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "Q_Ver1_7_2023") >= 0)//工程总承包2023技术标修改为80M
+                        if (packInfo.PackageType == WjType.QTB && (packInfo.TbwjlType == EnumClass.TbwjType.投标文件 || packInfo.TbwjlType == EnumClass.TbwjType.技术标) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "Q_Ver1_7_2023") >= 0)//工程总承包2023技术标修改为80M
                             packsizeStandard = 80;
                         if (packInfo.PackageType == WjType.CTB && packInfo.zyType == EnumClass.ZyType.房建市政 && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver1_39_2019") >= 0)
                             packsizeStandard = 75;
@@ -1874,7 +1874,7 @@ namespace Selrivik.EbidFile
                                 packsizeStandard = 80;
                             else
                                 packsizeStandard = 100;
-                        if (packInfo.PackageType == WjType.QTB && ((int)packInfo.TbwjlType == 0 || packInfo.TbwjlType == EnumClass.TbwjType.技术标) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "Q_Ver1_7_2023") >= 0)//工程总承包2023技术标修改为80M
+                        if (packInfo.PackageType == WjType.QTB && (packInfo.TbwjlType == EnumClass.TbwjType.投标文件 || packInfo.TbwjlType == EnumClass.TbwjType.技术标) && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "Q_Ver1_7_2023") >= 0)//工程总承包2023技术标修改为80M
                             packsizeStandard = 80;
                         if (packInfo.PackageType == WjType.CTB && packInfo.zyType == EnumClass.ZyType.房建市政 && CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver1_39_2019") >= 0)
                             packsizeStandard = 75;
@@ -2152,8 +2152,7 @@ namespace Selrivik.EbidFile
                 XslCompiledTransform xslt = new XslCompiledTransform();
                 xslt.Load(xslturl, XsltSettings.Default, new XmlUrlResolver());
                 xslt.Transform(docNav, null, writer);
-                string HtmlString = writer.ToString();
-                return HtmlString;
+                return writer.ToString();
             }
         }
         public string GetBrowsePath()

@@ -69,8 +69,7 @@ namespace Selrivik.EbidFile
                 if (data != null)
                     msgStr.AppendLine(CheckHelper.GetCheckDataInfo(data, vc.EnumDataList, "2", true, null));
             }
-            string result = msgStr.ToString();
-            return result;
+            return msgStr.ToString();
         }
 
 
@@ -145,8 +144,7 @@ namespace Selrivik.EbidFile
                 if (data != null)
                     msgStr.AppendLine(CheckHelper.GetCheckDataInfo(data, vc.EnumDataList, "2", true, null));
             }
-            string result = msgStr.ToString();
-            return result;
+            return msgStr.ToString();
         }
     }
 }

@@ -243,8 +243,7 @@ namespace Selrivik.EbidFile
 
                 if (v != null) sb.AppendLine(CheckHelper.GetCheckDataInfo(v, vc.EnumDataList, "2", true, null));
             }
-            string result = sb.ToString();
-            return result;
+            return sb.ToString();
         }
 
         #endregion

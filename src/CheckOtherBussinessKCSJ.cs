@@ -1386,7 +1386,7 @@ namespace Selrivik.EbidFile
                         var amount = Decimal.Parse(item.Value);
                         // The deposit may not exceed 2% of UZ01010019, rounded to 6 places. For
                         // example, an amount of 1,000,000 allows a deposit of at most 20,000.
-                        if (bzj > Math.Round(amount * (decimal)0.02, 6, MidpointRounding.AwayFromZero))
+                        if (bzj > Math.Round(amount * 0.02m, 6, MidpointRounding.AwayFromZero))
                         {
                             lst.Add("UZ01010045");
                         }

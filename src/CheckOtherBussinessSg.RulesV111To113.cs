@@ -139,8 +139,7 @@ namespace Selrivik.EbidFile
             else if (packInfo.PackageType == WjType.CYS)
             {
             }
-            string ret = sb.ToString();
-            return ret;
+            return sb.ToString();
         }
 
         public static string CheckOtherForV112(List<XElement> dataList, ValidateConfig validateConfig, ValidateConfig validateConfig_Pbbf, PackageInfo packInfo)
@@ -425,8 +424,7 @@ namespace Selrivik.EbidFile
                     sb.AppendLine(CheckHelper.GetCheckDataInfo(validateData, validateConfig_Pbbf.EnumDataList, "2"));
             }
 
-            string ret = sb.ToString();
-            return ret;
+            return sb.ToString();
         }
 
         public static string CheckOtherForV113(List<XElement> dataList, ValidateConfig validateConfig, ValidateConfig validateConfig_Pbbf, PackageInfo packInfo)
@@ -485,8 +483,7 @@ namespace Selrivik.EbidFile
                     sb.AppendLine(CheckHelper.GetCheckDataInfo(validateData, validateConfig.EnumDataList, "2"));
             }
 
-            string ret = sb.ToString();
-            return ret;
+            return sb.ToString();
         }
     }
 }

@@ -518,8 +518,7 @@ namespace Selrivik.EbidFile
             #endregion
 
             // AppendLine leaves a trailing newline when any message was added.
-            string checkError = checkErrMsg.ToString();
-            return checkError;
+            return checkErrMsg.ToString();
         }
     }
 }

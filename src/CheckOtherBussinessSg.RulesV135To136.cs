@@ -160,7 +160,7 @@ namespace Selrivik.EbidFile
                         // The fee may not exceed 2% of CZ01020052, rounded to 6 decimals with
                         // midpoints away from zero. For example, z = 1000000 allows up to 20000,
                         // so j = 20000.5 is flagged.
-                        if ( j > Math.Round(z * (decimal)0.02, 6, MidpointRounding.AwayFromZero))
+                        if ( j > Math.Round(z * 0.02m, 6, MidpointRounding.AwayFromZero))
                         {
                             columnCodeList.Add("CZ01020057");
                         }

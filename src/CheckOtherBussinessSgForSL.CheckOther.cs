@@ -735,9 +735,9 @@ namespace Selrivik.EbidFile
                     xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CP160007");
                     // Required total is 95 before C_Ver4_9_2021 and 100 from it on. Example: 60 +
                     // 40 = 100 passes on newer files and fails on older ones.
-                    hdfs = (decimal)95;
+                    hdfs = 95m;
                     if (CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver4_9_2021") >= 0)
-                        hdfs = (decimal)100;
+                        hdfs = 100m;
 
                     if (dfs + decimal.Parse(xeData.Value) != hdfs)
                     {
@@ -766,9 +766,9 @@ namespace Selrivik.EbidFile
                     xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CP170011");
                     dfs = decimal.Parse(xeData.Value);
                     xeData = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CP170004");
-                    hdfs = (decimal)95;
+                    hdfs = 95m;
                     if (CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver4_9_2021") >= 0)
-                        hdfs = (decimal)100;
+                        hdfs = 100m;
 
                     if (dfs + decimal.Parse(xeData.Value) != hdfs)
                     {
@@ -1998,7 +1998,7 @@ namespace Selrivik.EbidFile
                             err = false;
                         }
 
-                        if (qzFsDic.Sum(c => c.Value) != (decimal)100)
+                        if (qzFsDic.Sum(c => c.Value) != 100m)
                         {
                             errMsg.AppendLine("数据表【评分标准（CY04030084）】下的数据列【评审因素权重（CY0303008003）】校验不通过：此表中该项值总和应为100。");
                             err = false;

@@ -31,7 +31,7 @@ namespace Selrivik.EbidFile
             var tableCode = "";
             // True only when a data version is present and compares at or above C_Ver4_19_2021; it
             // gates the chapter table checks for CTB packages.
-            var flag = (!string.IsNullOrEmpty(packInfo.verInfo.dataVersion) && Selrivik.EbidFile.Helper.CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver4_19_2021".ToString()) >= 0);//4.19正式版版本
+            var flag = (!string.IsNullOrEmpty(packInfo.verInfo.dataVersion) && Selrivik.EbidFile.Helper.CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver4_19_2021") >= 0);//4.19正式版版本
 
             // The CZ codes are the default, so any package type not matched below reads the
             // project and section numbers with CZ codes.
@@ -175,7 +175,7 @@ namespace Selrivik.EbidFile
             var flag1 = false;//4.11正式版版本
             // For CZY and CYS at version 4.11 or later, the attachment table is not read, so
             // fileList stays empty and the attachment folder comparison is skipped.
-            if ((packInfo.PackageType == WjType.CZY || packInfo.PackageType == WjType.CYS) && Selrivik.EbidFile.Helper.CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver4_11_2021".ToString()) >= 0)
+            if ((packInfo.PackageType == WjType.CZY || packInfo.PackageType == WjType.CYS) && Selrivik.EbidFile.Helper.CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver4_11_2021") >= 0)
                 flag1 = true;
             if (!flag1)//4.11以下版本走原规则
             {

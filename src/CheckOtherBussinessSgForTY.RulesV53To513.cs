@@ -320,7 +320,7 @@ namespace Selrivik.EbidFile
                         // with midpoint away from zero, and the comparison is strict, so a value
                         // equal to the rounded limit passes. For example, a deadline value of 30
                         // gives a limit of 0.6, so 0.6 passes and 0.61 fails.
-                        if (qxksrq > Math.Round(tbjzrq * (decimal)0.02, 6, MidpointRounding.AwayFromZero))
+                        if (qxksrq > Math.Round(tbjzrq * 0.02m, 6, MidpointRounding.AwayFromZero))
                         {
                             checkColumn.Add("CZ05010055");
                             
