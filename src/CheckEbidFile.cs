@@ -775,7 +775,7 @@ namespace Selrivik.EbidFile
                             qdCheck = new QdCheck.QDCheckBase();
                         qdstream.Seek(0, SeekOrigin.Begin);
                         qdstream.Position = 0;
-                        if (!qdCheck.ECSValueValidation(qdstream, packInfo, isCheck, out errMsg, false))
+                        if (!qdCheck.XsdValidation(qdstream, packInfo, isCheck, out errMsg, false))
                         {
                             ErrMsg = errMsg;
                             errCode = "B001";
@@ -811,7 +811,7 @@ namespace Selrivik.EbidFile
                     xmlstream.Seek(0, SeekOrigin.Begin);
                     xmlstream.Position = 0;
                     bool err;
-                    XmlValidtion.ECSValueValidation(xmlstream, packInfo, out err, out errMsg);
+                    XmlValidtion.XsdValidation(xmlstream, packInfo, out err, out errMsg);
                     if (!err)
                     {
                         ErrMsg = errMsg;
@@ -1340,7 +1340,7 @@ namespace Selrivik.EbidFile
                 {
                     using (qdstream = File.Open(filePath, FileMode.Open))
                     {
-                        if (!qdCheck.ECSValueValidation(qdstream, packInfo, true, out errMsg,iszgxjwj))
+                        if (!qdCheck.XsdValidation(qdstream, packInfo, true, out errMsg,iszgxjwj))
                         {
                             ErrMsg = errMsg;
                             errCode = "B001";

@@ -1556,14 +1556,14 @@ namespace Selrivik.EbidFile
                     }
                 }
                 //投标文件中 规定： 数据项“大写（FT01020010）”需与小写报价（FT01020009）一致
-                XElement xiaoXiaoHj = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "FT01020010");
-                if (projectfee2.HasValue && xiaoXiaoHj != null && !string.IsNullOrEmpty(xiaoXiaoHj.Value))
+                XElement dxHj = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "FT01020010");
+                if (projectfee2.HasValue && dxHj != null && !string.IsNullOrEmpty(dxHj.Value))
                 {
                     // The amount is in units of ten thousand (万元), so it is scaled to yuan before
                     // being spelled out; 12.5 becomes 125000. The capital-letter field must equal
                     // one of the forms the helper returns.
                     List<string> dxList = CheckHelper.GetUpperFromDecimal(projectfee2.Value * 10000);
-                    if (!dxList.Contains(xiaoXiaoHj.Value))
+                    if (!dxList.Contains(dxHj.Value))
                     {
                         data = CheckHelper.GetColumnValidateData("FT01020009", validateConfig, out outMsg);
                         if (!string.IsNullOrEmpty(outMsg))

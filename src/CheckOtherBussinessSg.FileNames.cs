@@ -105,7 +105,7 @@ namespace Selrivik.EbidFile
                 if (isNewDszj)
                 {
                     bool isExist = false;
-                    tableList = dataList.Where(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == TwovoPage6TableInfoSgDict.CT01020051.ToString()).ToList();
+                    tableList = dataList.Where(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == BidChapterTableSgDict.CT01020051.ToString()).ToList();
                     List<string> szs = ConstructionChapterHelper.GetSgDezjList(packInfo.zyType, packInfo.verInfo.dataVersion);
                     //章节序号及名称出现的次数
                     var tableDic = new Dictionary<string, int>();
@@ -115,7 +115,7 @@ namespace Selrivik.EbidFile
                         {
                             isExist = true;
                             #region 获取 文件夹
-                            node = row.Elements("数据列子目").FirstOrDefault(c => c.Attribute("数据列代码").Value == TwovoPage6TableInfoSgDict.CT0102005104.ToString());
+                            node = row.Elements("数据列子目").FirstOrDefault(c => c.Attribute("数据列代码").Value == BidChapterTableSgDict.CT0102005104.ToString());
                             if (node != null && !string.IsNullOrEmpty(node.Value.Trim()))
                             {
                                 // Distinct, trimmed folder names from the chapter table, all
@@ -125,7 +125,7 @@ namespace Selrivik.EbidFile
                             }
                             #endregion
                             //对章节名称的重复检查
-                            node = row.Elements("数据列子目").FirstOrDefault(c => c.Attribute("数据列代码").Value == TwovoPage6TableInfoSgDict.CT0102005102.ToString());
+                            node = row.Elements("数据列子目").FirstOrDefault(c => c.Attribute("数据列代码").Value == BidChapterTableSgDict.CT0102005102.ToString());
                             if (node != null)
                             {
                                 // Occurrences are counted on the untrimmed chapter name, so names

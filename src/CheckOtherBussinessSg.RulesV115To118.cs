@@ -127,17 +127,17 @@ namespace Selrivik.EbidFile
                         // row keys, so it matches a row only when both parts concatenate
                         // identically; First throws if either item CZ01010073 or CZ01010074 is
                         // absent.
-                        string bdJson = dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01010073").Value + dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01010074").Value;
-                        if (!sgInfo.Keys.Contains(bdJson))
+                        string bjbhBdh = dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01010073").Value + dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01010074").Value;
+                        if (!sgInfo.Keys.Contains(bjbhBdh))
                         {
-                            l_sbError.AppendLine("数据项【报建编号（CZ01010073）】、【标段号（CZ01010074）】的值（" + bdJson + "）不在数据表【批量招标项目标段清单（CZ01010163）】下的数据列【报建编号（CZ0101016301）】、【标段号（CZ0101016302）】中");
+                            l_sbError.AppendLine("数据项【报建编号（CZ01010073）】、【标段号（CZ01010074）】的值（" + bjbhBdh + "）不在数据表【批量招标项目标段清单（CZ01010163）】下的数据列【报建编号（CZ0101016301）】、【标段号（CZ0101016302）】中");
                         }
                         else
                         {
                             string bdmc = dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ01020008").Value;
-                            if (bdmc != sgInfo[bdJson])
+                            if (bdmc != sgInfo[bjbhBdh])
                             {
-                                l_sbError.AppendLine("数据项【标段名称（CZ01020008）】的值（" + bdmc + "）与数据表【批量招标项目标段清单（CZ01010163）】下对应行的数据列【标段名称（CZ0101016303）】的值（" + sgInfo[bdJson] + "）不一致");
+                                l_sbError.AppendLine("数据项【标段名称（CZ01020008）】的值（" + bdmc + "）与数据表【批量招标项目标段清单（CZ01010163）】下对应行的数据列【标段名称（CZ0101016303）】的值（" + sgInfo[bjbhBdh] + "）不一致");
                             }
                         }
                     }
@@ -270,17 +270,17 @@ namespace Selrivik.EbidFile
 
                         // Same concatenated key rule as the rows; First throws if CY01000024 or
                         // CY01000025 is absent.
-                        string bdJson = dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01000024").Value + dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01000025").Value;
-                        if (!sgInfo.Keys.Contains(bdJson))
+                        string bjbhBdh = dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01000024").Value + dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01000025").Value;
+                        if (!sgInfo.Keys.Contains(bjbhBdh))
                         {
-                            l_sbError.AppendLine("数据项【报建编号（CY01000024）】、【标段号（CY01000025）】的值（" + bdJson + "）不在数据表【批量资格预审项目标段清单（CY01010094）】下的数据列【报建编号（CY0101009401）】、【标段号（CY0101009402）】中");
+                            l_sbError.AppendLine("数据项【报建编号（CY01000024）】、【标段号（CY01000025）】的值（" + bjbhBdh + "）不在数据表【批量资格预审项目标段清单（CY01010094）】下的数据列【报建编号（CY0101009401）】、【标段号（CY0101009402）】中");
                         }
                         else
                         {
                             string bdmc = dataList.First(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CY01000027").Value;
-                            if (bdmc != sgInfo[bdJson])
+                            if (bdmc != sgInfo[bjbhBdh])
                             {
-                                l_sbError.AppendLine("数据项【标段名称（CY01000027）】的值（" + bdmc + "）与数据表【批量资格预审项目标段清单（CY01010094）】下对应行的数据列【标段名称（CY0101009403）】的值（" + sgInfo[bdJson] + "）不一致");
+                                l_sbError.AppendLine("数据项【标段名称（CY01000027）】的值（" + bdmc + "）与数据表【批量资格预审项目标段清单（CY01010094）】下对应行的数据列【标段名称（CY0101009403）】的值（" + sgInfo[bjbhBdh] + "）不一致");
                             }
                         }
                     }

@@ -25,8 +25,7 @@ namespace Selrivik.EbidFile
 
                 //数据项【投标报价大写CT04030037】、投标报价CT04030036
                 Data dataMsg = null;
-                List<XElement> jsoms = null;
-                XElement jsomSjx = null;
+                XElement sjx = null;
                 string errMsgTmp = "";
 
                 #region 5  投标金额小写大写一致性
@@ -38,15 +37,15 @@ namespace Selrivik.EbidFile
                     string tbjeDx = ""; // CT04030037 投标人民币（大写）
                     // The total in figures is parsed with decimal.Parse, so text that is not a
                     // number throws. A missing or empty item leaves the total at 0.
-                    jsomSjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030036");
-                    if (jsomSjx != null && !string.IsNullOrEmpty(jsomSjx.Value))
+                    sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030036");
+                    if (sjx != null && !string.IsNullOrEmpty(sjx.Value))
                     {
-                        tbje = decimal.Parse(jsomSjx.Value);
+                        tbje = decimal.Parse(sjx.Value);
                     }
-                    jsomSjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030037");
-                    if (jsomSjx != null && !string.IsNullOrEmpty(jsomSjx.Value))
+                    sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030037");
+                    if (sjx != null && !string.IsNullOrEmpty(sjx.Value))
                     {
-                        tbjeDx = jsomSjx.Value;
+                        tbjeDx = sjx.Value;
                     }
                     // GetUpperFromDecimal returns every accepted written form of the amount. The
                     // written total must equal one of them exactly, and a missing written total
@@ -75,36 +74,36 @@ namespace Selrivik.EbidFile
                     // The total must equal the sum of items CT04030031, 32, 33, 35 and 42; a
                     // missing item counts as 0. For example, 100 + 20 + 5 + 10 + 0 must give 135
                     // in CT04030036. Item CT04030034 is not part of the sum.
-                    jsomSjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030031"); // 分部分项工程费用
-                    if (jsomSjx != null && !string.IsNullOrEmpty(jsomSjx.Value))
+                    sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030031"); // 分部分项工程费用
+                    if (sjx != null && !string.IsNullOrEmpty(sjx.Value))
                     {
-                        tbje = tbje + decimal.Parse(jsomSjx.Value);
+                        tbje = tbje + decimal.Parse(sjx.Value);
                     }
-                    jsomSjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030032"); //CT04030032 其中：措施项目费
-                    if (jsomSjx != null && !string.IsNullOrEmpty(jsomSjx.Value))
+                    sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030032"); //CT04030032 其中：措施项目费
+                    if (sjx != null && !string.IsNullOrEmpty(sjx.Value))
                     {
-                        tbje = tbje + decimal.Parse(jsomSjx.Value);
+                        tbje = tbje + decimal.Parse(sjx.Value);
                     }
-                    jsomSjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030033");
-                    if (jsomSjx != null && !string.IsNullOrEmpty(jsomSjx.Value))
+                    sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030033");
+                    if (sjx != null && !string.IsNullOrEmpty(sjx.Value))
                     {
-                        tbje = tbje + decimal.Parse(jsomSjx.Value);
+                        tbje = tbje + decimal.Parse(sjx.Value);
                     }
-                    jsomSjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030035");
-                    if (jsomSjx != null && !string.IsNullOrEmpty(jsomSjx.Value))
+                    sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030035");
+                    if (sjx != null && !string.IsNullOrEmpty(sjx.Value))
                     {
-                        tbje = tbje + decimal.Parse(jsomSjx.Value);
+                        tbje = tbje + decimal.Parse(sjx.Value);
                     }
-                    jsomSjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030042");//CT04030042 历次累计差额调整
-                    if (jsomSjx != null && !string.IsNullOrEmpty(jsomSjx.Value))
+                    sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030042");//CT04030042 历次累计差额调整
+                    if (sjx != null && !string.IsNullOrEmpty(sjx.Value))
                     {
-                        tbje = tbje + decimal.Parse(jsomSjx.Value);
+                        tbje = tbje + decimal.Parse(sjx.Value);
                     }
                     decimal tbjeHj = 0; // CT04030036 投标报价
-                    jsomSjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030036");
-                    if (jsomSjx != null && !string.IsNullOrEmpty(jsomSjx.Value))
+                    sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CT04030036");
+                    if (sjx != null && !string.IsNullOrEmpty(sjx.Value))
                     {
-                        tbjeHj = decimal.Parse(jsomSjx.Value);
+                        tbjeHj = decimal.Parse(sjx.Value);
                     }
                     if (tbje != tbjeHj)
                     {
@@ -142,7 +141,7 @@ namespace Selrivik.EbidFile
         {
             err = true;
             errMsg = new StringBuilder();
-            XElement jsom = null;
+            XElement sjx = null;
 
 
             string bjbh = "";//CT04000001  报建编号
@@ -151,12 +150,12 @@ namespace Selrivik.EbidFile
             string bdhCode = "CT04000002";
             // The report number and section number are concatenated with no separator to form the
             // required file-name prefix. Missing items contribute empty strings.
-            jsom = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == bjbhCode);
-            if (jsom != null)
-                bjbh = jsom.Value;
-            jsom = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == bdhCode);
-            if (jsom != null)
-                bdh = jsom.Value;
+            sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == bjbhCode);
+            if (sjx != null)
+                bjbh = sjx.Value;
+            sjx = dataList.FirstOrDefault(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == bdhCode);
+            if (sjx != null)
+                bdh = sjx.Value;
 
             string mlDir = "";
 

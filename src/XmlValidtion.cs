@@ -17,7 +17,7 @@ namespace Selrivik.EbidFile
 {
     public class XmlValidtion
     {
-        public static string ECSValueValidation(System.IO.Stream stream, PackageInfo packInfo, out bool Err, out string ErrMsg, int? tswjlx = null)
+        public static string XsdValidation(System.IO.Stream stream, PackageInfo packInfo, out bool Err, out string ErrMsg, int? tswjlx = null)
         {
             ErrMsg = "";
             XmlDocument xDoc = new XmlDocument();
@@ -283,8 +283,8 @@ namespace Selrivik.EbidFile
                 using (FileStream fs = myFile.Open(FileMode.Open))
                 {
                     // Passing 1 selects the pbbf.xsd schema and the evaluation-method error text
-                    // in ECSValueValidation.
-                    return ECSValueValidation(fs, packageInfo, out err, out errMsg, 1);
+                    // in XsdValidation.
+                    return XsdValidation(fs, packageInfo, out err, out errMsg, 1);
                 }
             }
             finally
@@ -1432,7 +1432,7 @@ namespace Selrivik.EbidFile
         {
             err = false;
             errMsg = "";
-            XLMDataItem dataItem = null;
+            XMLDataItem dataItem = null;
             XMLDataTable dataTable = null;
             XMLDataRow dataRow = null;
 
@@ -1442,7 +1442,7 @@ namespace Selrivik.EbidFile
             string colName = "数据列子目";
 
             // The reader walks the file in a stream without building a tree. The resolver is
-            // cleared for the same reason as in ECSValueValidation.
+            // cleared for the same reason as in XsdValidation.
             XmlTextReader reader = new XmlTextReader(stream);
             reader.XmlResolver = null;
             try
@@ -1455,7 +1455,7 @@ namespace Selrivik.EbidFile
                         case XmlNodeType.Element:
                             if (reader.LocalName == dataItemName)
                             {
-                                dataItem = new XLMDataItem();
+                                dataItem = new XMLDataItem();
                                 if (reader.HasAttributes)
                                 {
                                     dataItem.chapIdx = reader.GetAttribute("章节序号");

@@ -1085,9 +1085,9 @@ namespace Selrivik.EbidFile.Dict
         {
             _SwbFjtbList = new List<EvaluationItemInfo>();
             EvaluationItemInfo pfbzInfo = null;
-            // isAzure is true from U_Ver1_7_2022 on. It changes only the text and chapter of
+            // isVer1_7 is true from U_Ver1_7_2022 on. It changes only the text and chapter of
             // clause 3（6）.
-            bool isAzure = Helper.CheckHelper.FileVersionDb(dataVersion, "U_Ver1_7_2022") >= 0;
+            bool isVer1_7 = Helper.CheckHelper.FileVersionDb(dataVersion, "U_Ver1_7_2022") >= 0;
             if (Helper.CheckHelper.FileVersionDb(dataVersion, "U_Ver1_4_2022") >= 0)
             {
                 pfbzInfo = new EvaluationItemInfo();
@@ -1340,7 +1340,7 @@ namespace Selrivik.EbidFile.Dict
                 pfbzInfo.ClauseCategory = "初步评审";
                 pfbzInfo.ReviewMethod = "响应性评审";
                 pfbzInfo.ReviewFactor = "投标保证金";
-                if (isAzure)
+                if (isVer1_7)
                 {
                     pfbzInfo.ReviewFactorRemark = "未按招标文件要求提交投标保证金的（投标保函采用电子验证，以开标当天银行查询结果为准）。";
                     pfbzInfo.BidDocumentChapter = "";

@@ -138,7 +138,7 @@ namespace Selrivik.EbidFile.QdCheck
         /// </summary>
         /// <param name="stream"></param>
         /// <returns></returns>
-        public virtual bool ECSValueValidation(Stream stream, PackageInfo packInfo, bool isCheck, out string errMsg, bool isZgxjwj = false)
+        public virtual bool XsdValidation(Stream stream, PackageInfo packInfo, bool isCheck, out string errMsg, bool isZgxjwj = false)
         {
             errMsg = "";
             StringBuilder sb = new StringBuilder();

@@ -19,11 +19,11 @@ namespace Selrivik.EbidFile.QdCheck
             return result;
         }
 
-        public override bool ECSValueValidation(Stream stream, PackageInfo packInfo, bool isCheck, out string errMsg, bool isZgxjwj = false)
+        public override bool XsdValidation(Stream stream, PackageInfo packInfo, bool isCheck, out string errMsg, bool isZgxjwj = false)
         {
             bool result = true;
             // The category is fixed at 2, and isCheck and isZgxjwj are not passed on.
-            XmlValidtion.ECSValueValidation(stream, packInfo, out result, out errMsg, 2);
+            XmlValidtion.XsdValidation(stream, packInfo, out result, out errMsg, 2);
             return result;
         }
     }

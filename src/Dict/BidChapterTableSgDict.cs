@@ -3,7 +3,7 @@ namespace Selrivik.EbidFile.Dict
     /// <summary>
     /// 施工投标文件章节表的数据表代码与数据列代码
     /// </summary>
-    public enum TwovoPage6TableInfoSgDict
+    public enum BidChapterTableSgDict
     {
         /// <summary>
         /// 投标文件章节表

@@ -3,7 +3,7 @@ namespace Selrivik.EbidFile.XMLData
     /// <summary>
     /// XML中的数据项中的单行数据
     /// </summary>
-    public class XLMDataItem
+    public class XMLDataItem
     {
         /// <summary>
         /// 数据项编号
