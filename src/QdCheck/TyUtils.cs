@@ -335,11 +335,11 @@ namespace Selrivik.EbidFile.QdCheck
 
         /// <summary>
         /// Column 01 is read into ItemGuid and column 12 into ParentGuid. The other columns fill
-        /// Answer fields by number.
+        /// the properties named by their codes.
         /// </summary>
-        public static ChecklistSection25 ReadTyQD050025(IEnumerable<XElement> allSjl)
+        public static Qd050025Item ReadTyQD050025(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection25 item = new ChecklistSection25();
+            Qd050025Item item = new Qd050025Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -350,34 +350,34 @@ namespace Selrivik.EbidFile.QdCheck
                             item.ItemGuid = element1.Value;
                             break;
                         case "QD05002502":
-                            item.Answer02 = element1.Value;
+                            item.QD05002502 = element1.Value;
                             break;
                         case "QD05002503":
-                            item.Answer03 = element1.Value;
+                            item.QD05002503 = element1.Value;
                             break;
                         case "QD05002504":
-                            item.Answer04 = element1.Value;
+                            item.QD05002504 = element1.Value;
                             break;
                         case "QD05002505":
-                            item.Answer05 = element1.Value;
+                            item.QD05002505 = element1.Value;
                             break;
                         case "QD05002506":
-                            item.Answer06 = element1.Value;
+                            item.QD05002506 = element1.Value;
                             break;
                         case "QD05002507":
-                            item.Answer07 = element1.Value;
+                            item.QD05002507 = element1.Value;
                             break;
                         case "QD05002508":
-                            item.Answer08 = element1.Value;
+                            item.QD05002508 = element1.Value;
                             break;
                         case "QD05002509":
-                            item.Answer09 = element1.Value;
+                            item.QD05002509 = element1.Value;
                             break;
                         case "QD05002510":
-                            item.Answer10 = element1.Value;
+                            item.QD05002510 = element1.Value;
                             break;
                         case "QD05002511":
-                            item.Answer11 = element1.Value;
+                            item.QD05002511 = element1.Value;
                             break;
                         case "QD05002512":
                             item.ParentGuid = element1.Value;
@@ -388,9 +388,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection26 ReadTyQD050026(IEnumerable<XElement> allSjl)
+        public static Qd050026Item ReadTyQD050026(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection26 item = new ChecklistSection26();
+            Qd050026Item item = new Qd050026Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -398,16 +398,16 @@ namespace Selrivik.EbidFile.QdCheck
                     switch (element1.Attribute("数据列代码").Value)
                     {
                         case "QD05002601":
-                            item.Answer01 = element1.Value;
+                            item.QD05002601 = element1.Value;
                             break;
                         case "QD05002602":
-                            item.Answer02 = element1.Value;
+                            item.QD05002602 = element1.Value;
                             break;
                         case "QD05002603":
-                            item.Answer03 = element1.Value;
+                            item.QD05002603 = element1.Value;
                             break;
                         case "QD05002604":
-                            item.Answer04 = element1.Value;
+                            item.QD05002604 = element1.Value;
                             break;
                     }
                 }
@@ -415,9 +415,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection27 ReadTyQD050027(IEnumerable<XElement> allSjl)
+        public static Qd050027Item ReadTyQD050027(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection27 item = new ChecklistSection27();
+            Qd050027Item item = new Qd050027Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -428,19 +428,19 @@ namespace Selrivik.EbidFile.QdCheck
                             item.ItemGuid = element1.Value;
                             break;
                         case "QD05002702":
-                            item.Answer02 = element1.Value;
+                            item.QD05002702 = element1.Value;
                             break;
                         case "QD05002703":
-                            item.Answer03 = element1.Value;
+                            item.QD05002703 = element1.Value;
                             break;
                         case "QD05002704":
-                            item.Answer04 = element1.Value;
+                            item.QD05002704 = element1.Value;
                             break;
                         case "QD05002705":
-                            item.Answer05 = element1.Value;
+                            item.QD05002705 = element1.Value;
                             break;
                         case "QD05002706":
-                            item.Answer06 = element1.Value;
+                            item.QD05002706 = element1.Value;
                             break;
                         case "QD05002707":
                             item.ParentGuid = element1.Value;
@@ -451,9 +451,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection28 ReadTyQD050028(IEnumerable<XElement> allSjl)
+        public static Qd050028Item ReadTyQD050028(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection28 item = new ChecklistSection28();
+            Qd050028Item item = new Qd050028Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -464,34 +464,34 @@ namespace Selrivik.EbidFile.QdCheck
                             item.ItemGuid = element1.Value;
                             break;
                         case "QD05002802":
-                            item.Answer02 = element1.Value;
+                            item.QD05002802 = element1.Value;
                             break;
                         case "QD05002803":
-                            item.Answer03 = element1.Value;
+                            item.QD05002803 = element1.Value;
                             break;
                         case "QD05002804":
-                            item.Answer04 = element1.Value;
+                            item.QD05002804 = element1.Value;
                             break;
                         case "QD05002805":
-                            item.Answer05 = element1.Value;
+                            item.QD05002805 = element1.Value;
                             break;
                         case "QD05002806":
-                            item.Answer06 = element1.Value;
+                            item.QD05002806 = element1.Value;
                             break;
                         case "QD05002807":
-                            item.Answer07 = element1.Value;
+                            item.QD05002807 = element1.Value;
                             break;
                         case "QD05002808":
-                            item.Answer08 = element1.Value;
+                            item.QD05002808 = element1.Value;
                             break;
                         case "QD05002809":
-                            item.Answer09 = element1.Value;
+                            item.QD05002809 = element1.Value;
                             break;
                         case "QD05002810":
-                            item.Answer10 = element1.Value;
+                            item.QD05002810 = element1.Value;
                             break;
                         case "QD05002811":
-                            item.Answer11 = element1.Value;
+                            item.QD05002811 = element1.Value;
                             break;
                         case "QD05002812":
                             item.ParentGuid = element1.Value;
@@ -502,9 +502,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection29 ReadTyQD050029(IEnumerable<XElement> allSjl)
+        public static Qd050029Item ReadTyQD050029(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection29 item = new ChecklistSection29();
+            Qd050029Item item = new Qd050029Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -515,22 +515,22 @@ namespace Selrivik.EbidFile.QdCheck
                             item.ItemGuid = element1.Value;
                             break;
                         case "QD05002902":
-                            item.Answer02 = element1.Value;
+                            item.QD05002902 = element1.Value;
                             break;
                         case "QD05002903":
-                            item.Answer03 = element1.Value;
+                            item.QD05002903 = element1.Value;
                             break;
                         case "QD05002904":
-                            item.Answer04 = element1.Value;
+                            item.QD05002904 = element1.Value;
                             break;
                         case "QD05002905":
-                            item.Answer05 = element1.Value;
+                            item.QD05002905 = element1.Value;
                             break;
                         case "QD05002906":
-                            item.Answer06 = element1.Value;
+                            item.QD05002906 = element1.Value;
                             break;
                         case "QD05002907":
-                            item.Answer07 = element1.Value;
+                            item.QD05002907 = element1.Value;
                             break;
                         case "QD05002908":
                             item.ParentGuid = element1.Value;
@@ -541,9 +541,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection30 ReadTyQD050030(IEnumerable<XElement> allSjl)
+        public static Qd050030Item ReadTyQD050030(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection30 item = new ChecklistSection30();
+            Qd050030Item item = new Qd050030Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -554,22 +554,22 @@ namespace Selrivik.EbidFile.QdCheck
                             item.ItemGuid = element1.Value;
                             break;
                         case "QD05003002":
-                            item.Answer02 = element1.Value;
+                            item.QD05003002 = element1.Value;
                             break;
                         case "QD05003003":
-                            item.Answer03 = element1.Value;
+                            item.QD05003003 = element1.Value;
                             break;
                         case "QD05003004":
-                            item.Answer04 = element1.Value;
+                            item.QD05003004 = element1.Value;
                             break;
                         case "QD05003005":
-                            item.Answer05 = element1.Value;
+                            item.QD05003005 = element1.Value;
                             break;
                         case "QD05003006":
-                            item.Answer06 = element1.Value;
+                            item.QD05003006 = element1.Value;
                             break;
                         case "QD05003007":
-                            item.Answer07 = element1.Value;
+                            item.QD05003007 = element1.Value;
                             break;
                         case "QD05003008":
                             item.ParentGuid = element1.Value;
@@ -580,9 +580,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection31 ReadTyQD050031(IEnumerable<XElement> allSjl)
+        public static Qd050031Item ReadTyQD050031(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection31 item = new ChecklistSection31();
+            Qd050031Item item = new Qd050031Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -593,22 +593,22 @@ namespace Selrivik.EbidFile.QdCheck
                             item.ItemGuid = element1.Value;
                             break;
                         case "QD05003102":
-                            item.Answer02 = element1.Value;
+                            item.QD05003102 = element1.Value;
                             break;
                         case "QD05003103":
-                            item.Answer03 = element1.Value;
+                            item.QD05003103 = element1.Value;
                             break;
                         case "QD05003104":
-                            item.Answer04 = element1.Value;
+                            item.QD05003104 = element1.Value;
                             break;
                         case "QD05003105":
-                            item.Answer05 = element1.Value;
+                            item.QD05003105 = element1.Value;
                             break;
                         case "QD05003106":
-                            item.Answer06 = element1.Value;
+                            item.QD05003106 = element1.Value;
                             break;
                         case "QD05003107":
-                            item.Answer07 = element1.Value;
+                            item.QD05003107 = element1.Value;
                             break;
                         case "QD05003108":
                             item.ParentGuid = element1.Value;
@@ -619,9 +619,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection32 ReadTyQD050032(IEnumerable<XElement> allSjl)
+        public static Qd050032Item ReadTyQD050032(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection32 item = new ChecklistSection32();
+            Qd050032Item item = new Qd050032Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -629,13 +629,13 @@ namespace Selrivik.EbidFile.QdCheck
                     switch (element1.Attribute("数据列代码").Value)
                     {
                         case "QD05003201":
-                            item.Answer01 = element1.Value;
+                            item.QD05003201 = element1.Value;
                             break;
                         case "QD05003202":
-                            item.Answer02 = element1.Value;
+                            item.QD05003202 = element1.Value;
                             break;
                         case "QD05003203":
-                            item.Answer03 = element1.Value;
+                            item.QD05003203 = element1.Value;
                             break;
                     }
                 }
@@ -643,9 +643,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection33 ReadTyQD050033(IEnumerable<XElement> allSjl)
+        public static Qd050033Item ReadTyQD050033(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection33 item = new ChecklistSection33();
+            Qd050033Item item = new Qd050033Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -656,40 +656,40 @@ namespace Selrivik.EbidFile.QdCheck
                             item.ItemGuid = element1.Value;
                             break;
                         case "QD05003302":
-                            item.Answer02 = element1.Value;
+                            item.QD05003302 = element1.Value;
                             break;
                         case "QD05003303":
-                            item.Answer03 = element1.Value;
+                            item.QD05003303 = element1.Value;
                             break;
                         case "QD05003304":
-                            item.Answer04 = element1.Value;
+                            item.QD05003304 = element1.Value;
                             break;
                         case "QD05003305":
-                            item.Answer05 = element1.Value;
+                            item.QD05003305 = element1.Value;
                             break;
                         case "QD05003306":
-                            item.Answer06 = element1.Value;
+                            item.QD05003306 = element1.Value;
                             break;
                         case "QD05003307":
-                            item.Answer07 = element1.Value;
+                            item.QD05003307 = element1.Value;
                             break;
                         case "QD05003308":
-                            item.Answer08 = element1.Value;
+                            item.QD05003308 = element1.Value;
                             break;
                         case "QD05003309":
-                            item.Answer09 = element1.Value;
+                            item.QD05003309 = element1.Value;
                             break;
                         case "QD05003310":
-                            item.Answer10 = element1.Value;
+                            item.QD05003310 = element1.Value;
                             break;
                         case "QD05003311":
-                            item.Answer11 = element1.Value;
+                            item.QD05003311 = element1.Value;
                             break;
                         case "QD05003312":
-                            item.Answer12 = element1.Value;
+                            item.QD05003312 = element1.Value;
                             break;
                         case "QD05003313":
-                            item.Answer13 = element1.Value;
+                            item.QD05003313 = element1.Value;
                             break;
                     }
                 }
@@ -697,9 +697,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection34 ReadTyQD050034(IEnumerable<XElement> allSjl)
+        public static Qd050034Item ReadTyQD050034(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection34 item = new ChecklistSection34();
+            Qd050034Item item = new Qd050034Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -707,16 +707,16 @@ namespace Selrivik.EbidFile.QdCheck
                     switch (element1.Attribute("数据列代码").Value)
                     {
                         case "QD05003401":
-                            item.Answer01 = element1.Value;
+                            item.QD05003401 = element1.Value;
                             break;
                         case "QD05003402":
-                            item.Answer02 = element1.Value;
+                            item.QD05003402 = element1.Value;
                             break;
                         case "QD05003403":
-                            item.Answer03 = element1.Value;
+                            item.QD05003403 = element1.Value;
                             break;
                         case "QD05003404":
-                            item.Answer04 = element1.Value;
+                            item.QD05003404 = element1.Value;
                             break;
                     }
                 }
@@ -724,9 +724,9 @@ namespace Selrivik.EbidFile.QdCheck
             return item;
         }
 
-        public static ChecklistSection35 ReadTyQD050035(IEnumerable<XElement> allSjl)
+        public static Qd050035Item ReadTyQD050035(IEnumerable<XElement> allSjl)
         {
-            ChecklistSection35 item = new ChecklistSection35();
+            Qd050035Item item = new Qd050035Item();
             foreach (var element1 in allSjl)
             {
                 if (element1.Name == "数据列子目")
@@ -734,22 +734,22 @@ namespace Selrivik.EbidFile.QdCheck
                     switch (element1.Attribute("数据列代码").Value)
                     {
                         case "QD05003501":
-                            item.Answer01 = element1.Value;
+                            item.QD05003501 = element1.Value;
                             break;
                         case "QD05003502":
-                            item.Answer02 = element1.Value;
+                            item.QD05003502 = element1.Value;
                             break;
                         case "QD05003503":
-                            item.Answer03 = element1.Value;
+                            item.QD05003503 = element1.Value;
                             break;
                         case "QD05003504":
-                            item.Answer04 = element1.Value;
+                            item.QD05003504 = element1.Value;
                             break;
                         case "QD05003505":
-                            item.Answer05 = element1.Value;
+                            item.QD05003505 = element1.Value;
                             break;
                         case "QD05003506":
-                            item.Answer06 = element1.Value;
+                            item.QD05003506 = element1.Value;
                             break;
                     }
                 }
@@ -760,7 +760,7 @@ namespace Selrivik.EbidFile.QdCheck
         /// <summary>
         /// Looks up a column value by its 10-character column code, whose first 8 characters name
         /// the table. For example, "QD05002503" gives table "QD050025", which is read from a
-        /// ChecklistSection25 as Answer03. A null item, an empty code, or a code of any other
+        /// Qd050025Item as QD05002503. A null item, an empty code, or a code of any other
         /// length returns null instead of throwing. An unknown table prefix throws. The item must
         /// be the class read for that table, because `as` turns any other class into null before
         /// the typed overload uses it.
@@ -778,17 +778,17 @@ namespace Selrivik.EbidFile.QdCheck
                     case "QD050022": return GetValue(item as Qd050022Item, code);
                     case "QD050023": return GetValue(item as Qd050023Item, code);
                     case "QD050024": return GetValue(item as Qd050024Item, code);
-                    case "QD050025": return GetValue(item as ChecklistSection25, code);
-                    case "QD050026": return GetValue(item as ChecklistSection26, code);
-                    case "QD050027": return GetValue(item as ChecklistSection27, code);
-                    case "QD050028": return GetValue(item as ChecklistSection28, code);
-                    case "QD050029": return GetValue(item as ChecklistSection29, code);
-                    case "QD050030": return GetValue(item as ChecklistSection30, code);
-                    case "QD050031": return GetValue(item as ChecklistSection31, code);
-                    case "QD050032": return GetValue(item as ChecklistSection32, code);
-                    case "QD050033": return GetValue(item as ChecklistSection33, code);
-                    case "QD050034": return GetValue(item as ChecklistSection34, code);
-                    case "QD050035": return GetValue(item as ChecklistSection35, code);
+                    case "QD050025": return GetValue(item as Qd050025Item, code);
+                    case "QD050026": return GetValue(item as Qd050026Item, code);
+                    case "QD050027": return GetValue(item as Qd050027Item, code);
+                    case "QD050028": return GetValue(item as Qd050028Item, code);
+                    case "QD050029": return GetValue(item as Qd050029Item, code);
+                    case "QD050030": return GetValue(item as Qd050030Item, code);
+                    case "QD050031": return GetValue(item as Qd050031Item, code);
+                    case "QD050032": return GetValue(item as Qd050032Item, code);
+                    case "QD050033": return GetValue(item as Qd050033Item, code);
+                    case "QD050034": return GetValue(item as Qd050034Item, code);
+                    case "QD050035": return GetValue(item as Qd050035Item, code);
                     default:
                         throw new Exception("未找到表类型：" + code);
                 }
@@ -904,34 +904,34 @@ namespace Selrivik.EbidFile.QdCheck
 
         /// <summary>
         /// Column 01 maps to ItemGuid and column 12 maps to ParentGuid. The other columns map to
-        /// Answer by number.
+        /// the properties named by their codes.
         /// </summary>
-        public static string GetValue(ChecklistSection25 item, string code)
+        public static string GetValue(Qd050025Item item, string code)
         {
             switch (code)
             {
                 case "QD05002501":
                     return item.ItemGuid;
                 case "QD05002502":
-                    return item.Answer02;
+                    return item.QD05002502;
                 case "QD05002503":
-                    return item.Answer03;
+                    return item.QD05002503;
                 case "QD05002504":
-                    return item.Answer04;
+                    return item.QD05002504;
                 case "QD05002505":
-                    return item.Answer05;
+                    return item.QD05002505;
                 case "QD05002506":
-                    return item.Answer06;
+                    return item.QD05002506;
                 case "QD05002507":
-                    return item.Answer07;
+                    return item.QD05002507;
                 case "QD05002508":
-                    return item.Answer08;
+                    return item.QD05002508;
                 case "QD05002509":
-                    return item.Answer09;
+                    return item.QD05002509;
                 case "QD05002510":
-                    return item.Answer10;
+                    return item.QD05002510;
                 case "QD05002511":
-                    return item.Answer11;
+                    return item.QD05002511;
                 case "QD05002512":
                     return item.ParentGuid;
                 default:
@@ -939,18 +939,18 @@ namespace Selrivik.EbidFile.QdCheck
             }
         }
 
-        public static string GetValue(ChecklistSection26 item, string code)
+        public static string GetValue(Qd050026Item item, string code)
         {
             switch (code)
             {
                 case "QD05002601":
-                    return item.Answer01;
+                    return item.QD05002601;
                 case "QD05002602":
-                    return item.Answer02;
+                    return item.QD05002602;
                 case "QD05002603":
-                    return item.Answer03;
+                    return item.QD05002603;
                 case "QD05002604":
-                    return item.Answer04;
+                    return item.QD05002604;
                 default:
                     throw new Exception("未找到列编码：" + code);
             }
@@ -960,22 +960,22 @@ namespace Selrivik.EbidFile.QdCheck
         /// Column 07 maps to ParentGuid in this table, so the ParentGuid column number differs from
         /// one checklist table to another.
         /// </summary>
-        public static string GetValue(ChecklistSection27 item, string code)
+        public static string GetValue(Qd050027Item item, string code)
         {
             switch (code)
             {
                 case "QD05002701":
                     return item.ItemGuid;
                 case "QD05002702":
-                    return item.Answer02;
+                    return item.QD05002702;
                 case "QD05002703":
-                    return item.Answer03;
+                    return item.QD05002703;
                 case "QD05002704":
-                    return item.Answer04;
+                    return item.QD05002704;
                 case "QD05002705":
-                    return item.Answer05;
+                    return item.QD05002705;
                 case "QD05002706":
-                    return item.Answer06;
+                    return item.QD05002706;
                 case "QD05002707":
                     return item.ParentGuid;
                 default:
@@ -983,32 +983,32 @@ namespace Selrivik.EbidFile.QdCheck
             }
         }
 
-        public static string GetValue(ChecklistSection28 item, string code)
+        public static string GetValue(Qd050028Item item, string code)
         {
             switch (code)
             {
                 case "QD05002801":
                     return item.ItemGuid;
                 case "QD05002802":
-                    return item.Answer02;
+                    return item.QD05002802;
                 case "QD05002803":
-                    return item.Answer03;
+                    return item.QD05002803;
                 case "QD05002804":
-                    return item.Answer04;
+                    return item.QD05002804;
                 case "QD05002805":
-                    return item.Answer05;
+                    return item.QD05002805;
                 case "QD05002806":
-                    return item.Answer06;
+                    return item.QD05002806;
                 case "QD05002807":
-                    return item.Answer07;
+                    return item.QD05002807;
                 case "QD05002808":
-                    return item.Answer08;
+                    return item.QD05002808;
                 case "QD05002809":
-                    return item.Answer09;
+                    return item.QD05002809;
                 case "QD05002810":
-                    return item.Answer10;
+                    return item.QD05002810;
                 case "QD05002811":
-                    return item.Answer11;
+                    return item.QD05002811;
                 case "QD05002812":
                     return item.ParentGuid;
                 default:
@@ -1016,24 +1016,24 @@ namespace Selrivik.EbidFile.QdCheck
             }
         }
 
-        public static string GetValue(ChecklistSection29 item, string code)
+        public static string GetValue(Qd050029Item item, string code)
         {
             switch (code)
             {
                 case "QD05002901":
                     return item.ItemGuid;
                 case "QD05002902":
-                    return item.Answer02;
+                    return item.QD05002902;
                 case "QD05002903":
-                    return item.Answer03;
+                    return item.QD05002903;
                 case "QD05002904":
-                    return item.Answer04;
+                    return item.QD05002904;
                 case "QD05002905":
-                    return item.Answer05;
+                    return item.QD05002905;
                 case "QD05002906":
-                    return item.Answer06;
+                    return item.QD05002906;
                 case "QD05002907":
-                    return item.Answer07;
+                    return item.QD05002907;
                 case "QD05002908":
                     return item.ParentGuid;
                 default:
@@ -1041,24 +1041,24 @@ namespace Selrivik.EbidFile.QdCheck
             }
         }
 
-        public static string GetValue(ChecklistSection30 item, string code)
+        public static string GetValue(Qd050030Item item, string code)
         {
             switch (code)
             {
                 case "QD05003001":
                     return item.ItemGuid;
                 case "QD05003002":
-                    return item.Answer02;
+                    return item.QD05003002;
                 case "QD05003003":
-                    return item.Answer03;
+                    return item.QD05003003;
                 case "QD05003004":
-                    return item.Answer04;
+                    return item.QD05003004;
                 case "QD05003005":
-                    return item.Answer05;
+                    return item.QD05003005;
                 case "QD05003006":
-                    return item.Answer06;
+                    return item.QD05003006;
                 case "QD05003007":
-                    return item.Answer07;
+                    return item.QD05003007;
                 case "QD05003008":
                     return item.ParentGuid;
                 default:
@@ -1066,24 +1066,24 @@ namespace Selrivik.EbidFile.QdCheck
             }
         }
 
-        public static string GetValue(ChecklistSection31 item, string code)
+        public static string GetValue(Qd050031Item item, string code)
         {
             switch (code)
             {
                 case "QD05003101":
                     return item.ItemGuid;
                 case "QD05003102":
-                    return item.Answer02;
+                    return item.QD05003102;
                 case "QD05003103":
-                    return item.Answer03;
+                    return item.QD05003103;
                 case "QD05003104":
-                    return item.Answer04;
+                    return item.QD05003104;
                 case "QD05003105":
-                    return item.Answer05;
+                    return item.QD05003105;
                 case "QD05003106":
-                    return item.Answer06;
+                    return item.QD05003106;
                 case "QD05003107":
-                    return item.Answer07;
+                    return item.QD05003107;
                 case "QD05003108":
                     return item.ParentGuid;
                 default:
@@ -1091,89 +1091,89 @@ namespace Selrivik.EbidFile.QdCheck
             }
         }
 
-        public static string GetValue(ChecklistSection32 item, string code)
+        public static string GetValue(Qd050032Item item, string code)
         {
             switch (code)
             {
                 case "QD05003201":
-                    return item.Answer01;
+                    return item.QD05003201;
                 case "QD05003202":
-                    return item.Answer02;
+                    return item.QD05003202;
                 case "QD05003203":
-                    return item.Answer03;
+                    return item.QD05003203;
                 default:
                     throw new Exception("未找到列编码：" + code);
             }
         }
 
-        public static string GetValue(ChecklistSection33 item, string code)
+        public static string GetValue(Qd050033Item item, string code)
         {
             switch (code)
             {
                 case "QD05003301":
                     return item.ItemGuid;
                 case "QD05003302":
-                    return item.Answer02;
+                    return item.QD05003302;
                 case "QD05003303":
-                    return item.Answer03;
+                    return item.QD05003303;
                 case "QD05003304":
-                    return item.Answer04;
+                    return item.QD05003304;
                 case "QD05003305":
-                    return item.Answer05;
+                    return item.QD05003305;
                 case "QD05003306":
-                    return item.Answer06;
+                    return item.QD05003306;
                 case "QD05003307":
-                    return item.Answer07;
+                    return item.QD05003307;
                 case "QD05003308":
-                    return item.Answer08;
+                    return item.QD05003308;
                 case "QD05003309":
-                    return item.Answer09;
+                    return item.QD05003309;
                 case "QD05003310":
-                    return item.Answer10;
+                    return item.QD05003310;
                 case "QD05003311":
-                    return item.Answer11;
+                    return item.QD05003311;
                 case "QD05003312":
-                    return item.Answer12;
+                    return item.QD05003312;
                 case "QD05003313":
-                    return item.Answer13;
+                    return item.QD05003313;
                 default:
                     throw new Exception("未找到列编码：" + code);
             }
         }
 
-        public static string GetValue(ChecklistSection34 item, string code)
+        public static string GetValue(Qd050034Item item, string code)
         {
             switch (code)
             {
                 case "QD05003401":
-                    return item.Answer01;
+                    return item.QD05003401;
                 case "QD05003402":
-                    return item.Answer02;
+                    return item.QD05003402;
                 case "QD05003403":
-                    return item.Answer03;
+                    return item.QD05003403;
                 case "QD05003404":
-                    return item.Answer04;
+                    return item.QD05003404;
                 default:
                     throw new Exception("未找到列编码：" + code);
             }
         }
 
-        public static string GetValue(ChecklistSection35 item, string code)
+        public static string GetValue(Qd050035Item item, string code)
         {
             switch (code)
             {
                 case "QD05003501":
-                    return item.Answer01;
+                    return item.QD05003501;
                 case "QD05003502":
-                    return item.Answer02;
+                    return item.QD05003502;
                 case "QD05003503":
-                    return item.Answer03;
+                    return item.QD05003503;
                 case "QD05003504":
-                    return item.Answer04;
+                    return item.QD05003504;
                 case "QD05003505":
-                    return item.Answer05;
+                    return item.QD05003505;
                 case "QD05003506":
-                    return item.Answer06;
+                    return item.QD05003506;
                 default:
                     throw new Exception("未找到列编码：" + code);
             }
@@ -1192,10 +1192,10 @@ namespace Selrivik.EbidFile.QdCheck
                 case "QD050019": CheckYzx(tableCode, zb as Qd050019Item, tb as Qd050019Item, errMsg); break;
                 case "QD050023": CheckYzx(tableCode, zb as Qd050023Item, tb as Qd050023Item, errMsg); break;
                 case "QD050024": CheckYzx(tableCode, zb as Qd050024Item, tb as Qd050024Item, errMsg); break;
-                case "QD050025": CheckYzx(tableCode, zb as ChecklistSection25, tb as ChecklistSection25, errMsg); break;
-                case "QD050027": CheckYzx(tableCode, zb as ChecklistSection27, tb as ChecklistSection27, errMsg); break;
-                case "QD050028": CheckYzx(tableCode, zb as ChecklistSection28, tb as ChecklistSection28, errMsg); break;
-                case "QD050029": CheckYzx(tableCode, zb as ChecklistSection29, tb as ChecklistSection29, errMsg); break;
+                case "QD050025": CheckYzx(tableCode, zb as Qd050025Item, tb as Qd050025Item, errMsg); break;
+                case "QD050027": CheckYzx(tableCode, zb as Qd050027Item, tb as Qd050027Item, errMsg); break;
+                case "QD050028": CheckYzx(tableCode, zb as Qd050028Item, tb as Qd050028Item, errMsg); break;
+                case "QD050029": CheckYzx(tableCode, zb as Qd050029Item, tb as Qd050029Item, errMsg); break;
                 default:
                     throw new Exception("检查一致性缺失：" + tableCode);
             }
@@ -1228,18 +1228,18 @@ namespace Selrivik.EbidFile.QdCheck
             if (tb.QD05001914 != zb.QD05001914) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05001914", tb.QD05001914));
         }
         /// <summary>
-        /// Same rule as the QD050019 comparison. ItemGuid (column 01) and Answer09 to Answer11 are
+        /// Same rule as the QD050019 comparison. ItemGuid (column 01) and QD05002509 to QD05002511 are
         /// not compared. ParentGuid is reported under its column code QD05002512.
         /// </summary>
-        static void CheckYzx(string tableCode, ChecklistSection25 zb, ChecklistSection25 tb, StringBuilder errMsg)
+        static void CheckYzx(string tableCode, Qd050025Item zb, Qd050025Item tb, StringBuilder errMsg)
         {
-            if (tb.Answer02 != zb.Answer02) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002502", tb.Answer02));
-            if (tb.Answer03 != zb.Answer03) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002503", tb.Answer03));
-            if (tb.Answer04 != zb.Answer04) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002504", tb.Answer04));
-            if (tb.Answer05 != zb.Answer05) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002505", tb.Answer05));
-            if (tb.Answer06 != zb.Answer06) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002506", tb.Answer06));
-            if (tb.Answer07 != zb.Answer07) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002507", tb.Answer07));
-            if (tb.Answer08 != zb.Answer08) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002508", tb.Answer08));
+            if (tb.QD05002502 != zb.QD05002502) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002502", tb.QD05002502));
+            if (tb.QD05002503 != zb.QD05002503) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002503", tb.QD05002503));
+            if (tb.QD05002504 != zb.QD05002504) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002504", tb.QD05002504));
+            if (tb.QD05002505 != zb.QD05002505) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002505", tb.QD05002505));
+            if (tb.QD05002506 != zb.QD05002506) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002506", tb.QD05002506));
+            if (tb.QD05002507 != zb.QD05002507) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002507", tb.QD05002507));
+            if (tb.QD05002508 != zb.QD05002508) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002508", tb.QD05002508));
             if (tb.ParentGuid != zb.ParentGuid) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002512", tb.ParentGuid));
         }
         /// <summary>
@@ -1269,42 +1269,42 @@ namespace Selrivik.EbidFile.QdCheck
         /// <summary>
         /// ItemGuid is not compared. ParentGuid is reported under QD05002707.
         /// </summary>
-        static void CheckYzx(string tableCode, ChecklistSection27 zb, ChecklistSection27 tb, StringBuilder errMsg)
+        static void CheckYzx(string tableCode, Qd050027Item zb, Qd050027Item tb, StringBuilder errMsg)
         {
-            if (tb.Answer02 != zb.Answer02) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002702", tb.Answer02));
-            if (tb.Answer03 != zb.Answer03) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002703", tb.Answer03));
-            if (tb.Answer04 != zb.Answer04) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002704", tb.Answer04));
-            if (tb.Answer05 != zb.Answer05) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002705", tb.Answer05));
-            if (tb.Answer06 != zb.Answer06) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002706", tb.Answer06));
+            if (tb.QD05002702 != zb.QD05002702) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002702", tb.QD05002702));
+            if (tb.QD05002703 != zb.QD05002703) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002703", tb.QD05002703));
+            if (tb.QD05002704 != zb.QD05002704) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002704", tb.QD05002704));
+            if (tb.QD05002705 != zb.QD05002705) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002705", tb.QD05002705));
+            if (tb.QD05002706 != zb.QD05002706) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002706", tb.QD05002706));
             if (tb.ParentGuid != zb.ParentGuid) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002707", tb.ParentGuid));
         }
         /// <summary>
-        /// Answer07, Answer11 and ItemGuid are not compared. ParentGuid is reported under
+        /// QD05002807, QD05002811 and ItemGuid are not compared. ParentGuid is reported under
         /// QD05002812.
         /// </summary>
-        static void CheckYzx(string tableCode, ChecklistSection28 zb, ChecklistSection28 tb, StringBuilder errMsg)
+        static void CheckYzx(string tableCode, Qd050028Item zb, Qd050028Item tb, StringBuilder errMsg)
         {
-            if (tb.Answer02 != zb.Answer02) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002802", tb.Answer02));
-            if (tb.Answer03 != zb.Answer03) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002803", tb.Answer03));
-            if (tb.Answer04 != zb.Answer04) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002804", tb.Answer04));
-            if (tb.Answer05 != zb.Answer05) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002805", tb.Answer05));
-            if (tb.Answer06 != zb.Answer06) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002806", tb.Answer06));
-            if (tb.Answer08 != zb.Answer08) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002808", tb.Answer08));
-            if (tb.Answer09 != zb.Answer09) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002809", tb.Answer09));
-            if (tb.Answer10 != zb.Answer10) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002810", tb.Answer10));
+            if (tb.QD05002802 != zb.QD05002802) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002802", tb.QD05002802));
+            if (tb.QD05002803 != zb.QD05002803) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002803", tb.QD05002803));
+            if (tb.QD05002804 != zb.QD05002804) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002804", tb.QD05002804));
+            if (tb.QD05002805 != zb.QD05002805) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002805", tb.QD05002805));
+            if (tb.QD05002806 != zb.QD05002806) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002806", tb.QD05002806));
+            if (tb.QD05002808 != zb.QD05002808) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002808", tb.QD05002808));
+            if (tb.QD05002809 != zb.QD05002809) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002809", tb.QD05002809));
+            if (tb.QD05002810 != zb.QD05002810) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002810", tb.QD05002810));
             if (tb.ParentGuid != zb.ParentGuid) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002812", tb.ParentGuid));
         }
         /// <summary>
         /// Every column except ItemGuid is compared. ParentGuid is reported under QD05002908.
         /// </summary>
-        static void CheckYzx(string tableCode, ChecklistSection29 zb, ChecklistSection29 tb, StringBuilder errMsg)
+        static void CheckYzx(string tableCode, Qd050029Item zb, Qd050029Item tb, StringBuilder errMsg)
         {
-            if (tb.Answer02 != zb.Answer02) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002902", tb.Answer02));
-            if (tb.Answer03 != zb.Answer03) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002903", tb.Answer03));
-            if (tb.Answer04 != zb.Answer04) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002904", tb.Answer04));
-            if (tb.Answer05 != zb.Answer05) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002905", tb.Answer05));
-            if (tb.Answer06 != zb.Answer06) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002906", tb.Answer06));
-            if (tb.Answer07 != zb.Answer07) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002907", tb.Answer07));
+            if (tb.QD05002902 != zb.QD05002902) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002902", tb.QD05002902));
+            if (tb.QD05002903 != zb.QD05002903) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002903", tb.QD05002903));
+            if (tb.QD05002904 != zb.QD05002904) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002904", tb.QD05002904));
+            if (tb.QD05002905 != zb.QD05002905) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002905", tb.QD05002905));
+            if (tb.QD05002906 != zb.QD05002906) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002906", tb.QD05002906));
+            if (tb.QD05002907 != zb.QD05002907) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002907", tb.QD05002907));
             if (tb.ParentGuid != zb.ParentGuid) errMsg.AppendLine(GetMsg(tableCode, tb.GUID, "QD05002908", tb.ParentGuid));
         }
     }
