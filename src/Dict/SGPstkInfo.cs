@@ -6,27 +6,27 @@ namespace Selrivik.EbidFile.Dict
     /// </summary>
     public class SGPstkInfo
     {
-        public string RecordNumber
+        public string ClauseNo
         {
             get;
             set;
         }
-        public string RecordCategory
+        public string ClauseCategory
         {
             get;
             set;
         }
-        public string ReportingPartyCode
+        public string ReviewMethod
         {
             get;
             set;
         }
-        public string ReviewerName
+        public string ReviewFactor
         {
             get;
             set;
         }
-        public string ReviewRemarks
+        public string ReviewStandard
         {
             get;
             set;
@@ -39,7 +39,7 @@ namespace Selrivik.EbidFile.Dict
             get;
             set;
         }
-        public string ReferenceDocumentNote
+        public string BidDocumentChapter
         {
             get;
             set;
@@ -47,13 +47,13 @@ namespace Selrivik.EbidFile.Dict
         /// <summary>
         /// Kept as text rather than a number, so callers parse it themselves.
         /// </summary>
-        public string ReviewSurcharge
+        public string SubItemContent
         {
             get;
             set;
         }
         /// <summary>
-        /// Unset limits stay at 0, like RetryCount, and unset text properties stay null.
+        /// Unset limits stay at 0, like MatchCount, and unset text properties stay null.
         /// </summary>
         public decimal UpperLimit
         {
@@ -65,17 +65,17 @@ namespace Selrivik.EbidFile.Dict
             get;
             set;
         }
-        public decimal ReviewerUpperLimit
+        public decimal ReviewFactorScoreMax
         {
             get;
             set;
         }
-        public decimal ReviewerLowerLimit
+        public decimal ReviewFactorScoreMin
         {
             get;
             set;
         }
-        public int RetryCount
+        public int MatchCount
         {
             get;
             set;
