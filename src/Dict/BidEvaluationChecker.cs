@@ -128,40 +128,40 @@ namespace Selrivik.EbidFile.Dict
                 foreach (XElement xElement in ele.Elements("数据行子目"))
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000502").Value;
-                    pfbzInfo.SystemCode = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000503").Value;
+                    pfbzInfo.ClauseCategory = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000502").Value;
+                    pfbzInfo.ReviewFactor = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000503").Value;
                     // decimal.Parse follows the current culture and throws on empty or non-numeric
                     // text. A blank limit cell is therefore an exception, not a mismatch message.
-                    pfbzInfo.SystemLowerLimit = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000504").Value);
-                    pfbzInfo.SystemUpperLimit = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000505").Value);
+                    pfbzInfo.ReviewFactorScoreMin = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000504").Value);
+                    pfbzInfo.ReviewFactorScoreMax = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000505").Value);
                     // The totals take in every row, including rows that skip the comparison below,
                     // so the 40/80 rule covers 其他工程 as well.
-                    psysfzxx += pfbzInfo.SystemLowerLimit;
-                    psysfzsx += pfbzInfo.SystemUpperLimit;
+                    psysfzxx += pfbzInfo.ReviewFactorScoreMin;
+                    psysfzsx += pfbzInfo.ReviewFactorScoreMax;
 
                     //市政公用工程及建筑工程11详细评审版
                     if (!isVer0_10 || (isVer0_12 && _gclb != "其他工程"))
                     {
-                        // Factors are matched by SystemCode alone, so the order of rows in the
+                        // Factors are matched by ReviewFactor alone, so the order of rows in the
                         // file does not matter. If a name appears twice, both rows are compared
                         // against the same standard entry.
-                        pfbzB = _JsbPfxzXyList.FirstOrDefault(c => c.SystemCode == pfbzInfo.SystemCode);
+                        pfbzB = _JsbPfxzXyList.FirstOrDefault(c => c.ReviewFactor == pfbzInfo.ReviewFactor);
                         if (pfbzB == null)
                         {
-                            ecMsg.AppendLine(string.Format("    在技术标评分细则（有效投标人小于等于5家）表中未找到评审因素为“{0}”的评审标准", pfbzInfo.SystemCode));
+                            ecMsg.AppendLine(string.Format("    在技术标评分细则（有效投标人小于等于5家）表中未找到评审因素为“{0}”的评审标准", pfbzInfo.ReviewFactor));
                             // An unknown factor stops the scan at once. The result then holds only
                             // the findings for earlier rows plus this line, and later rows are
                             // never checked.
                             return ecMsg.ToString();
                         }
-                        if (pfbzInfo.BandCategory != pfbzB.BandCategory)
-                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.BandCategory, pfbzB.BandCategory));
+                        if (pfbzInfo.ClauseCategory != pfbzB.ClauseCategory)
+                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory, pfbzB.ClauseCategory));
 
-                        if (pfbzInfo.SystemLowerLimit != pfbzB.SystemLowerLimit)
-                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.SystemLowerLimit, pfbzB.SystemLowerLimit));
+                        if (pfbzInfo.ReviewFactorScoreMin != pfbzB.ReviewFactorScoreMin)
+                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMin, pfbzB.ReviewFactorScoreMin));
 
-                        if (pfbzInfo.SystemUpperLimit != pfbzB.SystemUpperLimit)
-                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.SystemUpperLimit, pfbzB.SystemUpperLimit));
+                        if (pfbzInfo.ReviewFactorScoreMax != pfbzB.ReviewFactorScoreMax)
+                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMax, pfbzB.ReviewFactorScoreMax));
                     }
                 }
             }
@@ -210,32 +210,32 @@ namespace Selrivik.EbidFile.Dict
                 foreach (XElement xElement in ele.Elements("数据行子目"))
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000202").Value;
-                    pfbzInfo.SystemCode = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000203").Value;
-                    pfbzInfo.SystemLowerLimit = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000204").Value);
-                    pfbzInfo.SystemUpperLimit = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000205").Value);
+                    pfbzInfo.ClauseCategory = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000202").Value;
+                    pfbzInfo.ReviewFactor = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000203").Value;
+                    pfbzInfo.ReviewFactorScoreMin = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000204").Value);
+                    pfbzInfo.ReviewFactorScoreMax = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000205").Value);
 
                     //市政公用工程及建筑工程11详细评审版
                     if ((!isVer0_10 || isVer0_12) && _gclb != "其他工程")
                     {
-                        pfbzB = _JsbPfxzDyList.FirstOrDefault(c => c.SystemCode == pfbzInfo.SystemCode);
+                        pfbzB = _JsbPfxzDyList.FirstOrDefault(c => c.ReviewFactor == pfbzInfo.ReviewFactor);
                         if (pfbzB == null)
                         {
-                            ecMsg.AppendLine(string.Format("    在技术标评分细则（有效投标人大于5家）表中未找到评审因素为“{0}”的评审标准", pfbzInfo.SystemCode));
+                            ecMsg.AppendLine(string.Format("    在技术标评分细则（有效投标人大于5家）表中未找到评审因素为“{0}”的评审标准", pfbzInfo.ReviewFactor));
                             return ecMsg.ToString();
                         }
-                        if (pfbzInfo.BandCategory != pfbzB.BandCategory)
-                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.BandCategory, pfbzB.BandCategory));
+                        if (pfbzInfo.ClauseCategory != pfbzB.ClauseCategory)
+                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory, pfbzB.ClauseCategory));
 
-                        if (pfbzInfo.SystemLowerLimit != pfbzB.SystemLowerLimit)
-                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.SystemLowerLimit, pfbzB.SystemLowerLimit));
+                        if (pfbzInfo.ReviewFactorScoreMin != pfbzB.ReviewFactorScoreMin)
+                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMin, pfbzB.ReviewFactorScoreMin));
 
-                        if (pfbzInfo.SystemUpperLimit != pfbzB.SystemUpperLimit)
-                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.SystemUpperLimit, pfbzB.SystemUpperLimit));
+                        if (pfbzInfo.ReviewFactorScoreMax != pfbzB.ReviewFactorScoreMax)
+                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMax, pfbzB.ReviewFactorScoreMax));
                     }
 
                     // Each row is a sub-item of a factor. Its sub-item limits feed both the grand
-                    // total and the per-factor total kept in dic under the factor's SystemCode.
+                    // total and the per-factor total kept in dic under the factor's ReviewFactor.
                     xfxfzxx = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000207").Value);
                     psysfzxx += xfxfzxx;
                     if (_gclb != "其他工程")
@@ -243,15 +243,15 @@ namespace Selrivik.EbidFile.Dict
                         // dic maps a factor name to [sum of sub-item lower limits, sum of sub-item
                         // upper limits]. Index 0 must be created here, before index 1 is added
                         // below.
-                        if (dic.Keys.Contains(pfbzInfo.SystemCode))
+                        if (dic.Keys.Contains(pfbzInfo.ReviewFactor))
                         {
                             //key相同的情况
-                            dic[pfbzInfo.SystemCode][0] += xfxfzxx;
+                            dic[pfbzInfo.ReviewFactor][0] += xfxfzxx;
                         }
                         else
                         {
                             //key第一次插入的情况
-                            dic.Add(pfbzInfo.SystemCode, new List<decimal>() { xfxfzxx, 0 });
+                            dic.Add(pfbzInfo.ReviewFactor, new List<decimal>() { xfxfzxx, 0 });
                         }
                     }
 
@@ -262,10 +262,10 @@ namespace Selrivik.EbidFile.Dict
                     // from the 0 placed at index 1.
                     if (_gclb != "其他工程")
                     {
-                        if (dic.Keys.Contains(pfbzInfo.SystemCode))
+                        if (dic.Keys.Contains(pfbzInfo.ReviewFactor))
                         {
                             //key相同的情况
-                            dic[pfbzInfo.SystemCode][1] += xfxfzsx;
+                            dic[pfbzInfo.ReviewFactor][1] += xfxfzsx;
                         }
                     }
                 }
@@ -311,19 +311,19 @@ namespace Selrivik.EbidFile.Dict
                     // into the next. The grand totals have already been reported above.
                     psysfzxx = 0;
                     psysfzsx = 0;
-                    if (dic.Keys.Contains(item.SystemCode))
+                    if (dic.Keys.Contains(item.ReviewFactor))
                     {
-                        psysfzxx = dic[item.SystemCode][0];
-                        psysfzsx = dic[item.SystemCode][1];
+                        psysfzxx = dic[item.ReviewFactor][0];
+                        psysfzsx = dic[item.ReviewFactor][1];
                     }
 
-                    if (item.SystemLowerLimit != psysfzxx)
+                    if (item.ReviewFactorScoreMin != psysfzxx)
                     {
-                        ecMsg.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值下限之和（{1}）应等于应用文本中该类评审因素的分值下限（{2}）", item.SystemCode, psysfzxx, item.SystemLowerLimit));
+                        ecMsg.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值下限之和（{1}）应等于应用文本中该类评审因素的分值下限（{2}）", item.ReviewFactor, psysfzxx, item.ReviewFactorScoreMin));
                     }
-                    if (item.SystemUpperLimit != psysfzsx)
+                    if (item.ReviewFactorScoreMax != psysfzsx)
                     {
-                        ecMsg.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值上限之和（{1}）应等于应用文本中该类评审因素的分值上限（{2}）", item.SystemCode, psysfzsx, item.SystemUpperLimit));
+                        ecMsg.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值上限之和（{1}）应等于应用文本中该类评审因素的分值上限（{2}）", item.ReviewFactor, psysfzsx, item.ReviewFactorScoreMax));
                     }
                 }
             }
@@ -418,68 +418,68 @@ namespace Selrivik.EbidFile.Dict
                 foreach (XElement xElement in ele.Elements("数据行子目"))
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000402").Value;
-                    pfbzInfo.SystemCode = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000403").Value;
-                    pfbzInfo.SystemLowerLimit = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000404").Value);
-                    pfbzInfo.SystemUpperLimit = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000405").Value);
-                    pfbzInfo.SecondaryLowerLimit = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000407").Value);
-                    pfbzInfo.SecondaryUpperLimit = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000408").Value);
+                    pfbzInfo.ClauseCategory = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000402").Value;
+                    pfbzInfo.ReviewFactor = xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000403").Value;
+                    pfbzInfo.ReviewFactorScoreMin = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000404").Value);
+                    pfbzInfo.ReviewFactorScoreMax = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000405").Value);
+                    pfbzInfo.SubItemScoreMin = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000407").Value);
+                    pfbzInfo.SubItemScoreMax = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000408").Value);
 
                     // With C# precedence this is three cases. First, any type's 信用得分 row from
                     // B_Ver1_10_2020 on. Second, every row of 建筑工程 or 市政公用工程 before
                     // B_Ver1_10_2020. Third, the 信用得分 row of 其他工程 in exactly B_Ver1_9_2020. Other
                     // rows are counted in the totals but not compared.
-                    if (pfbzInfo.SystemCode == "信用得分" && isVer0_10 || _gclb != "其他工程" && !isVer0_10 || isVer0_9 && _gclb == "其他工程" && pfbzInfo.SystemCode == "信用得分")
+                    if (pfbzInfo.ReviewFactor == "信用得分" && isVer0_10 || _gclb != "其他工程" && !isVer0_10 || isVer0_9 && _gclb == "其他工程" && pfbzInfo.ReviewFactor == "信用得分")
                     {
-                        pfbzB = _SwbPfxzList.FirstOrDefault(c => c.SystemCode == pfbzInfo.SystemCode);
+                        pfbzB = _SwbPfxzList.FirstOrDefault(c => c.ReviewFactor == pfbzInfo.ReviewFactor);
                         if (pfbzB == null)
                         {
-                            ecMsg.AppendLine(string.Format("    在商务标评分细则表中未找到评审因素为“{0}”的评审标准", pfbzInfo.SystemCode));
+                            ecMsg.AppendLine(string.Format("    在商务标评分细则表中未找到评审因素为“{0}”的评审标准", pfbzInfo.ReviewFactor));
                             return ecMsg.ToString();
                         }
 
-                        if (pfbzInfo.BandCategory != pfbzB.BandCategory)
-                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.BandCategory, pfbzB.BandCategory));
+                        if (pfbzInfo.ClauseCategory != pfbzB.ClauseCategory)
+                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory, pfbzB.ClauseCategory));
 
-                        if (pfbzInfo.SystemLowerLimit != pfbzB.SystemLowerLimit)
-                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.SystemLowerLimit, pfbzB.SystemLowerLimit));
+                        if (pfbzInfo.ReviewFactorScoreMin != pfbzB.ReviewFactorScoreMin)
+                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMin, pfbzB.ReviewFactorScoreMin));
 
-                        if (pfbzInfo.SystemUpperLimit != pfbzB.SystemUpperLimit)
-                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.SystemUpperLimit, pfbzB.SystemUpperLimit));
+                        if (pfbzInfo.ReviewFactorScoreMax != pfbzB.ReviewFactorScoreMax)
+                            ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMax, pfbzB.ReviewFactorScoreMax));
 
                         //11版应用文本新增信用得分细分项
-                        if (isVer0_12 && pfbzInfo.SystemCode == "信用得分")
+                        if (isVer0_12 && pfbzInfo.ReviewFactor == "信用得分")
                         {
-                            if (pfbzInfo.SecondaryLowerLimit != pfbzB.SecondaryLowerLimit)
-                                ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的细分项分值下限“{1}”与应用文本中对应评审标准的细分项分值下限“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.SecondaryLowerLimit, pfbzB.SecondaryLowerLimit));
+                            if (pfbzInfo.SubItemScoreMin != pfbzB.SubItemScoreMin)
+                                ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的细分项分值下限“{1}”与应用文本中对应评审标准的细分项分值下限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.SubItemScoreMin, pfbzB.SubItemScoreMin));
 
-                            if (pfbzInfo.SecondaryUpperLimit != pfbzB.SecondaryUpperLimit)
-                                ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的细分项分值上限“{1}”与应用文本中对应评审标准的细分项分值上限“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.SecondaryUpperLimit, pfbzB.SecondaryUpperLimit));
+                            if (pfbzInfo.SubItemScoreMax != pfbzB.SubItemScoreMax)
+                                ecMsg.AppendLine(string.Format("    评审因素为“{0}”的评审标准的细分项分值上限“{1}”与应用文本中对应评审标准的细分项分值上限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.SubItemScoreMax, pfbzB.SubItemScoreMax));
                         }
                     }
 
                     // The sub-item totals take in every row, whether or not it was compared above.
-                    xfxfzxx += pfbzInfo.SecondaryLowerLimit;
-                    xfxfzsx += pfbzInfo.SecondaryUpperLimit;
+                    xfxfzxx += pfbzInfo.SubItemScoreMin;
+                    xfxfzsx += pfbzInfo.SubItemScoreMax;
                     // The per-factor sums are collected only in the first and third cases of the
                     // comparison condition. From B_Ver1_10_2020 on, no per-factor reconciliation
                     // happens for any type.
-                    if (_gclb != "其他工程" && !isVer0_10 || isVer0_9 && _gclb == "其他工程" && pfbzInfo.SystemCode == "信用得分")
+                    if (_gclb != "其他工程" && !isVer0_10 || isVer0_9 && _gclb == "其他工程" && pfbzInfo.ReviewFactor == "信用得分")
                     {
-                        if (dic.Keys.Contains(pfbzInfo.SystemCode))
+                        if (dic.Keys.Contains(pfbzInfo.ReviewFactor))
                         {
                             //key相同的情况
-                            dic[pfbzInfo.SystemCode][0] += pfbzInfo.SecondaryLowerLimit;
+                            dic[pfbzInfo.ReviewFactor][0] += pfbzInfo.SubItemScoreMin;
                         }
                         else
                         {
                             //key第一次插入的情况
-                            dic.Add(pfbzInfo.SystemCode, new List<decimal>() { pfbzInfo.SecondaryLowerLimit, 0 });
+                            dic.Add(pfbzInfo.ReviewFactor, new List<decimal>() { pfbzInfo.SubItemScoreMin, 0 });
                         }
-                        if (dic.Keys.Contains(pfbzInfo.SystemCode))
+                        if (dic.Keys.Contains(pfbzInfo.ReviewFactor))
                         {
                             //key相同的情况
-                            dic[pfbzInfo.SystemCode][1] += pfbzInfo.SecondaryUpperLimit;
+                            dic[pfbzInfo.ReviewFactor][1] += pfbzInfo.SubItemScoreMax;
                         }
                     }
                 }
@@ -518,19 +518,19 @@ namespace Selrivik.EbidFile.Dict
                 {
                     xfxfzxx = 0;
                     xfxfzsx = 0;
-                    if (dic.Keys.Contains(item.SystemCode))
+                    if (dic.Keys.Contains(item.ReviewFactor))
                     {
-                        xfxfzxx = dic[item.SystemCode][0];
-                        xfxfzsx = dic[item.SystemCode][1];
+                        xfxfzxx = dic[item.ReviewFactor][0];
+                        xfxfzsx = dic[item.ReviewFactor][1];
                     }
 
-                    if (item.SystemLowerLimit != xfxfzxx)
+                    if (item.ReviewFactorScoreMin != xfxfzxx)
                     {
-                        ecMsg.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值下限之和（{1}）应等于应用文本中该类评审因素的分值下限（{2}）", item.SystemCode, xfxfzxx, item.SystemLowerLimit));
+                        ecMsg.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值下限之和（{1}）应等于应用文本中该类评审因素的分值下限（{2}）", item.ReviewFactor, xfxfzxx, item.ReviewFactorScoreMin));
                     }
-                    if (item.SystemUpperLimit != xfxfzsx)
+                    if (item.ReviewFactorScoreMax != xfxfzsx)
                     {
-                        ecMsg.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值上限之和（{1}）应等于应用文本中该类评审因素的分值上限（{2}）", item.SystemCode, xfxfzsx, item.SystemUpperLimit));
+                        ecMsg.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值上限之和（{1}）应等于应用文本中该类评审因素的分值上限（{2}）", item.ReviewFactor, xfxfzsx, item.ReviewFactorScoreMax));
                     }
                 }
             }
@@ -567,34 +567,34 @@ namespace Selrivik.EbidFile.Dict
                     pfbzInfo.SubItemScoreMin = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000607").Value);
                     pfbzInfo.SubItemScoreMax = decimal.Parse(xElement.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP01000608").Value);
 
-                    // The file's review factor is looked up against the standard's SystemCode, and
-                    // the file's clause category against BandCategory. The standard table has only
+                    // The file's review factor is looked up against the standard's ReviewFactor, and
+                    // the file's clause category against ClauseCategory. The standard table has only
                     // the single factor 信用分.
-                    pfbzB = _XybPfxzList.FirstOrDefault(c => c.SystemCode == pfbzInfo.ReviewFactor);
+                    pfbzB = _XybPfxzList.FirstOrDefault(c => c.ReviewFactor == pfbzInfo.ReviewFactor);
                     if (pfbzB == null)
                     {
                         ecMsg.AppendLine(string.Format("在信用评价评分细则表中未找到评审因素为“{0}”的评审标准", pfbzInfo.ReviewFactor));
                         return ecMsg.ToString();
                     }
-                    if (pfbzInfo.ClauseCategory != pfbzB.BandCategory)
-                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory, pfbzB.BandCategory));
+                    if (pfbzInfo.ClauseCategory != pfbzB.ClauseCategory)
+                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory, pfbzB.ClauseCategory));
 
-                    if (pfbzInfo.ReviewFactorScoreMin != pfbzB.SystemLowerLimit)
-                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMin, pfbzB.SystemLowerLimit));
+                    if (pfbzInfo.ReviewFactorScoreMin != pfbzB.ReviewFactorScoreMin)
+                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMin, pfbzB.ReviewFactorScoreMin));
 
-                    if (pfbzInfo.ReviewFactorScoreMax != pfbzB.SystemUpperLimit)
-                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMax, pfbzB.SystemUpperLimit));
+                    if (pfbzInfo.ReviewFactorScoreMax != pfbzB.ReviewFactorScoreMax)
+                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMax, pfbzB.ReviewFactorScoreMax));
 
                     // The remark column is compared as exact text against the fixed rule wording,
                     // so any change in whitespace or punctuation is reported.
-                    if (pfbzInfo.ReviewFactorRemark != pfbzB.SystemRemark)
-                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的评审因素细分项“{1}”与应用文本中对应评审标准的评审因素细分项“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorRemark, pfbzB.SystemRemark));
+                    if (pfbzInfo.ReviewFactorRemark != pfbzB.ReviewFactorRemark)
+                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的评审因素细分项“{1}”与应用文本中对应评审标准的评审因素细分项“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorRemark, pfbzB.ReviewFactorRemark));
 
-                    if (pfbzInfo.SubItemScoreMin != pfbzB.SecondaryLowerLimit)
-                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的细分项分值下限“{1}”与应用文本中对应评审标准的细分项分值下限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.SubItemScoreMin, pfbzB.SecondaryLowerLimit));
+                    if (pfbzInfo.SubItemScoreMin != pfbzB.SubItemScoreMin)
+                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的细分项分值下限“{1}”与应用文本中对应评审标准的细分项分值下限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.SubItemScoreMin, pfbzB.SubItemScoreMin));
 
-                    if (pfbzInfo.SubItemScoreMax != pfbzB.SecondaryUpperLimit)
-                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的细分项分值上限“{1}”与应用文本中对应评审标准的细分项分值上限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.SubItemScoreMax, pfbzB.SecondaryUpperLimit));
+                    if (pfbzInfo.SubItemScoreMax != pfbzB.SubItemScoreMax)
+                        ecMsg.AppendLine(string.Format("评审因素为“{0}”的评审标准的细分项分值上限“{1}”与应用文本中对应评审标准的细分项分值上限“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.SubItemScoreMax, pfbzB.SubItemScoreMax));
                 }
             }
             return ecMsg.ToString();
@@ -685,7 +685,7 @@ namespace Selrivik.EbidFile.Dict
             bool isNewCompressVersion = CheckHelper.FileVersionDb(dataVersion, "B_Ver1_12_2020") >= 0;
 
             LimitBandInfo pfbzInfo = null;
-            // Only the at-most-five-bidders table sets BandCode. It is never compared by the
+            // Only the at-most-five-bidders table sets ClauseNo. It is never compared by the
             // checks, so the numbering does not affect results.
             if (gclb == "建筑工程")
             {
@@ -693,137 +693,137 @@ namespace Selrivik.EbidFile.Dict
                 if (isNewCompressVersion)
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "建筑总体设计";
-                    pfbzInfo.SystemLowerLimit = 13;
-                    pfbzInfo.SystemUpperLimit = 26;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "建筑总体设计";
+                    pfbzInfo.ReviewFactorScoreMin = 13;
+                    pfbzInfo.ReviewFactorScoreMax = 26;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "建筑单体设计";
-                    pfbzInfo.SystemLowerLimit = 8;
-                    pfbzInfo.SystemUpperLimit = 16;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "建筑单体设计";
+                    pfbzInfo.ReviewFactorScoreMin = 8;
+                    pfbzInfo.ReviewFactorScoreMax = 16;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "立面设计";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "立面设计";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "结构和机电说明";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "结构和机电说明";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他（绿化景观、消防安全、给排水设计等）";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他（绿化景观、消防安全、给排水设计等）";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 2;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 2;
                     _JsbPfxzXyList.Add(pfbzInfo);
                 }
                 else
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "2";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "总平面布局";
+                    pfbzInfo.ClauseNo = "2";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "总平面布局";
                     if (jzgcGhsjFlag != 0)
                     {
-                        pfbzInfo.SystemLowerLimit = 9;
-                        pfbzInfo.SystemUpperLimit = 22;
+                        pfbzInfo.ReviewFactorScoreMin = 9;
+                        pfbzInfo.ReviewFactorScoreMax = 22;
                     }
                     else
                     {
-                        pfbzInfo.SystemLowerLimit = 13;
-                        pfbzInfo.SystemUpperLimit = 24;
+                        pfbzInfo.ReviewFactorScoreMin = 13;
+                        pfbzInfo.ReviewFactorScoreMax = 24;
                     }
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "3";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "单体布局";
+                    pfbzInfo.ClauseNo = "3";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "单体布局";
                     if (jzgcGhsjFlag != 0)
                     {
-                        pfbzInfo.SystemLowerLimit = 7;
-                        pfbzInfo.SystemUpperLimit = 15;
+                        pfbzInfo.ReviewFactorScoreMin = 7;
+                        pfbzInfo.ReviewFactorScoreMax = 15;
                     }
                     else
                     {
-                        pfbzInfo.SystemLowerLimit = 10;
-                        pfbzInfo.SystemUpperLimit = 18;
+                        pfbzInfo.ReviewFactorScoreMin = 10;
+                        pfbzInfo.ReviewFactorScoreMax = 18;
                     }
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "4";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "建筑造型";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "4";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "建筑造型";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "5";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "结构和机电说明";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseNo = "5";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "结构和机电说明";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "6";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他";
+                    pfbzInfo.ClauseNo = "6";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他";
                     if (jzgcGhsjFlag != 0)
-                        pfbzInfo.SystemLowerLimit = 4;
+                        pfbzInfo.ReviewFactorScoreMin = 4;
                     else
-                        pfbzInfo.SystemLowerLimit = 2;
-                    pfbzInfo.SystemUpperLimit = 8;
+                        pfbzInfo.ReviewFactorScoreMin = 2;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "7";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 2;
+                    pfbzInfo.ClauseNo = "7";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 2;
                     _JsbPfxzXyList.Add(pfbzInfo);
                 }
             }
@@ -835,133 +835,133 @@ namespace Selrivik.EbidFile.Dict
                 if (isNewCompressVersion)
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
-                    pfbzInfo.SystemLowerLimit = 6;
-                    pfbzInfo.SystemUpperLimit = 12;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
+                    pfbzInfo.ReviewFactorScoreMin = 6;
+                    pfbzInfo.ReviewFactorScoreMax = 12;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "道路总体方案";
-                    pfbzInfo.SystemLowerLimit = 14;
-                    pfbzInfo.SystemUpperLimit = 28;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "道路总体方案";
+                    pfbzInfo.ReviewFactorScoreMin = 14;
+                    pfbzInfo.ReviewFactorScoreMax = 28;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "排水工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "排水工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "管线和附属工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "管线和附属工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他（桥梁工程、标识标牌设计等）";
-                    pfbzInfo.SystemLowerLimit = 9;
-                    pfbzInfo.SystemUpperLimit = 18;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他（桥梁工程、标识标牌设计等）";
+                    pfbzInfo.ReviewFactorScoreMin = 9;
+                    pfbzInfo.ReviewFactorScoreMax = 18;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 2;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 2;
                     _JsbPfxzXyList.Add(pfbzInfo);
                 }
                 // These entries are added for every 市政公用工程 version. Before B_Ver1_6_2020 their
                 // limits are 8+12+6+5+5+3+1 = 40 and 15+22+12+10+10+8+3 = 80.
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "1";
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "规划设计";
+                pfbzInfo.ClauseNo = "1";
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "规划设计";
                 if (jzgcGhsjFlag != 0)
                 {
-                    pfbzInfo.SystemLowerLimit = 6;
-                    pfbzInfo.SystemUpperLimit = 14;
+                    pfbzInfo.ReviewFactorScoreMin = 6;
+                    pfbzInfo.ReviewFactorScoreMax = 14;
                 }
                 else
                 {
-                    pfbzInfo.SystemLowerLimit = 8;
-                    pfbzInfo.SystemUpperLimit = 15;
+                    pfbzInfo.ReviewFactorScoreMin = 8;
+                    pfbzInfo.ReviewFactorScoreMax = 15;
                 }
                 _JsbPfxzXyList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "2";
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "道路总体方案";
+                pfbzInfo.ClauseNo = "2";
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "道路总体方案";
                 if (jzgcGhsjFlag != 0)
                 {
-                    pfbzInfo.SystemLowerLimit = 10;
-                    pfbzInfo.SystemUpperLimit = 20;
+                    pfbzInfo.ReviewFactorScoreMin = 10;
+                    pfbzInfo.ReviewFactorScoreMax = 20;
                 }
                 else
                 {
-                    pfbzInfo.SystemLowerLimit = 12;
-                    pfbzInfo.SystemUpperLimit = 22;
+                    pfbzInfo.ReviewFactorScoreMin = 12;
+                    pfbzInfo.ReviewFactorScoreMax = 22;
                 }
                 _JsbPfxzXyList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "3";
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "桥梁工程";
+                pfbzInfo.ClauseNo = "3";
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "桥梁工程";
                 if (jzgcGhsjFlag != 0)
                 {
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                 }
                 else
                 {
-                    pfbzInfo.SystemLowerLimit = 6;
-                    pfbzInfo.SystemUpperLimit = 12;
+                    pfbzInfo.ReviewFactorScoreMin = 6;
+                    pfbzInfo.ReviewFactorScoreMax = 12;
                 }
                 _JsbPfxzXyList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "4";
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "排水工程";
-                pfbzInfo.SystemLowerLimit = 5;
-                pfbzInfo.SystemUpperLimit = 10;
+                pfbzInfo.ClauseNo = "4";
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "排水工程";
+                pfbzInfo.ReviewFactorScoreMin = 5;
+                pfbzInfo.ReviewFactorScoreMax = 10;
                 _JsbPfxzXyList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "5";
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "管线和附属工程";
-                pfbzInfo.SystemLowerLimit = 5;
-                pfbzInfo.SystemUpperLimit = 10;
+                pfbzInfo.ClauseNo = "5";
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "管线和附属工程";
+                pfbzInfo.ReviewFactorScoreMin = 5;
+                pfbzInfo.ReviewFactorScoreMax = 10;
                 _JsbPfxzXyList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "6";
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "其他";
-                pfbzInfo.SystemLowerLimit = 3;
-                pfbzInfo.SystemUpperLimit = 8;
+                pfbzInfo.ClauseNo = "6";
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "其他";
+                pfbzInfo.ReviewFactorScoreMin = 3;
+                pfbzInfo.ReviewFactorScoreMax = 8;
                 _JsbPfxzXyList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "7";
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "投资估算";
-                pfbzInfo.SystemLowerLimit = 1;
-                pfbzInfo.SystemUpperLimit = 3;
+                pfbzInfo.ClauseNo = "7";
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "投资估算";
+                pfbzInfo.ReviewFactorScoreMin = 1;
+                pfbzInfo.ReviewFactorScoreMax = 3;
                 _JsbPfxzXyList.Add(pfbzInfo);
             }
             else if (gclb == "其他工程")
@@ -975,7 +975,7 @@ namespace Selrivik.EbidFile.Dict
         #region 获取技术标评分细则字典-详细评审（有效投标人大于5家）默认的评审标准List
         /// <summary>
         /// Builds the more-than-five-bidders table. The factors and limits mirror the at-most-five
-        /// table, without BandCode. Its per-factor limits are the targets the sub-items must add up
+        /// table, without ClauseNo. Its per-factor limits are the targets the sub-items must add up
         /// to.
         /// </summary>
         private void InitJsbPfxzDy(string gclb, string dataVersion)
@@ -990,123 +990,123 @@ namespace Selrivik.EbidFile.Dict
                 if (isNewCompressVersion)
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "建筑总体设计";
-                    pfbzInfo.SystemLowerLimit = 13;
-                    pfbzInfo.SystemUpperLimit = 26;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "建筑总体设计";
+                    pfbzInfo.ReviewFactorScoreMin = 13;
+                    pfbzInfo.ReviewFactorScoreMax = 26;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "建筑单体设计";
-                    pfbzInfo.SystemLowerLimit = 8;
-                    pfbzInfo.SystemUpperLimit = 16;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "建筑单体设计";
+                    pfbzInfo.ReviewFactorScoreMin = 8;
+                    pfbzInfo.ReviewFactorScoreMax = 16;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "立面设计";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "立面设计";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "结构和机电说明";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "结构和机电说明";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他（绿化景观、消防安全、给排水设计等）";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他（绿化景观、消防安全、给排水设计等）";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 2;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 2;
                     _JsbPfxzDyList.Add(pfbzInfo);
                 }
                 else
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "总平面布局";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "总平面布局";
                     if (jzgcGhsjFlag != 0)
                     {
-                        pfbzInfo.SystemLowerLimit = 9;
-                        pfbzInfo.SystemUpperLimit = 22;
+                        pfbzInfo.ReviewFactorScoreMin = 9;
+                        pfbzInfo.ReviewFactorScoreMax = 22;
                     }
                     else
                     {
-                        pfbzInfo.SystemLowerLimit = 13;
-                        pfbzInfo.SystemUpperLimit = 24;
+                        pfbzInfo.ReviewFactorScoreMin = 13;
+                        pfbzInfo.ReviewFactorScoreMax = 24;
                     }
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "单体布局";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "单体布局";
                     if (jzgcGhsjFlag != 0)
                     {
-                        pfbzInfo.SystemLowerLimit = 7;
-                        pfbzInfo.SystemUpperLimit = 15;
+                        pfbzInfo.ReviewFactorScoreMin = 7;
+                        pfbzInfo.ReviewFactorScoreMax = 15;
                     }
                     else
                     {
-                        pfbzInfo.SystemLowerLimit = 10;
-                        pfbzInfo.SystemUpperLimit = 18;
+                        pfbzInfo.ReviewFactorScoreMin = 10;
+                        pfbzInfo.ReviewFactorScoreMax = 18;
                     }
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "建筑造型";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "建筑造型";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "结构和机电说明";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "结构和机电说明";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他";
                     if (jzgcGhsjFlag != 0)
-                        pfbzInfo.SystemLowerLimit = 4;
+                        pfbzInfo.ReviewFactorScoreMin = 4;
                     else
-                        pfbzInfo.SystemLowerLimit = 2;
-                    pfbzInfo.SystemUpperLimit = 8;
+                        pfbzInfo.ReviewFactorScoreMin = 2;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 2;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 2;
                     _JsbPfxzDyList.Add(pfbzInfo);
                 }
             }
@@ -1117,45 +1117,45 @@ namespace Selrivik.EbidFile.Dict
                 if (isNewCompressVersion)
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
-                    pfbzInfo.SystemLowerLimit = 6;
-                    pfbzInfo.SystemUpperLimit = 12;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
+                    pfbzInfo.ReviewFactorScoreMin = 6;
+                    pfbzInfo.ReviewFactorScoreMax = 12;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "道路总体方案";
-                    pfbzInfo.SystemLowerLimit = 14;
-                    pfbzInfo.SystemUpperLimit = 28;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "道路总体方案";
+                    pfbzInfo.ReviewFactorScoreMin = 14;
+                    pfbzInfo.ReviewFactorScoreMax = 28;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "排水工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "排水工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "管线和附属工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "管线和附属工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他（桥梁工程、标识标牌设计等）";
-                    pfbzInfo.SystemLowerLimit = 9;
-                    pfbzInfo.SystemUpperLimit = 18;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他（桥梁工程、标识标牌设计等）";
+                    pfbzInfo.ReviewFactorScoreMin = 9;
+                    pfbzInfo.ReviewFactorScoreMax = 18;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 2;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 2;
                     _JsbPfxzDyList.Add(pfbzInfo);
                 }
                 else
@@ -1163,76 +1163,76 @@ namespace Selrivik.EbidFile.Dict
                     // From B_Ver1_6_2020 this older municipal set totals 6+10+5+5+5+3+1 = 35 and
                     // 14+20+10+10+10+8+3 = 75, which matches the 35/75 rule.
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
                     if (jzgcGhsjFlag != 0)
                     {
-                        pfbzInfo.SystemLowerLimit = 6;
-                        pfbzInfo.SystemUpperLimit = 14;
+                        pfbzInfo.ReviewFactorScoreMin = 6;
+                        pfbzInfo.ReviewFactorScoreMax = 14;
                     }
                     else
                     {
-                        pfbzInfo.SystemLowerLimit = 8;
-                        pfbzInfo.SystemUpperLimit = 15;
+                        pfbzInfo.ReviewFactorScoreMin = 8;
+                        pfbzInfo.ReviewFactorScoreMax = 15;
                     }
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "道路总体方案";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "道路总体方案";
                     if (jzgcGhsjFlag != 0)
                     {
-                        pfbzInfo.SystemLowerLimit = 10;
-                        pfbzInfo.SystemUpperLimit = 20;
+                        pfbzInfo.ReviewFactorScoreMin = 10;
+                        pfbzInfo.ReviewFactorScoreMax = 20;
                     }
                     else
                     {
-                        pfbzInfo.SystemLowerLimit = 12;
-                        pfbzInfo.SystemUpperLimit = 22;
+                        pfbzInfo.ReviewFactorScoreMin = 12;
+                        pfbzInfo.ReviewFactorScoreMax = 22;
                     }
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "桥梁工程";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "桥梁工程";
                     if (jzgcGhsjFlag != 0)
                     {
-                        pfbzInfo.SystemLowerLimit = 5;
-                        pfbzInfo.SystemUpperLimit = 10;
+                        pfbzInfo.ReviewFactorScoreMin = 5;
+                        pfbzInfo.ReviewFactorScoreMax = 10;
                     }
                     else
                     {
-                        pfbzInfo.SystemLowerLimit = 6;
-                        pfbzInfo.SystemUpperLimit = 12;
+                        pfbzInfo.ReviewFactorScoreMin = 6;
+                        pfbzInfo.ReviewFactorScoreMax = 12;
                     }
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "排水工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "排水工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "管线和附属工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "管线和附属工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他";
-                    pfbzInfo.SystemLowerLimit = 3;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他";
+                    pfbzInfo.ReviewFactorScoreMin = 3;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzDyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 3;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 3;
                     _JsbPfxzDyList.Add(pfbzInfo);
                 }
             }
@@ -1513,38 +1513,38 @@ namespace Selrivik.EbidFile.Dict
             if (gclb == "建筑工程")
             {
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "设计业绩";
-                pfbzInfo.SystemLowerLimit = 0;
-                pfbzInfo.SystemUpperLimit = 2;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "设计业绩";
+                pfbzInfo.ReviewFactorScoreMin = 0;
+                pfbzInfo.ReviewFactorScoreMax = 2;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "项目设计组人员及业绩";
-                pfbzInfo.SystemLowerLimit = 2;
-                pfbzInfo.SystemUpperLimit = 4;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "项目设计组人员及业绩";
+                pfbzInfo.ReviewFactorScoreMin = 2;
+                pfbzInfo.ReviewFactorScoreMax = 4;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "BIM业绩及人员业绩";
-                pfbzInfo.SystemLowerLimit = 0;
-                pfbzInfo.SystemUpperLimit = 2;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "BIM业绩及人员业绩";
+                pfbzInfo.ReviewFactorScoreMin = 0;
+                pfbzInfo.ReviewFactorScoreMax = 2;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "投标人的服务承诺";
-                pfbzInfo.SystemLowerLimit = 2;
-                pfbzInfo.SystemUpperLimit = 4;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "投标人的服务承诺";
+                pfbzInfo.ReviewFactorScoreMin = 2;
+                pfbzInfo.ReviewFactorScoreMax = 4;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "设计费报价";
-                pfbzInfo.SystemLowerLimit = 2;
-                pfbzInfo.SystemUpperLimit = 8;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "设计费报价";
+                pfbzInfo.ReviewFactorScoreMin = 2;
+                pfbzInfo.ReviewFactorScoreMax = 8;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 // The IsNullOrEmpty test keeps a missing version from reaching the comparison, so
@@ -1552,12 +1552,12 @@ namespace Selrivik.EbidFile.Dict
                 if (!string.IsNullOrEmpty(dataVersion) && CheckHelper.FileVersionDb(dataVersion, "B_Ver1_9_2020") >= 0)
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "信用得分";
-                    pfbzInfo.SystemLowerLimit = 0;
-                    pfbzInfo.SystemUpperLimit = 5;
-                    pfbzInfo.SecondaryLowerLimit = 0;
-                    pfbzInfo.SecondaryUpperLimit = 5;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "信用得分";
+                    pfbzInfo.ReviewFactorScoreMin = 0;
+                    pfbzInfo.ReviewFactorScoreMax = 5;
+                    pfbzInfo.SubItemScoreMin = 0;
+                    pfbzInfo.SubItemScoreMax = 5;
                     _SwbPfxzList.Add(pfbzInfo);
                 }
 
@@ -1565,68 +1565,68 @@ namespace Selrivik.EbidFile.Dict
             else if (gclb == "市政公用工程")
             {
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "设计业绩";
-                pfbzInfo.SystemLowerLimit = 1;
-                pfbzInfo.SystemUpperLimit = 3;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "设计业绩";
+                pfbzInfo.ReviewFactorScoreMin = 1;
+                pfbzInfo.ReviewFactorScoreMax = 3;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "项目设计组人员及业绩";
-                pfbzInfo.SystemLowerLimit = 2;
-                pfbzInfo.SystemUpperLimit = 5;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "项目设计组人员及业绩";
+                pfbzInfo.ReviewFactorScoreMin = 2;
+                pfbzInfo.ReviewFactorScoreMax = 5;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "投标人的服务承诺";
-                pfbzInfo.SystemLowerLimit = 1;
-                pfbzInfo.SystemUpperLimit = 4;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "投标人的服务承诺";
+                pfbzInfo.ReviewFactorScoreMin = 1;
+                pfbzInfo.ReviewFactorScoreMax = 4;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "设计费报价";
-                pfbzInfo.SystemLowerLimit = 2;
-                pfbzInfo.SystemUpperLimit = 8;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "设计费报价";
+                pfbzInfo.ReviewFactorScoreMin = 2;
+                pfbzInfo.ReviewFactorScoreMax = 8;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 if (!string.IsNullOrEmpty(dataVersion) && CheckHelper.FileVersionDb(dataVersion, "B_Ver1_9_2020") >= 0)
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "信用得分";
-                    pfbzInfo.SystemLowerLimit = 0;
-                    pfbzInfo.SystemUpperLimit = 5;
-                    pfbzInfo.SecondaryLowerLimit = 0;
-                    pfbzInfo.SecondaryUpperLimit = 5;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "信用得分";
+                    pfbzInfo.ReviewFactorScoreMin = 0;
+                    pfbzInfo.ReviewFactorScoreMax = 5;
+                    pfbzInfo.SubItemScoreMin = 0;
+                    pfbzInfo.SubItemScoreMax = 5;
                     _SwbPfxzList.Add(pfbzInfo);
                 }
             }
             else if (gclb == "其他工程")
             {
-                // For 其他工程, exactly B_Ver1_9_2020 uses BandCategory "1" and leaves the secondary
+                // For 其他工程, exactly B_Ver1_9_2020 uses ClauseCategory "1" and leaves the secondary
                 // limits at the decimal default of 0. Later versions use 详细评审 with 0..5 secondary
                 // limits.
                 if (dataVersion == "B_Ver1_9_2020")
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "1";
-                    pfbzInfo.SystemCode = "信用得分";
-                    pfbzInfo.SystemLowerLimit = 0;
-                    pfbzInfo.SystemUpperLimit = 5;
+                    pfbzInfo.ClauseCategory = "1";
+                    pfbzInfo.ReviewFactor = "信用得分";
+                    pfbzInfo.ReviewFactorScoreMin = 0;
+                    pfbzInfo.ReviewFactorScoreMax = 5;
                     _SwbPfxzList.Add(pfbzInfo);
                 }
                 else if (!string.IsNullOrEmpty(dataVersion) && CheckHelper.FileVersionDb(dataVersion, "B_Ver1_10_2020") >= 0)
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "信用得分";
-                    pfbzInfo.SystemLowerLimit = 0;
-                    pfbzInfo.SystemUpperLimit = 5;
-                    pfbzInfo.SecondaryLowerLimit = 0;
-                    pfbzInfo.SecondaryUpperLimit = 5;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "信用得分";
+                    pfbzInfo.ReviewFactorScoreMin = 0;
+                    pfbzInfo.ReviewFactorScoreMax = 5;
+                    pfbzInfo.SubItemScoreMin = 0;
+                    pfbzInfo.SubItemScoreMax = 5;
                     _SwbPfxzList.Add(pfbzInfo);
                 }
             }
@@ -1644,15 +1644,15 @@ namespace Selrivik.EbidFile.Dict
             _XybPfxzList = new List<LimitBandInfo>();
             LimitBandInfo pfbzInfo = null;
             pfbzInfo = new LimitBandInfo();
-            pfbzInfo.BandCategory = "信用评价评审";
-            pfbzInfo.SystemCode = "信用分";
-            pfbzInfo.SystemLowerLimit = 3;
-            pfbzInfo.SystemUpperLimit = 5;
+            pfbzInfo.ClauseCategory = "信用评价评审";
+            pfbzInfo.ReviewFactor = "信用分";
+            pfbzInfo.ReviewFactorScoreMin = 3;
+            pfbzInfo.ReviewFactorScoreMax = 5;
             // Under this rule a credit score of 80 falls in 75≤x<85 and earns 4 points. The lowest
             // band earns 3, which is why the lower limit is 3.
-            pfbzInfo.SystemRemark = "在沪设计企业信用分满分为100分，信用评价得分满分为5分。85≤信用分≤100的得5分，75≤信用分＜85的得4分，65≤信用分＜75的得3分";
-            pfbzInfo.SecondaryLowerLimit = 3;
-            pfbzInfo.SecondaryUpperLimit = 5;
+            pfbzInfo.ReviewFactorRemark = "在沪设计企业信用分满分为100分，信用评价得分满分为5分。85≤信用分≤100的得5分，75≤信用分＜85的得4分，65≤信用分＜75的得3分";
+            pfbzInfo.SubItemScoreMin = 3;
+            pfbzInfo.SubItemScoreMax = 5;
             _XybPfxzList.Add(pfbzInfo);
         }
         #endregion

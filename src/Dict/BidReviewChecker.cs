@@ -75,8 +75,8 @@ namespace Selrivik.EbidFile.Dict
                     // required column is missing.
                     pfbzInfo.ItemCode = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "01").Value;
                     pfbzInfo.ItemCategory = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "02").Value;
-                    pfbzInfo.EvaluationSystem = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "03").Value;
-                    pfbzInfo.EvaluationSystemNote = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "04").Value;
+                    pfbzInfo.ReviewFactor = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "03").Value;
+                    pfbzInfo.ReviewStandard = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "04").Value;
                     // Column 05 may be missing. The method is then null, which compares equal to
                     // the pre-2021 template rows, whose EvaluationMethod is never set.
                     pfbzInfo.EvaluationMethod = item.Elements("数据列子目").FirstOrDefault(p => p.Attribute("数据列代码").Value == tableCode + "05") == null ? null : item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "05").Value;
@@ -107,18 +107,18 @@ namespace Selrivik.EbidFile.Dict
                     if (pfbzInfo.EvaluationMethod != cbpsInfo.EvaluationMethod)
                         message.AppendLine($"    条款号为“{pfbzInfo.ItemCode}”的评审标准的评审方法“{pfbzInfo.EvaluationMethod}”与应用文本中对应评审标准的评审方法“{cbpsInfo.EvaluationMethod}”不一致");
 
-                    if (pfbzInfo.EvaluationSystem != cbpsInfo.EvaluationSystem)
-                        message.AppendLine($"    条款号为“{pfbzInfo.ItemCode}”的评审标准的评审因素“{pfbzInfo.EvaluationSystem}”与应用文本中对应评审标准的评审因素“{cbpsInfo.EvaluationSystem}”不一致");
+                    if (pfbzInfo.ReviewFactor != cbpsInfo.ReviewFactor)
+                        message.AppendLine($"    条款号为“{pfbzInfo.ItemCode}”的评审标准的评审因素“{pfbzInfo.ReviewFactor}”与应用文本中对应评审标准的评审因素“{cbpsInfo.ReviewFactor}”不一致");
 
                     // The last clause, "other grounds for rejection", has an empty template text,
                     // so its wording is never compared and the bidder may write anything there.
-                    if (cbpsInfo.EvaluationSystem != "其他否决投标情形")
+                    if (cbpsInfo.ReviewFactor != "其他否决投标情形")
                     {
                         // The template text for the clause with the {0} placeholder gets the
                         // tender type from zblx before it is compared. For example, a zblx of "材料"
                         // puts that word into the middle of the sentence.
                         if (pfbzInfo.ItemCode == "2.10" || (isDy17 && pfbzInfo.ItemCode == "2.12"))
-                            cbpsInfo.EvaluationSystemNote = string.Format(cbpsInfo.EvaluationSystemNote, zblx);
+                            cbpsInfo.ReviewStandard = string.Format(cbpsInfo.ReviewStandard, zblx);
 
                         bool flag = true;
                         // From 1.7, clauses 2.11 and 2.12 only need to contain the template text,
@@ -126,16 +126,16 @@ namespace Selrivik.EbidFile.Dict
                         // match the template exactly.
                         if ((pfbzInfo.ItemCode == "2.12" || pfbzInfo.ItemCode == "2.11") && isDy17)
                         {
-                            if (!pfbzInfo.EvaluationSystemNote.Contains(cbpsInfo.EvaluationSystemNote))
+                            if (!pfbzInfo.ReviewStandard.Contains(cbpsInfo.ReviewStandard))
                                 flag = false;
                         }
                         else
                         {
-                            if (pfbzInfo.EvaluationSystemNote != cbpsInfo.EvaluationSystemNote)
+                            if (pfbzInfo.ReviewStandard != cbpsInfo.ReviewStandard)
                                 flag = false;
                         }
                         if (!flag)
-                            message.AppendLine($"    条款号为“{pfbzInfo.ItemCode}”的评审标准“{pfbzInfo.EvaluationSystemNote}”与应用文本中对应评审标准“{cbpsInfo.EvaluationSystemNote}”不一致");
+                            message.AppendLine($"    条款号为“{pfbzInfo.ItemCode}”的评审标准“{pfbzInfo.ReviewStandard}”与应用文本中对应评审标准“{cbpsInfo.ReviewStandard}”不一致");
                     }
 
                 }
@@ -197,7 +197,7 @@ namespace Selrivik.EbidFile.Dict
                     pfbzInfo = new EvaluationStandardInfo();
 
                     pfbzInfo.ItemCategory = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "02").Value;
-                    pfbzInfo.EvaluationSystem = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "03").Value;
+                    pfbzInfo.ReviewFactor = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "03").Value;
                     // decimal.Parse runs with the current culture and throws on an empty or
                     // non-numeric cell, so a blank score limit cannot be reported as a problem.
                     pfbzInfo.ScoreMinimum = decimal.Parse(item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "05").Value);
@@ -236,9 +236,9 @@ namespace Selrivik.EbidFile.Dict
                             message.AppendLine($"    条款分类为“报价评分标准”的条款号“{item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "01").Value}”与应用文本中对应条款号“"+(sfly ? "2.1" : "3.1") + "”不一致");
                         }
 
-                        if (pfbzInfo.EvaluationSystem != "偏差率")
+                        if (pfbzInfo.ReviewFactor != "偏差率")
                         {
-                            message.AppendLine($"    条款分类为“报价评分标准”的评审因素“{pfbzInfo.EvaluationSystem}”与应用文本中对应评审因素“偏差率”不一致");
+                            message.AppendLine($"    条款分类为“报价评分标准”的评审因素“{pfbzInfo.ReviewFactor}”与应用文本中对应评审因素“偏差率”不一致");
                         }
 
                         // Only the start of the price rule is compared. The benchmark score is 90
@@ -330,7 +330,7 @@ namespace Selrivik.EbidFile.Dict
                     pfbzInfo = new EvaluationStandardInfo();
                     pfbzInfo.ItemCode = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "01").Value;
                     pfbzInfo.ItemCategory = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "02").Value;
-                    pfbzInfo.EvaluationSystem = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "03").Value;
+                    pfbzInfo.ReviewFactor = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "03").Value;
 
                     // The procedure name is matched after removing CR and LF, so a name that wraps
                     // inside its cell still finds its template row. The reported message shows the
@@ -348,24 +348,24 @@ namespace Selrivik.EbidFile.Dict
 
                     // The template holds only the opening words of the content, so any extra text
                     // after it is accepted.
-                    if (!pfbzInfo.EvaluationSystem.StartsWith(pscxInfo.EvaluationSystem))
-                        message.AppendLine($"    评审程序为“{pscxInfo.ItemCategory}”的具体内容“{pfbzInfo.EvaluationSystem}”与应用文本中对应具体内容不一致");
+                    if (!pfbzInfo.ReviewFactor.StartsWith(pscxInfo.ReviewFactor))
+                        message.AppendLine($"    评审程序为“{pscxInfo.ItemCategory}”的具体内容“{pfbzInfo.ReviewFactor}”与应用文本中对应具体内容不一致");
 
                     // The counter on the template row records how often the file used it. After
                     // the loop, 0 means the procedure is missing and more than 1 means it is
                     // repeated.
-                    pscxInfo.RankCount++;
+                    pscxInfo.MatchCount++;
                 }
             }
             // A missing procedure is only found here, after all rows have been read, and only when
             // no earlier row ended the method on an unknown name.
             foreach (var item in _PscxList)
             {
-                if (item.RankCount == 0)
+                if (item.MatchCount == 0)
                 {
                     message.AppendLine($"    缺失评审程序为“{item.ItemCategory}”的评审程序");
                 }
-                if (item.RankCount > 1)
+                if (item.MatchCount > 1)
                 {
                     message.AppendLine($"    评审程序为“{item.ItemCategory}”的评审程序重复");
                 }
@@ -390,7 +390,7 @@ namespace Selrivik.EbidFile.Dict
                     pfbzInfo = new EvaluationStandardInfo();
                     pfbzInfo.ItemCode = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "01").Value;
                     pfbzInfo.ItemCategory = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "02").Value;
-                    pfbzInfo.EvaluationSystem = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "03").Value;
+                    pfbzInfo.ReviewFactor = item.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == tableCode + "03").Value;
                     // sfly picks the performance explanation list and otherwise the general one.
                     // Both lists are built only for version 1.7 and later.
                     var pscxInfo = sfly ? _LyPssmList.FirstOrDefault(c => c.ItemCode == pfbzInfo.ItemCode) : _PssmList.FirstOrDefault(c => c.ItemCode == pfbzInfo.ItemCode);
@@ -406,12 +406,12 @@ namespace Selrivik.EbidFile.Dict
 
                     // An empty template text turns off the content check. The RP02 item "technical
                     // qualifying score" uses this because its value changes from tender to tender.
-                    if (!string.IsNullOrEmpty(pscxInfo.EvaluationSystem) && !pfbzInfo.EvaluationSystem.StartsWith(pscxInfo.EvaluationSystem))
-                        message.AppendLine($"    条款号为“{pscxInfo.ItemCode}”的编列内容“{pfbzInfo.EvaluationSystem}”与应用文本中对应评审说明不一致");
+                    if (!string.IsNullOrEmpty(pscxInfo.ReviewFactor) && !pfbzInfo.ReviewFactor.StartsWith(pscxInfo.ReviewFactor))
+                        message.AppendLine($"    条款号为“{pscxInfo.ItemCode}”的编列内容“{pfbzInfo.ReviewFactor}”与应用文本中对应评审说明不一致");
 
                     // The count works as in CheckPscx: 0 after the loop means the clause is
                     // missing and more than 1 means it is repeated.
-                    pscxInfo.RankCount++;
+                    pscxInfo.MatchCount++;
                 }
             }
 
@@ -420,11 +420,11 @@ namespace Selrivik.EbidFile.Dict
             List<EvaluationStandardInfo> list = sfly ? _LyPssmList : _PssmList;
             foreach (var item in list)
             {
-                if (item.RankCount == 0)
+                if (item.MatchCount == 0)
                 {
                     message.AppendLine($"    缺失条款号为“{item.ItemCode}”的评审说明");
                 }
-                if (item.RankCount > 1)
+                if (item.MatchCount > 1)
                 {
                     message.AppendLine($"    评审说明条款号为“{item.ItemCode}”的评审说明重复");
                 }
@@ -440,46 +440,46 @@ namespace Selrivik.EbidFile.Dict
         private void InitCbps()
         {
             _CbpsList = new List<EvaluationStandardInfo>();
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "形式评审", ItemCode = "1.1", EvaluationSystem = "营业执照", EvaluationSystemNote = "投标人名称与营业执照、资质证书不一致，或前述证照无效；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "形式评审", ItemCode = "1.2", EvaluationSystem = "投标文件签字盖章", EvaluationSystemNote = "投标文件未经投标人盖章和法定代表人签字或盖章。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "形式评审", ItemCode = "1.3", EvaluationSystem = "联合体投标人", EvaluationSystemNote = "投标联合体没有提交共同投标协议。本项指共同投标协议未按招标文件规定的格式签署、提交，或未明确联合体牵头人和各方拟承担的工作和责任。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "形式评审", ItemCode = "1.4", EvaluationSystem = "投标备选方案", EvaluationSystemNote = "同一投标人提交两个以上不同的投标文件或投标报价，但招标文件要求提交备选方案的除外。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.1", EvaluationSystem = "投标人资格条件", EvaluationSystemNote = "投标人不符合国家或招标文件规定的资格条件。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.2", EvaluationSystem = "营业执照", EvaluationSystemNote = "不符合招标文件“投标人须知”第3.5.1项规定，不具备有效的营业执照或事业单位法人证书。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.3", EvaluationSystem = "资质条件、能力、信誉要求", EvaluationSystemNote = "投标人资质条件不符合招标文件投标人须知前附表1.4.1的资质、财务、业绩、信誉、其他要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.4", EvaluationSystem = "投标材料/设备制造商的资质要求（如有）", EvaluationSystemNote = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.5", EvaluationSystem = "投标材料/设备的业绩要求（如有）", EvaluationSystemNote = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.6", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为招标人不具有独立法人资格的附属机构（单位）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.7", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与招标人存在利害关系且可能影响招标公正性；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.8", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的其他投标人为同一个单位负责人；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.9", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的其他投标人存在控股、管理关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.10", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "与本招标项目其他投标人代理同一个制造商同一品牌同一型号的{0}投标；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.11", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "为本招标项目提供过设计、编制技术规范和其他文件的咨询服务；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.12", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为本招标项目的代建单位，招标代理机构，承担设计、造价咨询、监理业务的单位；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.13", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的代建单位、招标代理机构、设计单位、造价咨询机构、监理单位为同一法定代表人；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.14", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的代建单位、招标代理机构、造价咨询机构、监理单位存在管理关系、相互控股或参股关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.15", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "与本工程项目的监理单位存在隶属关系或者其他利害关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.16", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被依法暂停或取消投标资格；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.17", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被责令停业，暂扣或者吊销执照；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.18", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人进入清算程序，或被宣告破产，或其他丧失履约能力的情形；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.19", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人在近三年内发生重大或特别重大质量问题（以行政主管部门的行政处罚决定或司法机关出具的有关法律文书为准）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.20", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被市场监督机关在国家企业信用信息公示系统中列入严重违法失信企业名单；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.21", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人或其法定代表人被最高人民法院在“信用中国”网站列入失信被执行人名单；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.22", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "在近三年内投标人或其法定代表人有行贿犯罪行为；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.23", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为违反法律、法规、规章或者无正当理由放弃投标、中标资格，造成招标人重新招标的投标人。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.1", EvaluationSystem = "投标报价", EvaluationSystemNote = "投标报价不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.2", EvaluationSystem = "投标内容", EvaluationSystemNote = "投标内容不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.3", EvaluationSystem = "交货期", EvaluationSystemNote = "交货期不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.4", EvaluationSystem = "交货地点", EvaluationSystemNote = "交货地点不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.5", EvaluationSystem = "质量", EvaluationSystemNote = "质量不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.6", EvaluationSystem = "投标有效期", EvaluationSystemNote = "投标有效期不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.7", EvaluationSystem = "投标保证金", EvaluationSystemNote = "未按招标文件要求提交投标保证金；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.8", EvaluationSystem = "权利义务", EvaluationSystemNote = "与招标文件中实质性要求和条件不符；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.9", EvaluationSystem = "材料/设备及相关服务", EvaluationSystemNote = "不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.10", EvaluationSystem = "技术支持资料", EvaluationSystemNote = "不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "其他事项", ItemCode = "4.1", EvaluationSystem = "澄清和说明", EvaluationSystemNote = "投标人不按评标委员会要求澄清、说明或补正；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "其他事项", ItemCode = "4.2", EvaluationSystem = "违法行为", EvaluationSystemNote = "投标人在本标段中有串通投标、弄虚作假、行贿等违法行为。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "其他事项", ItemCode = "4.3", EvaluationSystem = "其他否决投标情形", EvaluationSystemNote = "" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "形式评审", ItemCode = "1.1", ReviewFactor = "营业执照", ReviewStandard = "投标人名称与营业执照、资质证书不一致，或前述证照无效；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "形式评审", ItemCode = "1.2", ReviewFactor = "投标文件签字盖章", ReviewStandard = "投标文件未经投标人盖章和法定代表人签字或盖章。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "形式评审", ItemCode = "1.3", ReviewFactor = "联合体投标人", ReviewStandard = "投标联合体没有提交共同投标协议。本项指共同投标协议未按招标文件规定的格式签署、提交，或未明确联合体牵头人和各方拟承担的工作和责任。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "形式评审", ItemCode = "1.4", ReviewFactor = "投标备选方案", ReviewStandard = "同一投标人提交两个以上不同的投标文件或投标报价，但招标文件要求提交备选方案的除外。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.1", ReviewFactor = "投标人资格条件", ReviewStandard = "投标人不符合国家或招标文件规定的资格条件。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.2", ReviewFactor = "营业执照", ReviewStandard = "不符合招标文件“投标人须知”第3.5.1项规定，不具备有效的营业执照或事业单位法人证书。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.3", ReviewFactor = "资质条件、能力、信誉要求", ReviewStandard = "投标人资质条件不符合招标文件投标人须知前附表1.4.1的资质、财务、业绩、信誉、其他要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.4", ReviewFactor = "投标材料/设备制造商的资质要求（如有）", ReviewStandard = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.5", ReviewFactor = "投标材料/设备的业绩要求（如有）", ReviewStandard = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.6", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为招标人不具有独立法人资格的附属机构（单位）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.7", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与招标人存在利害关系且可能影响招标公正性；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.8", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的其他投标人为同一个单位负责人；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.9", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的其他投标人存在控股、管理关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.10", ReviewFactor = "禁止投标的情形", ReviewStandard = "与本招标项目其他投标人代理同一个制造商同一品牌同一型号的{0}投标；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.11", ReviewFactor = "禁止投标的情形", ReviewStandard = "为本招标项目提供过设计、编制技术规范和其他文件的咨询服务；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.12", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为本招标项目的代建单位，招标代理机构，承担设计、造价咨询、监理业务的单位；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.13", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的代建单位、招标代理机构、设计单位、造价咨询机构、监理单位为同一法定代表人；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.14", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的代建单位、招标代理机构、造价咨询机构、监理单位存在管理关系、相互控股或参股关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.15", ReviewFactor = "禁止投标的情形", ReviewStandard = "与本工程项目的监理单位存在隶属关系或者其他利害关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.16", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被依法暂停或取消投标资格；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.17", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被责令停业，暂扣或者吊销执照；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.18", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人进入清算程序，或被宣告破产，或其他丧失履约能力的情形；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.19", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人在近三年内发生重大或特别重大质量问题（以行政主管部门的行政处罚决定或司法机关出具的有关法律文书为准）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.20", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被市场监督机关在国家企业信用信息公示系统中列入严重违法失信企业名单；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.21", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人或其法定代表人被最高人民法院在“信用中国”网站列入失信被执行人名单；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.22", ReviewFactor = "禁止投标的情形", ReviewStandard = "在近三年内投标人或其法定代表人有行贿犯罪行为；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "资格评审", ItemCode = "2.23", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为违反法律、法规、规章或者无正当理由放弃投标、中标资格，造成招标人重新招标的投标人。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.1", ReviewFactor = "投标报价", ReviewStandard = "投标报价不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.2", ReviewFactor = "投标内容", ReviewStandard = "投标内容不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.3", ReviewFactor = "交货期", ReviewStandard = "交货期不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.4", ReviewFactor = "交货地点", ReviewStandard = "交货地点不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.5", ReviewFactor = "质量", ReviewStandard = "质量不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.6", ReviewFactor = "投标有效期", ReviewStandard = "投标有效期不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.7", ReviewFactor = "投标保证金", ReviewStandard = "未按招标文件要求提交投标保证金；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.8", ReviewFactor = "权利义务", ReviewStandard = "与招标文件中实质性要求和条件不符；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.9", ReviewFactor = "材料/设备及相关服务", ReviewStandard = "不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "响应性评审", ItemCode = "3.10", ReviewFactor = "技术支持资料", ReviewStandard = "不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "其他事项", ItemCode = "4.1", ReviewFactor = "澄清和说明", ReviewStandard = "投标人不按评标委员会要求澄清、说明或补正；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "其他事项", ItemCode = "4.2", ReviewFactor = "违法行为", ReviewStandard = "投标人在本标段中有串通投标、弄虚作假、行贿等违法行为。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "其他事项", ItemCode = "4.3", ReviewFactor = "其他否决投标情形", ReviewStandard = "" });
         }
         /// <summary>
         /// Template for versions not handled by the other branches. Category and method columns are
@@ -491,50 +491,50 @@ namespace Selrivik.EbidFile.Dict
             // checks. Earlier versions that reach this method keep the short wording.
             bool flag = CheckHelper.FileVersionDb(dataVersion, "R_Ver1_5_2021") >= 0;
             _CbpsList = new List<EvaluationStandardInfo>();
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.1", EvaluationSystem = "投标人名称", EvaluationSystemNote = "投标人名称与营业执照、资质证书不一致，或前述证照无效；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.2", EvaluationSystem = "投标文件签字盖章", EvaluationSystemNote = "投标文件未经投标人盖章和法定代表人签字或盖章。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.3", EvaluationSystem = "联合体投标人", EvaluationSystemNote = "投标联合体没有提交共同投标协议。本项指共同投标协议未按招标文件规定的格式签署、提交，或未明确联合体牵头人和各方拟承担的工作和责任。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.4", EvaluationSystem = "投标备选方案", EvaluationSystemNote = "同一投标人提交两个以上不同的投标文件或投标报价，但招标文件要求提交备选方案的除外。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.1", EvaluationSystem = "投标人资格条件", EvaluationSystemNote = "投标人不符合国家或招标文件规定的资格条件。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.2", EvaluationSystem = "营业执照", EvaluationSystemNote = "不符合招标文件“投标人须知”第3.5.1项规定，不具备有效的营业执照或事业单位法人证书。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.3", EvaluationSystem = "资质条件、能力、信誉要求", EvaluationSystemNote = "投标人资质条件不符合招标文件投标人须知前附表1.4.1的资质、财务、业绩、信誉、其他要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.4", EvaluationSystem = "投标材料/设备制造商的资质要求（如有）", EvaluationSystemNote = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.5", EvaluationSystem = "投标材料/设备的业绩要求（如有）", EvaluationSystemNote = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.6", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为招标人不具有独立法人资格的附属机构（单位）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.7", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与招标人存在利害关系且可能影响招标公正性；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.8", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的其他投标人为同一个单位负责人；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.9", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的其他投标人存在控股、管理关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.10", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "与本招标项目其他投标人代理同一个制造商同一品牌同一型号的{0}投标；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.11", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "为本招标项目提供过设计、编制技术规范和其他文件的咨询服务；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.12", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为本招标项目的代建单位，招标代理机构，承担设计、造价咨询、监理业务的单位；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.13", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的代建单位、招标代理机构、设计单位、造价咨询机构、监理单位为同一法定代表人；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.14", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的代建单位、招标代理机构、造价咨询机构、监理单位存在管理关系、相互控股或参股关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.15", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "与本工程项目的监理单位存在隶属关系或者其他利害关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.16", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被依法暂停或取消投标资格；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.17", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被责令停业，暂扣或者吊销执照；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.18", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人进入清算程序，或被宣告破产，或其他丧失履约能力的情形；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.19", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人在近三年内发生重大或特别重大质量问题（以行政主管部门的行政处罚决定或司法机关出具的有关法律文书为准）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.20", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被市场监督机关在国家企业信用信息公示系统中列入严重违法失信企业名单；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.21", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人或其法定代表人被最高人民法院在“信用中国”网站列入失信被执行人名单；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.22", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "在近三年内投标人或其法定代表人有行贿犯罪行为；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.23", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为违反法律、法规、规章或者无正当理由放弃投标、中标资格，造成招标人重新招标的投标人。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.1", EvaluationSystem = "投标报价", EvaluationSystemNote = "投标报价不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.2", EvaluationSystem = "投标内容", EvaluationSystemNote = "投标内容不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.3", EvaluationSystem = "交货期", EvaluationSystemNote = "交货期不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.4", EvaluationSystem = "交货地点", EvaluationSystemNote = "交货地点不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.5", EvaluationSystem = "质量", EvaluationSystemNote = "质量不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.6", EvaluationSystem = "投标有效期", EvaluationSystemNote = "投标有效期不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.1", ReviewFactor = "投标人名称", ReviewStandard = "投标人名称与营业执照、资质证书不一致，或前述证照无效；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.2", ReviewFactor = "投标文件签字盖章", ReviewStandard = "投标文件未经投标人盖章和法定代表人签字或盖章。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.3", ReviewFactor = "联合体投标人", ReviewStandard = "投标联合体没有提交共同投标协议。本项指共同投标协议未按招标文件规定的格式签署、提交，或未明确联合体牵头人和各方拟承担的工作和责任。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.4", ReviewFactor = "投标备选方案", ReviewStandard = "同一投标人提交两个以上不同的投标文件或投标报价，但招标文件要求提交备选方案的除外。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.1", ReviewFactor = "投标人资格条件", ReviewStandard = "投标人不符合国家或招标文件规定的资格条件。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.2", ReviewFactor = "营业执照", ReviewStandard = "不符合招标文件“投标人须知”第3.5.1项规定，不具备有效的营业执照或事业单位法人证书。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.3", ReviewFactor = "资质条件、能力、信誉要求", ReviewStandard = "投标人资质条件不符合招标文件投标人须知前附表1.4.1的资质、财务、业绩、信誉、其他要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.4", ReviewFactor = "投标材料/设备制造商的资质要求（如有）", ReviewStandard = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.5", ReviewFactor = "投标材料/设备的业绩要求（如有）", ReviewStandard = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.6", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为招标人不具有独立法人资格的附属机构（单位）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.7", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与招标人存在利害关系且可能影响招标公正性；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.8", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的其他投标人为同一个单位负责人；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.9", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的其他投标人存在控股、管理关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.10", ReviewFactor = "禁止投标的情形", ReviewStandard = "与本招标项目其他投标人代理同一个制造商同一品牌同一型号的{0}投标；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.11", ReviewFactor = "禁止投标的情形", ReviewStandard = "为本招标项目提供过设计、编制技术规范和其他文件的咨询服务；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.12", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为本招标项目的代建单位，招标代理机构，承担设计、造价咨询、监理业务的单位；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.13", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的代建单位、招标代理机构、设计单位、造价咨询机构、监理单位为同一法定代表人；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.14", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的代建单位、招标代理机构、造价咨询机构、监理单位存在管理关系、相互控股或参股关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.15", ReviewFactor = "禁止投标的情形", ReviewStandard = "与本工程项目的监理单位存在隶属关系或者其他利害关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.16", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被依法暂停或取消投标资格；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.17", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被责令停业，暂扣或者吊销执照；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.18", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人进入清算程序，或被宣告破产，或其他丧失履约能力的情形；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.19", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人在近三年内发生重大或特别重大质量问题（以行政主管部门的行政处罚决定或司法机关出具的有关法律文书为准）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.20", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被市场监督机关在国家企业信用信息公示系统中列入严重违法失信企业名单；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.21", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人或其法定代表人被最高人民法院在“信用中国”网站列入失信被执行人名单；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.22", ReviewFactor = "禁止投标的情形", ReviewStandard = "在近三年内投标人或其法定代表人有行贿犯罪行为；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.23", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为违反法律、法规、规章或者无正当理由放弃投标、中标资格，造成招标人重新招标的投标人。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.1", ReviewFactor = "投标报价", ReviewStandard = "投标报价不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.2", ReviewFactor = "投标内容", ReviewStandard = "投标内容不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.3", ReviewFactor = "交货期", ReviewStandard = "交货期不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.4", ReviewFactor = "交货地点", ReviewStandard = "交货地点不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.5", ReviewFactor = "质量", ReviewStandard = "质量不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.6", ReviewFactor = "投标有效期", ReviewStandard = "投标有效期不满足招标文件规定；" });
             if (flag)
-                _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.7", EvaluationSystem = "投标保证金", EvaluationSystemNote = "未按招标文件要求提交投标保证金（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
+                _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.7", ReviewFactor = "投标保证金", ReviewStandard = "未按招标文件要求提交投标保证金（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
             else
-                _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.7", EvaluationSystem = "投标保证金", EvaluationSystemNote = "未按招标文件要求提交投标保证金；" });
+                _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.7", ReviewFactor = "投标保证金", ReviewStandard = "未按招标文件要求提交投标保证金；" });
 
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.8", EvaluationSystem = "权利义务", EvaluationSystemNote = "与招标文件中实质性要求和条件不符；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.9", EvaluationSystem = "材料/设备及相关服务", EvaluationSystemNote = "不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.10", EvaluationSystem = "技术支持资料", EvaluationSystemNote = "不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.1", EvaluationSystem = "澄清和说明", EvaluationSystemNote = "投标人不按评标委员会要求澄清、说明或补正；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.2", EvaluationSystem = "违法行为", EvaluationSystemNote = "投标人在本标段中有串通投标、弄虚作假、行贿等违法行为。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.3", EvaluationSystem = "其他否决投标情形", EvaluationSystemNote = "" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.8", ReviewFactor = "权利义务", ReviewStandard = "与招标文件中实质性要求和条件不符；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.9", ReviewFactor = "材料/设备及相关服务", ReviewStandard = "不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.10", ReviewFactor = "技术支持资料", ReviewStandard = "不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.1", ReviewFactor = "澄清和说明", ReviewStandard = "投标人不按评标委员会要求澄清、说明或补正；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.2", ReviewFactor = "违法行为", ReviewStandard = "投标人在本标段中有串通投标、弄虚作假、行贿等违法行为。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.3", ReviewFactor = "其他否决投标情形", ReviewStandard = "" });
         }
         /// <summary>
         /// Template for version 1.6 only. It adds a unit-price clause 3.2, which shifts the later
@@ -543,47 +543,47 @@ namespace Selrivik.EbidFile.Dict
         private void InitCbpsFor16(string dataVersion)
         {
             _CbpsList = new List<EvaluationStandardInfo>();
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.1", EvaluationSystem = "投标人名称", EvaluationSystemNote = "投标人名称与营业执照、资质证书不一致，或前述证照无效；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.2", EvaluationSystem = "投标文件签字盖章", EvaluationSystemNote = "投标文件未经投标人盖章和法定代表人签字或盖章。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.3", EvaluationSystem = "联合体投标人", EvaluationSystemNote = "投标联合体没有提交共同投标协议。本项指共同投标协议未按招标文件规定的格式签署、提交，或未明确联合体牵头人和各方拟承担的工作和责任。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.4", EvaluationSystem = "投标备选方案", EvaluationSystemNote = "同一投标人提交两个以上不同的投标文件或投标报价，但招标文件要求提交备选方案的除外。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.1", EvaluationSystem = "投标人资格条件", EvaluationSystemNote = "投标人不符合国家或招标文件规定的资格条件。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.2", EvaluationSystem = "营业执照", EvaluationSystemNote = "不符合招标文件“投标人须知”第3.5.1项规定，不具备有效的营业执照或事业单位法人证书。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.3", EvaluationSystem = "资质条件、能力、信誉要求", EvaluationSystemNote = "投标人资质条件不符合招标文件投标人须知前附表1.4.1的资质、财务、业绩、信誉、其他要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.4", EvaluationSystem = "投标材料/设备制造商的资质要求（如有）", EvaluationSystemNote = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.5", EvaluationSystem = "投标材料/设备的业绩要求（如有）", EvaluationSystemNote = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.6", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为招标人不具有独立法人资格的附属机构（单位）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.7", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与招标人存在利害关系且可能影响招标公正性；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.8", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的其他投标人为同一个单位负责人；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.9", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的其他投标人存在控股、管理关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.10", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "与本招标项目其他投标人代理同一个制造商同一品牌同一型号的{0}投标；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.11", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "为本招标项目提供过设计、编制技术规范和其他文件的咨询服务；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.12", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为本招标项目的代建单位，招标代理机构，承担设计、造价咨询、监理业务的单位；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.13", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的代建单位、招标代理机构、设计单位、造价咨询机构、监理单位为同一法定代表人；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.14", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的代建单位、招标代理机构、造价咨询机构、监理单位存在管理关系、相互控股或参股关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.15", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "与本工程项目的监理单位存在隶属关系或者其他利害关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.16", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被依法暂停或取消投标资格；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.17", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被责令停业，暂扣或者吊销执照；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.18", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人进入清算程序，或被宣告破产，或其他丧失履约能力的情形；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.19", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人在近三年内发生重大或特别重大质量问题（以行政主管部门的行政处罚决定或司法机关出具的有关法律文书为准）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.20", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被市场监督机关在国家企业信用信息公示系统中列入严重违法失信企业名单；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.21", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人或其法定代表人被最高人民法院在“信用中国”网站列入失信被执行人名单；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.22", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "在近三年内投标人或其法定代表人有行贿犯罪行为；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.23", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为违反法律、法规、规章或者无正当理由放弃投标、中标资格，造成招标人重新招标的投标人。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.1", EvaluationSystem = "投标报价", EvaluationSystemNote = "投标报价不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.2", EvaluationSystem = "单价要求", EvaluationSystemNote = "如采用集中采购招标项目，投标人在《分项报价表》中填报的相同材料、设备的分项报价的单价没有保持一致；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.3", EvaluationSystem = "投标内容", EvaluationSystemNote = "投标内容不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.4", EvaluationSystem = "交货期", EvaluationSystemNote = "交货期不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.5", EvaluationSystem = "交货地点", EvaluationSystemNote = "交货地点不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.6", EvaluationSystem = "质量", EvaluationSystemNote = "质量不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.7", EvaluationSystem = "投标有效期", EvaluationSystemNote = "投标有效期不满足招标文件规定（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.8", EvaluationSystem = "投标保证金", EvaluationSystemNote = "未按招标文件要求提交投标保证金（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.9", EvaluationSystem = "权利义务", EvaluationSystemNote = "与招标文件中实质性要求和条件不符；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.10", EvaluationSystem = "材料/设备及相关服务", EvaluationSystemNote = "不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.11", EvaluationSystem = "技术支持资料", EvaluationSystemNote = "不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.1", EvaluationSystem = "澄清和说明", EvaluationSystemNote = "投标人不按评标委员会要求澄清、说明或补正；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.2", EvaluationSystem = "违法行为", EvaluationSystemNote = "投标人在本标段中有串通投标、弄虚作假、行贿等违法行为。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.3", EvaluationSystem = "其他否决投标情形", EvaluationSystemNote = "" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.1", ReviewFactor = "投标人名称", ReviewStandard = "投标人名称与营业执照、资质证书不一致，或前述证照无效；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.2", ReviewFactor = "投标文件签字盖章", ReviewStandard = "投标文件未经投标人盖章和法定代表人签字或盖章。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.3", ReviewFactor = "联合体投标人", ReviewStandard = "投标联合体没有提交共同投标协议。本项指共同投标协议未按招标文件规定的格式签署、提交，或未明确联合体牵头人和各方拟承担的工作和责任。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.4", ReviewFactor = "投标备选方案", ReviewStandard = "同一投标人提交两个以上不同的投标文件或投标报价，但招标文件要求提交备选方案的除外。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.1", ReviewFactor = "投标人资格条件", ReviewStandard = "投标人不符合国家或招标文件规定的资格条件。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.2", ReviewFactor = "营业执照", ReviewStandard = "不符合招标文件“投标人须知”第3.5.1项规定，不具备有效的营业执照或事业单位法人证书。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.3", ReviewFactor = "资质条件、能力、信誉要求", ReviewStandard = "投标人资质条件不符合招标文件投标人须知前附表1.4.1的资质、财务、业绩、信誉、其他要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.4", ReviewFactor = "投标材料/设备制造商的资质要求（如有）", ReviewStandard = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.5", ReviewFactor = "投标材料/设备的业绩要求（如有）", ReviewStandard = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.6", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为招标人不具有独立法人资格的附属机构（单位）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.7", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与招标人存在利害关系且可能影响招标公正性；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.8", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的其他投标人为同一个单位负责人；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.9", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的其他投标人存在控股、管理关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.10", ReviewFactor = "禁止投标的情形", ReviewStandard = "与本招标项目其他投标人代理同一个制造商同一品牌同一型号的{0}投标；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.11", ReviewFactor = "禁止投标的情形", ReviewStandard = "为本招标项目提供过设计、编制技术规范和其他文件的咨询服务；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.12", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为本招标项目的代建单位，招标代理机构，承担设计、造价咨询、监理业务的单位；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.13", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的代建单位、招标代理机构、设计单位、造价咨询机构、监理单位为同一法定代表人；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.14", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的代建单位、招标代理机构、造价咨询机构、监理单位存在管理关系、相互控股或参股关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.15", ReviewFactor = "禁止投标的情形", ReviewStandard = "与本工程项目的监理单位存在隶属关系或者其他利害关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.16", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被依法暂停或取消投标资格；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.17", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被责令停业，暂扣或者吊销执照；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.18", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人进入清算程序，或被宣告破产，或其他丧失履约能力的情形；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.19", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人在近三年内发生重大或特别重大质量问题（以行政主管部门的行政处罚决定或司法机关出具的有关法律文书为准）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.20", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被市场监督机关在国家企业信用信息公示系统中列入严重违法失信企业名单；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.21", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人或其法定代表人被最高人民法院在“信用中国”网站列入失信被执行人名单；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.22", ReviewFactor = "禁止投标的情形", ReviewStandard = "在近三年内投标人或其法定代表人有行贿犯罪行为；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.23", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为违反法律、法规、规章或者无正当理由放弃投标、中标资格，造成招标人重新招标的投标人。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.1", ReviewFactor = "投标报价", ReviewStandard = "投标报价不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.2", ReviewFactor = "单价要求", ReviewStandard = "如采用集中采购招标项目，投标人在《分项报价表》中填报的相同材料、设备的分项报价的单价没有保持一致；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.3", ReviewFactor = "投标内容", ReviewStandard = "投标内容不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.4", ReviewFactor = "交货期", ReviewStandard = "交货期不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.5", ReviewFactor = "交货地点", ReviewStandard = "交货地点不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.6", ReviewFactor = "质量", ReviewStandard = "质量不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.7", ReviewFactor = "投标有效期", ReviewStandard = "投标有效期不满足招标文件规定（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.8", ReviewFactor = "投标保证金", ReviewStandard = "未按招标文件要求提交投标保证金（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.9", ReviewFactor = "权利义务", ReviewStandard = "与招标文件中实质性要求和条件不符；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.10", ReviewFactor = "材料/设备及相关服务", ReviewStandard = "不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.11", ReviewFactor = "技术支持资料", ReviewStandard = "不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.1", ReviewFactor = "澄清和说明", ReviewStandard = "投标人不按评标委员会要求澄清、说明或补正；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.2", ReviewFactor = "违法行为", ReviewStandard = "投标人在本标段中有串通投标、弄虚作假、行贿等违法行为。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "4.3", ReviewFactor = "其他否决投标情形", ReviewStandard = "" });
         }
         /// <summary>
         /// Template for 1.7 and later. It adds clauses 2.6 and 2.11, moves the placeholder clause
@@ -592,48 +592,48 @@ namespace Selrivik.EbidFile.Dict
         private void InitCbpsFor17(string dataVersion)
         {
             _CbpsList = new List<EvaluationStandardInfo>();
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.1", EvaluationSystem = "投标人名称", EvaluationSystemNote = "投标人名称与营业执照、资质证书不一致，或前述证照无效；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.2", EvaluationSystem = "投标文件签字盖章", EvaluationSystemNote = "投标文件未经投标人盖章和法定代表人签字或盖章。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.3", EvaluationSystem = "联合体投标人", EvaluationSystemNote = "投标联合体没有提交共同投标协议。本项指共同投标协议未按招标文件规定的格式签署、提交，或未明确联合体牵头人和各方拟承担的工作和责任。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.4", EvaluationSystem = "投标备选方案", EvaluationSystemNote = "同一投标人提交两个以上不同的投标文件或投标报价，但招标文件要求提交备选方案的除外。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.1", EvaluationSystem = "投标人资格条件", EvaluationSystemNote = "投标人不符合国家或招标文件规定的资格条件。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.2", EvaluationSystem = "营业执照", EvaluationSystemNote = "不符合招标文件“投标人须知”第3.5.1项规定，不具备有效的营业执照或事业单位法人证书。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.3", EvaluationSystem = "资质条件、能力、信誉要求", EvaluationSystemNote = "投标人资质条件不符合招标文件投标人须知前附表1.4.1的资质、财务、业绩、信誉、其他要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.4", EvaluationSystem = "投标材料/设备制造商的资质要求（如有）", EvaluationSystemNote = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.5", EvaluationSystem = "投标材料/设备的业绩要求（如有）", EvaluationSystemNote = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.6", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "不具有独立法人资格的机构（单位）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.7", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为招标人不具有独立法人资格的附属机构（单位）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.8", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与招标人存在利害关系且可能影响招标公正性；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.9", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的其他投标人为同一个单位负责人；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.10", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的其他投标人存在控股、管理关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.11", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为代理商" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.12", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "与本招标项目其他投标人代理同一个制造商同一品牌同一型号的{0}投标；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.13", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "为本招标项目提供过设计、编制技术规范和其他文件的咨询服务；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.14", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为本招标项目的代建单位，招标代理机构，承担设计、造价咨询、监理业务的单位；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.15", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的代建单位、招标代理机构、设计单位、造价咨询机构、监理单位为同一法定代表人；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.16", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人与本招标项目的代建单位、招标代理机构、造价咨询机构、监理单位存在管理关系、相互控股或参股关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.17", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "与本工程项目的监理单位存在隶属关系或者其他利害关系；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.18", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被依法暂停或取消投标资格；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.19", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被责令停业，暂扣或者吊销执照；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.20", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人进入清算程序，或被宣告破产，或其他丧失履约能力的情形；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.21", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人在近三年内发生重大产品质量问题（以行政主管部门的行政处罚决定或司法机关出具的有关法律文书为准）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.22", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人被市场监督机关在国家企业信用信息公示系统中列入严重违法失信企业名单；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.23", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人或其法定代表人被最高人民法院在“信用中国”网站列入失信被执行人名单；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.24", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "在近三年内投标人或其法定代表人有行贿犯罪行为；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.25", EvaluationSystem = "禁止投标的情形", EvaluationSystemNote = "投标人为违反法律、法规、规章或者无正当理由放弃投标、中标资格，造成招标人重新招标的投标人。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.1", EvaluationSystem = "投标报价", EvaluationSystemNote = "投标报价高于招标文件设定的最高投标限价或低于投标人成本；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.2", EvaluationSystem = "供货量", EvaluationSystemNote = "改变招标文件要求供货的数量；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.3", EvaluationSystem = "单价要求", EvaluationSystemNote = "投标人在《分项报价表》中填报的相同材料、设备的分项报价的单价没有保持一致（本条适用于集中采购招标项目）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.4", EvaluationSystem = "投标内容", EvaluationSystemNote = "材料、设备技术规格及支持资料不满足招标文件规定（相应的技术规格在招标文件中以星号条款明确）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.5", EvaluationSystem = "交货期", EvaluationSystemNote = "交货期不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.6", EvaluationSystem = "交货地点", EvaluationSystemNote = "交货地点不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.7", EvaluationSystem = "质量", EvaluationSystemNote = "质量不满足招标文件规定；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.8", EvaluationSystem = "投标有效期", EvaluationSystemNote = "投标有效期不满足招标文件规定（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.9", EvaluationSystem = "投标保证金", EvaluationSystemNote = "未按招标文件要求提交投标保证金（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.10", EvaluationSystem = "权利义务", EvaluationSystemNote = "不满足招标文件中其他实质性要求和条件（在投标人须知前附表中明确）；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.11", EvaluationSystem = "澄清和说明", EvaluationSystemNote = "投标人不按评标委员会要求澄清、说明或补正；" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.12", EvaluationSystem = "违法行为", EvaluationSystemNote = "投标人在本标段中有串通投标、弄虚作假、行贿等违法行为。" });
-            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.13", EvaluationSystem = "其他否决投标情形", EvaluationSystemNote = "" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.1", ReviewFactor = "投标人名称", ReviewStandard = "投标人名称与营业执照、资质证书不一致，或前述证照无效；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.2", ReviewFactor = "投标文件签字盖章", ReviewStandard = "投标文件未经投标人盖章和法定代表人签字或盖章。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.3", ReviewFactor = "联合体投标人", ReviewStandard = "投标联合体没有提交共同投标协议。本项指共同投标协议未按招标文件规定的格式签署、提交，或未明确联合体牵头人和各方拟承担的工作和责任。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "形式性评审", ItemCode = "1.4", ReviewFactor = "投标备选方案", ReviewStandard = "同一投标人提交两个以上不同的投标文件或投标报价，但招标文件要求提交备选方案的除外。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.1", ReviewFactor = "投标人资格条件", ReviewStandard = "投标人不符合国家或招标文件规定的资格条件。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.2", ReviewFactor = "营业执照", ReviewStandard = "不符合招标文件“投标人须知”第3.5.1项规定，不具备有效的营业执照或事业单位法人证书。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.3", ReviewFactor = "资质条件、能力、信誉要求", ReviewStandard = "投标人资质条件不符合招标文件投标人须知前附表1.4.1的资质、财务、业绩、信誉、其他要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.4", ReviewFactor = "投标材料/设备制造商的资质要求（如有）", ReviewStandard = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.5", ReviewFactor = "投标材料/设备的业绩要求（如有）", ReviewStandard = "不符合招标文件投标人须知前附表1.4.1的资质条件、能力、信誉要求；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.6", ReviewFactor = "禁止投标的情形", ReviewStandard = "不具有独立法人资格的机构（单位）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.7", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为招标人不具有独立法人资格的附属机构（单位）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.8", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与招标人存在利害关系且可能影响招标公正性；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.9", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的其他投标人为同一个单位负责人；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.10", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的其他投标人存在控股、管理关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.11", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为代理商" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.12", ReviewFactor = "禁止投标的情形", ReviewStandard = "与本招标项目其他投标人代理同一个制造商同一品牌同一型号的{0}投标；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.13", ReviewFactor = "禁止投标的情形", ReviewStandard = "为本招标项目提供过设计、编制技术规范和其他文件的咨询服务；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.14", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为本招标项目的代建单位，招标代理机构，承担设计、造价咨询、监理业务的单位；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.15", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的代建单位、招标代理机构、设计单位、造价咨询机构、监理单位为同一法定代表人；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.16", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人与本招标项目的代建单位、招标代理机构、造价咨询机构、监理单位存在管理关系、相互控股或参股关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.17", ReviewFactor = "禁止投标的情形", ReviewStandard = "与本工程项目的监理单位存在隶属关系或者其他利害关系；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.18", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被依法暂停或取消投标资格；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.19", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被责令停业，暂扣或者吊销执照；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.20", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人进入清算程序，或被宣告破产，或其他丧失履约能力的情形；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.21", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人在近三年内发生重大产品质量问题（以行政主管部门的行政处罚决定或司法机关出具的有关法律文书为准）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.22", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人被市场监督机关在国家企业信用信息公示系统中列入严重违法失信企业名单；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.23", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人或其法定代表人被最高人民法院在“信用中国”网站列入失信被执行人名单；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.24", ReviewFactor = "禁止投标的情形", ReviewStandard = "在近三年内投标人或其法定代表人有行贿犯罪行为；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "资格性评审", ItemCode = "2.25", ReviewFactor = "禁止投标的情形", ReviewStandard = "投标人为违反法律、法规、规章或者无正当理由放弃投标、中标资格，造成招标人重新招标的投标人。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.1", ReviewFactor = "投标报价", ReviewStandard = "投标报价高于招标文件设定的最高投标限价或低于投标人成本；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.2", ReviewFactor = "供货量", ReviewStandard = "改变招标文件要求供货的数量；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.3", ReviewFactor = "单价要求", ReviewStandard = "投标人在《分项报价表》中填报的相同材料、设备的分项报价的单价没有保持一致（本条适用于集中采购招标项目）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.4", ReviewFactor = "投标内容", ReviewStandard = "材料、设备技术规格及支持资料不满足招标文件规定（相应的技术规格在招标文件中以星号条款明确）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.5", ReviewFactor = "交货期", ReviewStandard = "交货期不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.6", ReviewFactor = "交货地点", ReviewStandard = "交货地点不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.7", ReviewFactor = "质量", ReviewStandard = "质量不满足招标文件规定；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.8", ReviewFactor = "投标有效期", ReviewStandard = "投标有效期不满足招标文件规定（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.9", ReviewFactor = "投标保证金", ReviewStandard = "未按招标文件要求提交投标保证金（投标保函采用电子验证，以开标当天银行查询结果为准）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.10", ReviewFactor = "权利义务", ReviewStandard = "不满足招标文件中其他实质性要求和条件（在投标人须知前附表中明确）；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.11", ReviewFactor = "澄清和说明", ReviewStandard = "投标人不按评标委员会要求澄清、说明或补正；" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.12", ReviewFactor = "违法行为", ReviewStandard = "投标人在本标段中有串通投标、弄虚作假、行贿等违法行为。" });
+            _CbpsList.Add(new EvaluationStandardInfo { ItemCategory = "初步评审", EvaluationMethod = "响应性评审", ItemCode = "3.13", ReviewFactor = "其他否决投标情形", ReviewStandard = "" });
         }
 
         /// <summary>
@@ -645,16 +645,16 @@ namespace Selrivik.EbidFile.Dict
             _PscxList = new List<EvaluationStandardInfo>();
             if (_pbbfbh == "RP02")
             {
-                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "否决评审", ItemCode = "1", EvaluationSystem = "形式评审、资格评审、响应性评审（投标人因响应性条款拟被否决,依据本章2.1.1要求,应进行投标人澄清）" });
-                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "详细评审", ItemCode = "2", EvaluationSystem = "1、先对通过否决评审的投标人进行技术评审" });
-                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "总得分（总分100分）", ItemCode = "3", EvaluationSystem = "履约能力部分+报价部分" });
+                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "否决评审", ItemCode = "1", ReviewFactor = "形式评审、资格评审、响应性评审（投标人因响应性条款拟被否决,依据本章2.1.1要求,应进行投标人澄清）" });
+                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "详细评审", ItemCode = "2", ReviewFactor = "1、先对通过否决评审的投标人进行技术评审" });
+                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "总得分（总分100分）", ItemCode = "3", ReviewFactor = "履约能力部分+报价部分" });
 
             }
             else
             {
-                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "否决评审", ItemCode = "1", EvaluationSystem = "形式评审、资格评审、响应性评审（投标人因响应性条款拟被否决,依据本章2.1.1要求,应进行投标人澄清）" });
-                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "详细评审", ItemCode = "2", EvaluationSystem = "对通过否决评审的投标人进行技术部分评审、履约能力部分评审、报价部分评审" });
-                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "总得分（总分100分）", ItemCode = "3", EvaluationSystem = "技术部分+履约能力部分+报价部分" });
+                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "否决评审", ItemCode = "1", ReviewFactor = "形式评审、资格评审、响应性评审（投标人因响应性条款拟被否决,依据本章2.1.1要求,应进行投标人澄清）" });
+                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "详细评审", ItemCode = "2", ReviewFactor = "对通过否决评审的投标人进行技术部分评审、履约能力部分评审、报价部分评审" });
+                _PscxList.Add(new EvaluationStandardInfo { ItemCategory = "总得分（总分100分）", ItemCode = "3", ReviewFactor = "技术部分+履约能力部分+报价部分" });
             }
 
         }
@@ -668,15 +668,15 @@ namespace Selrivik.EbidFile.Dict
             _PssmList = new List<EvaluationStandardInfo>();
             if (_pbbfbh == "RP02")
             {
-                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "技术详细评审合格分值", ItemCode = "1", EvaluationSystem = "" });
-                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "评审规则", ItemCode = "2", EvaluationSystem = "评审采用打分制" });
+                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "技术详细评审合格分值", ItemCode = "1", ReviewFactor = "" });
+                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "评审规则", ItemCode = "2", ReviewFactor = "评审采用打分制" });
             }
             else
             {
 
-                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "分值构成(总分100分)", ItemCode = "1", EvaluationSystem = "技术部分：40分（1、所设得分“分值下限”合计不低于24分" });
-                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "评标基准价计算方法", ItemCode = "2", EvaluationSystem = "进入报价评审的投标报价计算算术平均值为S" });
-                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "投标报价的偏差率计算公式", ItemCode = "3", EvaluationSystem = "（投标报价-基准价）/基准价" });
+                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "分值构成(总分100分)", ItemCode = "1", ReviewFactor = "技术部分：40分（1、所设得分“分值下限”合计不低于24分" });
+                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "评标基准价计算方法", ItemCode = "2", ReviewFactor = "进入报价评审的投标报价计算算术平均值为S" });
+                _PssmList.Add(new EvaluationStandardInfo { ItemCategory = "投标报价的偏差率计算公式", ItemCode = "3", ReviewFactor = "（投标报价-基准价）/基准价" });
             }
         }
         /// <summary>
@@ -686,9 +686,9 @@ namespace Selrivik.EbidFile.Dict
         private void InitLyPssm()
         {
             _LyPssmList = new List<EvaluationStandardInfo>();
-            _LyPssmList.Add(new EvaluationStandardInfo { ItemCategory = "分值构成(总分100分)", ItemCode = "1", EvaluationSystem = "履约能力部分：10分" });
-            _LyPssmList.Add(new EvaluationStandardInfo { ItemCategory = "评标基准价计算方法", ItemCode = "2", EvaluationSystem = "进入报价评审的投标报价计算算术平均值为S" });
-            _LyPssmList.Add(new EvaluationStandardInfo { ItemCategory = "投标报价的偏差率计算公式", ItemCode = "3", EvaluationSystem = "（投标报价-基准价）/基准价" });
+            _LyPssmList.Add(new EvaluationStandardInfo { ItemCategory = "分值构成(总分100分)", ItemCode = "1", ReviewFactor = "履约能力部分：10分" });
+            _LyPssmList.Add(new EvaluationStandardInfo { ItemCategory = "评标基准价计算方法", ItemCode = "2", ReviewFactor = "进入报价评审的投标报价计算算术平均值为S" });
+            _LyPssmList.Add(new EvaluationStandardInfo { ItemCategory = "投标报价的偏差率计算公式", ItemCode = "3", ReviewFactor = "（投标报价-基准价）/基准价" });
         }
         
     }

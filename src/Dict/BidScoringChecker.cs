@@ -125,75 +125,75 @@ namespace Selrivik.EbidFile.Dict
                     if (!isTable1_3 || isTable1_5)
                     {
                         pfbzInfo = new LimitBandInfo();
-                        pfbzInfo.BandCategory = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000402").Value;
+                        pfbzInfo.ClauseCategory = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000402").Value;
                         // From U_Ver1_6_2022, the "其他工程" template holds a single entry with only
-                        // the category set. Only BandCategory is compared here, and SystemCode is
+                        // the category set. Only ClauseCategory is compared here, and ReviewFactor is
                         // never read, so the message prints it as empty.
                         if (isTable1_5 && _gclb == "其他工程")
                         {
-                            if (pfbzInfo.BandCategory != "详细评审")
+                            if (pfbzInfo.ClauseCategory != "详细评审")
                                 sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中的条款分类“详细评审”不一致",
-                                pfbzInfo.SystemCode, pfbzInfo.BandCategory));
+                                pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory));
                         }
                         else
                         {
-                            pfbzInfo.SystemCode = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000403").Value;
-                            pfbzInfo.SystemLowerLimit = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000404").Value);
-                            pfbzInfo.SystemUpperLimit = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000405").Value);
-                            // Rows are matched to the template by factor name (SystemCode). When
+                            pfbzInfo.ReviewFactor = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000403").Value;
+                            pfbzInfo.ReviewFactorScoreMin = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000404").Value);
+                            pfbzInfo.ReviewFactorScoreMax = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000405").Value);
+                            // Rows are matched to the template by factor name (ReviewFactor). When
                             // several rows share a factor, each of them is compared against the
                             // same template entry.
-                            var pfbzInfoJsb = _JsbPfxzXyList.FirstOrDefault(c => c.SystemCode == pfbzInfo.SystemCode);
+                            var pfbzInfoJsb = _JsbPfxzXyList.FirstOrDefault(c => c.ReviewFactor == pfbzInfo.ReviewFactor);
                             if (pfbzInfoJsb == null)
                             {
-                                sb.AppendLine(string.Format("    设计技术标评分细则表中未找到评审因素为“{0}”的评审标准", pfbzInfo.SystemCode));
+                                sb.AppendLine(string.Format("    设计技术标评分细则表中未找到评审因素为“{0}”的评审标准", pfbzInfo.ReviewFactor));
                                 // An unmatched row only skips the comparisons. The isTable1_3
                                 // block below still runs, so its subitem limits are still added to
                                 // the totals.
                                 continue;
                             }
-                            if (pfbzInfo.BandCategory != pfbzInfoJsb.BandCategory)
+                            if (pfbzInfo.ClauseCategory != pfbzInfoJsb.ClauseCategory)
                                 sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致",
-                                    pfbzInfo.SystemCode, pfbzInfo.BandCategory, pfbzInfoJsb.BandCategory));
-                            if (pfbzInfo.SystemLowerLimit != pfbzInfoJsb.SystemLowerLimit)
+                                    pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory, pfbzInfoJsb.ClauseCategory));
+                            if (pfbzInfo.ReviewFactorScoreMin != pfbzInfoJsb.ReviewFactorScoreMin)
                                 sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致",
-                                    pfbzInfo.SystemCode, pfbzInfo.SystemLowerLimit, pfbzInfoJsb.SystemLowerLimit));
-                            if (pfbzInfo.SystemUpperLimit != pfbzInfoJsb.SystemUpperLimit)
+                                    pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMin, pfbzInfoJsb.ReviewFactorScoreMin));
+                            if (pfbzInfo.ReviewFactorScoreMax != pfbzInfoJsb.ReviewFactorScoreMax)
                                 sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致",
-                                    pfbzInfo.SystemCode, pfbzInfo.SystemUpperLimit, pfbzInfoJsb.SystemUpperLimit));
+                                    pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMax, pfbzInfoJsb.ReviewFactorScoreMax));
                         }
                     }
                     // When the comparison block above did not run, pfbzInfo is still whatever the
                     // previous row left, or null for the first row. A new object is created only
-                    // in the null case. SystemCode may therefore carry over from the row before.
+                    // in the null case. ReviewFactor may therefore carry over from the row before.
                     if (isTable1_3)
                     {
                         if (pfbzInfo == null)
                             pfbzInfo = new LimitBandInfo();
-                        pfbzInfo.SecondaryLowerLimit = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000407").Value);
-                        pfbzInfo.SecondaryUpperLimit = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000408").Value);
+                        pfbzInfo.SubItemScoreMin = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000407").Value);
+                        pfbzInfo.SubItemScoreMax = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000408").Value);
                         // These running totals cover every subitem row across all factors. They
                         // are checked against the fixed totals 40 and 80 once the loop ends.
-                        xfxxtkfzps += pfbzInfo.SecondaryLowerLimit;
-                        xfxstkfzps += pfbzInfo.SecondaryUpperLimit;
+                        xfxxtkfzps += pfbzInfo.SubItemScoreMin;
+                        xfxstkfzps += pfbzInfo.SubItemScoreMax;
                         if (isTable1_5 && _gclb != "其他工程")
                         {
                             // tkfzps maps each factor name to [sum of subitem lower limits, sum of
                             // subitem upper limits]. Example: subitems 2–4 and 3–6 under the same
                             // factor give [5, 10].
-                            if (tkfzps.Keys.Contains(pfbzInfo.SystemCode))
+                            if (tkfzps.Keys.Contains(pfbzInfo.ReviewFactor))
                             {
-                                tkfzps[pfbzInfo.SystemCode][0] += pfbzInfo.SecondaryLowerLimit;
+                                tkfzps[pfbzInfo.ReviewFactor][0] += pfbzInfo.SubItemScoreMin;
                             }
                             else
                             {
-                                tkfzps.Add(pfbzInfo.SystemCode, new List<decimal>() { pfbzInfo.SecondaryLowerLimit, 0 });
+                                tkfzps.Add(pfbzInfo.ReviewFactor, new List<decimal>() { pfbzInfo.SubItemScoreMin, 0 });
                             }
                             // The key is always present at this point, because the branch above
                             // has just added it. This step only adds the upper limit.
-                            if (tkfzps.Keys.Contains(pfbzInfo.SystemCode))
+                            if (tkfzps.Keys.Contains(pfbzInfo.ReviewFactor))
                             {
-                                tkfzps[pfbzInfo.SystemCode][1] += pfbzInfo.SecondaryUpperLimit;
+                                tkfzps[pfbzInfo.ReviewFactor][1] += pfbzInfo.SubItemScoreMax;
                             }
                         }
                     }
@@ -222,20 +222,20 @@ namespace Selrivik.EbidFile.Dict
                     // The total variables are reused as per-factor scratch values here. This is
                     // only possible because the overall checks above have already run.
                     xfxxtkfzps = xfxstkfzps = 0;
-                    if (tkfzps.Keys.Contains(item.SystemCode))
+                    if (tkfzps.Keys.Contains(item.ReviewFactor))
                     {
-                        xfxxtkfzps = tkfzps[item.SystemCode][0];
-                        xfxstkfzps = tkfzps[item.SystemCode][1];
+                        xfxxtkfzps = tkfzps[item.ReviewFactor][0];
+                        xfxstkfzps = tkfzps[item.ReviewFactor][1];
                     }
-                    if (item.SystemLowerLimit != xfxxtkfzps)
+                    if (item.ReviewFactorScoreMin != xfxxtkfzps)
                     {
                         sb.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值下限之和（{1}）应等于应用文本中该类评审因素的分值下限（{2}）",
-                            item.SystemCode, xfxxtkfzps, item.SystemLowerLimit));
+                            item.ReviewFactor, xfxxtkfzps, item.ReviewFactorScoreMin));
                     }
-                    if (item.SystemUpperLimit != xfxstkfzps)
+                    if (item.ReviewFactorScoreMax != xfxstkfzps)
                     {
                         sb.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值上限之和（{1}）应等于应用文本中该类评审因素的分值上限（{2}）",
-                            item.SystemCode, xfxstkfzps, item.SystemUpperLimit));
+                            item.ReviewFactor, xfxstkfzps, item.ReviewFactorScoreMax));
                     }
                 }
             }
@@ -432,73 +432,73 @@ namespace Selrivik.EbidFile.Dict
                 foreach (var element2 in element.Elements("数据行子目"))
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000702").Value;
-                    pfbzInfo.SystemCode = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000703").Value;
+                    pfbzInfo.ClauseCategory = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000702").Value;
+                    pfbzInfo.ReviewFactor = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000703").Value;
                     LimitBandInfo pfbzInfoJsb = null;
                     // The factor-level limits are compared in two cases. From U_Ver1_6, this
                     // applies only to the 信用得分 row. Before U_Ver1_4, it applies to every row of
                     // non-"其他工程" projects, and also to the 信用得分 row of "其他工程" in U_Ver1_3. Between
                     // U_Ver1_4 and U_Ver1_6, no factor-level comparison is made.
-                    if ((isTable1_5 && pfbzInfo.SystemCode == "信用得分") ||
-                        (!isTable1_3 && ((_gclb != "其他工程") || (isNoExistCredit && _gclb == "其他工程" && pfbzInfo.SystemCode == "信用得分"))))
+                    if ((isTable1_5 && pfbzInfo.ReviewFactor == "信用得分") ||
+                        (!isTable1_3 && ((_gclb != "其他工程") || (isNoExistCredit && _gclb == "其他工程" && pfbzInfo.ReviewFactor == "信用得分"))))
                     {
-                        pfbzInfo.SystemLowerLimit = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000704").Value);
-                        pfbzInfo.SystemUpperLimit = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000705").Value);
-                        pfbzInfoJsb = _SwbPfxzList.FirstOrDefault(c => c.SystemCode == pfbzInfo.SystemCode);
+                        pfbzInfo.ReviewFactorScoreMin = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000704").Value);
+                        pfbzInfo.ReviewFactorScoreMax = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000705").Value);
+                        pfbzInfoJsb = _SwbPfxzList.FirstOrDefault(c => c.ReviewFactor == pfbzInfo.ReviewFactor);
                         if (pfbzInfoJsb == null)
                         {
-                            sb.AppendLine(string.Format("    在设计商务标评分细则中未找到评审因素为“{0}”的评审标准", pfbzInfo.SystemCode));
+                            sb.AppendLine(string.Format("    在设计商务标评分细则中未找到评审因素为“{0}”的评审标准", pfbzInfo.ReviewFactor));
                             // A skipped row is left out of the subitem totals as well. A factor
                             // missing from the template therefore also lowers the overall sums
                             // checked afterwards.
                             continue;
                         }
-                        if (pfbzInfo.BandCategory != pfbzInfoJsb.BandCategory)
+                        if (pfbzInfo.ClauseCategory != pfbzInfoJsb.ClauseCategory)
                             sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致",
-                                pfbzInfo.SystemCode, pfbzInfo.BandCategory, pfbzInfoJsb.BandCategory));
-                        if (pfbzInfo.SystemLowerLimit != pfbzInfoJsb.SystemLowerLimit)
+                                pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory, pfbzInfoJsb.ClauseCategory));
+                        if (pfbzInfo.ReviewFactorScoreMin != pfbzInfoJsb.ReviewFactorScoreMin)
                             sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值下限“{1}”与应用文本中对应评审标准的评审因素分值下限“{2}”不一致",
-                                pfbzInfo.SystemCode, pfbzInfo.SystemLowerLimit, pfbzInfoJsb.SystemLowerLimit));
-                        if (pfbzInfo.SystemUpperLimit != pfbzInfoJsb.SystemUpperLimit)
+                                pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMin, pfbzInfoJsb.ReviewFactorScoreMin));
+                        if (pfbzInfo.ReviewFactorScoreMax != pfbzInfoJsb.ReviewFactorScoreMax)
                             sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素分值上限“{1}”与应用文本中对应评审标准的评审因素分值上限“{2}”不一致",
-                                pfbzInfo.SystemCode, pfbzInfo.SystemUpperLimit, pfbzInfoJsb.SystemUpperLimit));
+                                pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorScoreMax, pfbzInfoJsb.ReviewFactorScoreMax));
                     }
 
-                    pfbzInfo.SecondaryLowerLimit = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000707").Value);
-                    pfbzInfo.SecondaryUpperLimit = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000708").Value);
+                    pfbzInfo.SubItemScoreMin = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000707").Value);
+                    pfbzInfo.SubItemScoreMax = decimal.Parse(element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000708").Value);
                     // The template subitem text and limits exist only on the credit entry (0–5 in
                     // both cases). pfbzInfoJsb is non-null only when the lookup above ran and
                     // succeeded.
-                    if (isTable1_5 && pfbzInfo.SystemCode == "信用得分" && pfbzInfoJsb != null)
+                    if (isTable1_5 && pfbzInfo.ReviewFactor == "信用得分" && pfbzInfoJsb != null)
                     {
-                        pfbzInfo.SystemRemark = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000706").Value;
-                        if (pfbzInfo.SystemRemark != pfbzInfoJsb.SystemRemark)
+                        pfbzInfo.ReviewFactorRemark = element2.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "UP01000706").Value;
+                        if (pfbzInfo.ReviewFactorRemark != pfbzInfoJsb.ReviewFactorRemark)
                             sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的评审因素细分项“{1}”与应用文本中对应评审标准的评审因素细分项“{2}”不一致",
-                                pfbzInfo.SystemCode, pfbzInfo.SystemRemark, pfbzInfoJsb.SystemRemark));
-                        if (pfbzInfo.SecondaryLowerLimit != pfbzInfoJsb.SecondaryLowerLimit)
+                                pfbzInfo.ReviewFactor, pfbzInfo.ReviewFactorRemark, pfbzInfoJsb.ReviewFactorRemark));
+                        if (pfbzInfo.SubItemScoreMin != pfbzInfoJsb.SubItemScoreMin)
                             sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的细分项分值下限“{1}”与应用文本中对应评审标准的细分项分值下限“{2}”不一致",
-                                pfbzInfo.SystemCode, pfbzInfo.SecondaryLowerLimit, pfbzInfoJsb.SecondaryLowerLimit));
-                        if (pfbzInfo.SecondaryUpperLimit != pfbzInfoJsb.SecondaryUpperLimit)
+                                pfbzInfo.ReviewFactor, pfbzInfo.SubItemScoreMin, pfbzInfoJsb.SubItemScoreMin));
+                        if (pfbzInfo.SubItemScoreMax != pfbzInfoJsb.SubItemScoreMax)
                             sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的细分项分值上限“{1}”与应用文本中对应评审标准的细分项分值上限“{2}”不一致",
-                                pfbzInfo.SystemCode, pfbzInfo.SecondaryUpperLimit, pfbzInfoJsb.SecondaryUpperLimit));
+                                pfbzInfo.ReviewFactor, pfbzInfo.SubItemScoreMax, pfbzInfoJsb.SubItemScoreMax));
                     }
                     // Every row that was not skipped is added here, whatever its version or
                     // project type.
-                    xfxxtkfzps += pfbzInfo.SecondaryLowerLimit;
-                    xfxstkfzps += pfbzInfo.SecondaryUpperLimit;
-                    if (!isTable1_3 && ((_gclb != "其他工程") || (isNoExistCredit && _gclb == "其他工程" && pfbzInfo.SystemCode == "信用得分")))
+                    xfxxtkfzps += pfbzInfo.SubItemScoreMin;
+                    xfxstkfzps += pfbzInfo.SubItemScoreMax;
+                    if (!isTable1_3 && ((_gclb != "其他工程") || (isNoExistCredit && _gclb == "其他工程" && pfbzInfo.ReviewFactor == "信用得分")))
                     {
-                        if (tkfzps.Keys.Contains(pfbzInfo.SystemCode))
+                        if (tkfzps.Keys.Contains(pfbzInfo.ReviewFactor))
                         {
-                            tkfzps[pfbzInfo.SystemCode][0] += pfbzInfo.SecondaryLowerLimit;
+                            tkfzps[pfbzInfo.ReviewFactor][0] += pfbzInfo.SubItemScoreMin;
                         }
                         else
                         {
-                            tkfzps.Add(pfbzInfo.SystemCode, new List<decimal>() { pfbzInfo.SecondaryLowerLimit, 0 });
+                            tkfzps.Add(pfbzInfo.ReviewFactor, new List<decimal>() { pfbzInfo.SubItemScoreMin, 0 });
                         }
-                        if (tkfzps.Keys.Contains(pfbzInfo.SystemCode))
+                        if (tkfzps.Keys.Contains(pfbzInfo.ReviewFactor))
                         {
-                            tkfzps[pfbzInfo.SystemCode][1] += pfbzInfo.SecondaryUpperLimit;
+                            tkfzps[pfbzInfo.ReviewFactor][1] += pfbzInfo.SubItemScoreMax;
                         }
                     }
                 }
@@ -528,25 +528,25 @@ namespace Selrivik.EbidFile.Dict
             // This condition reads pfbzInfo from the last row processed. With no rows at all,
             // pfbzInfo is null, and a null dereference can occur when the U_Ver1_3 "其他工程" branch
             // is reached.
-            if (!isTable1_3 && ((_gclb != "其他工程") || (isNoExistCredit && _gclb == "其他工程" && pfbzInfo.SystemCode == "信用得分")))
+            if (!isTable1_3 && ((_gclb != "其他工程") || (isNoExistCredit && _gclb == "其他工程" && pfbzInfo.ReviewFactor == "信用得分")))
             {
                 foreach (var item in _SwbPfxzList)
                 {
                     xfxxtkfzps = xfxstkfzps = 0;
-                    if (tkfzps.Keys.Contains(item.SystemCode))
+                    if (tkfzps.Keys.Contains(item.ReviewFactor))
                     {
-                        xfxxtkfzps = tkfzps[item.SystemCode][0];
-                        xfxstkfzps = tkfzps[item.SystemCode][1];
+                        xfxxtkfzps = tkfzps[item.ReviewFactor][0];
+                        xfxstkfzps = tkfzps[item.ReviewFactor][1];
                     }
-                    if (item.SystemLowerLimit != xfxxtkfzps)
+                    if (item.ReviewFactorScoreMin != xfxxtkfzps)
                     {
                         sb.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值下限之和（{1}）应等于应用文本中该类评审因素的分值下限（{2}）",
-                            item.SystemCode, xfxxtkfzps, item.SystemLowerLimit));
+                            item.ReviewFactor, xfxxtkfzps, item.ReviewFactorScoreMin));
                     }
-                    if (item.SystemUpperLimit != xfxstkfzps)
+                    if (item.ReviewFactorScoreMax != xfxstkfzps)
                     {
                         sb.AppendLine(string.Format("    评审因素为“{0}”的下所有评审因素细分项的分值上限之和（{1}）应等于应用文本中该类评审因素的分值上限（{2}）",
-                            item.SystemCode, xfxstkfzps, item.SystemUpperLimit));
+                            item.ReviewFactor, xfxstkfzps, item.ReviewFactorScoreMax));
                     }
                 }
             }
@@ -808,54 +808,54 @@ namespace Selrivik.EbidFile.Dict
                 if (gclb == "建筑工程")
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
                     // Factor lower limits for U_Ver1_6 建筑工程 total 5+13+8+4+4+5+1 = 40, and the
                     // upper limits total 80. This agrees with the fixed totals of 40 and 80.
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "建筑总体设计";
-                    pfbzInfo.SystemLowerLimit = 13;
-                    pfbzInfo.SystemUpperLimit = 26;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "建筑总体设计";
+                    pfbzInfo.ReviewFactorScoreMin = 13;
+                    pfbzInfo.ReviewFactorScoreMax = 26;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "建筑单体设计";
-                    pfbzInfo.SystemLowerLimit = 8;
-                    pfbzInfo.SystemUpperLimit = 16;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "建筑单体设计";
+                    pfbzInfo.ReviewFactorScoreMin = 8;
+                    pfbzInfo.ReviewFactorScoreMax = 16;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "立面设计";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "立面设计";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "结构和机电说明";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "结构和机电说明";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他（绿化景观、消防安全、给排水设计等）";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他（绿化景观、消防安全、给排水设计等）";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 2;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 2;
                     _JsbPfxzXyList.Add(pfbzInfo);
                 }
                 else if (gclb == "市政公用工程")
@@ -863,54 +863,54 @@ namespace Selrivik.EbidFile.Dict
                     // Factor lower limits for U_Ver1_6 市政公用工程 total 6+14+5+5+9+1 = 40, and the
                     // upper limits total 80.
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
-                    pfbzInfo.SystemLowerLimit = 6;
-                    pfbzInfo.SystemUpperLimit = 12;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
+                    pfbzInfo.ReviewFactorScoreMin = 6;
+                    pfbzInfo.ReviewFactorScoreMax = 12;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "道路总体方案";
-                    pfbzInfo.SystemLowerLimit = 14;
-                    pfbzInfo.SystemUpperLimit = 28;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "道路总体方案";
+                    pfbzInfo.ReviewFactorScoreMin = 14;
+                    pfbzInfo.ReviewFactorScoreMax = 28;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "排水工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "排水工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "管线和附属工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "管线和附属工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他（桥梁工程、标识标牌设计等）";
-                    pfbzInfo.SystemLowerLimit = 9;
-                    pfbzInfo.SystemUpperLimit = 18;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他（桥梁工程、标识标牌设计等）";
+                    pfbzInfo.ReviewFactorScoreMin = 9;
+                    pfbzInfo.ReviewFactorScoreMax = 18;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 2;
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 2;
                     _JsbPfxzXyList.Add(pfbzInfo);
                 }
                 else if (gclb == "其他工程")
                 {
-                    // A placeholder holding only the category. It is not looked up by SystemCode,
+                    // A placeholder holding only the category. It is not looked up by ReviewFactor,
                     // because the "其他工程" path in CheckTechnicalDesignScores checks only the
                     // category.
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCategory = "详细评审";
+                    pfbzInfo.ClauseCategory = "详细评审";
                     _JsbPfxzXyList.Add(pfbzInfo);
                 }
             }
@@ -919,117 +919,117 @@ namespace Selrivik.EbidFile.Dict
                 if (gclb == "建筑工程")
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "2";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "总平面布局";
-                    pfbzInfo.SystemLowerLimit = 9;
-                    pfbzInfo.SystemUpperLimit = 22;
+                    pfbzInfo.ClauseNo = "2";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "总平面布局";
+                    pfbzInfo.ReviewFactorScoreMin = 9;
+                    pfbzInfo.ReviewFactorScoreMax = 22;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "3";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "单体布局";
-                    pfbzInfo.SystemLowerLimit = 7;
-                    pfbzInfo.SystemUpperLimit = 15;
+                    pfbzInfo.ClauseNo = "3";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "单体布局";
+                    pfbzInfo.ReviewFactorScoreMin = 7;
+                    pfbzInfo.ReviewFactorScoreMax = 15;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "4";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "建筑造型";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "4";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "建筑造型";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "5";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "结构和机电说明";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseNo = "5";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "结构和机电说明";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "6";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他";
-                    pfbzInfo.SystemLowerLimit = 4;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseNo = "6";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他";
+                    pfbzInfo.ReviewFactorScoreMin = 4;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "7";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 2;
+                    pfbzInfo.ClauseNo = "7";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 2;
                     _JsbPfxzXyList.Add(pfbzInfo);
                 }
                 else if (gclb == "市政公用工程")
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "1";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "规划设计";
-                    pfbzInfo.SystemLowerLimit = 6;
-                    pfbzInfo.SystemUpperLimit = 14;
+                    pfbzInfo.ClauseNo = "1";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "规划设计";
+                    pfbzInfo.ReviewFactorScoreMin = 6;
+                    pfbzInfo.ReviewFactorScoreMax = 14;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "2";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "道路总体方案";
-                    pfbzInfo.SystemLowerLimit = 10;
-                    pfbzInfo.SystemUpperLimit = 20;
+                    pfbzInfo.ClauseNo = "2";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "道路总体方案";
+                    pfbzInfo.ReviewFactorScoreMin = 10;
+                    pfbzInfo.ReviewFactorScoreMax = 20;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "3";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "桥梁工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "3";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "桥梁工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "4";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "排水工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "4";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "排水工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "5";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "管线和附属工程";
-                    pfbzInfo.SystemLowerLimit = 5;
-                    pfbzInfo.SystemUpperLimit = 10;
+                    pfbzInfo.ClauseNo = "5";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "管线和附属工程";
+                    pfbzInfo.ReviewFactorScoreMin = 5;
+                    pfbzInfo.ReviewFactorScoreMax = 10;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "6";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "其他";
-                    pfbzInfo.SystemLowerLimit = 3;
-                    pfbzInfo.SystemUpperLimit = 8;
+                    pfbzInfo.ClauseNo = "6";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "其他";
+                    pfbzInfo.ReviewFactorScoreMin = 3;
+                    pfbzInfo.ReviewFactorScoreMax = 8;
                     _JsbPfxzXyList.Add(pfbzInfo);
 
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = "7";
-                    pfbzInfo.BandCategory = "详细评审";
-                    pfbzInfo.SystemCode = "投资估算";
-                    pfbzInfo.SystemLowerLimit = 1;
-                    pfbzInfo.SystemUpperLimit = 3;
+                    pfbzInfo.ClauseNo = "7";
+                    pfbzInfo.ClauseCategory = "详细评审";
+                    pfbzInfo.ReviewFactor = "投资估算";
+                    pfbzInfo.ReviewFactorScoreMin = 1;
+                    pfbzInfo.ReviewFactorScoreMax = 3;
                     _JsbPfxzXyList.Add(pfbzInfo);
                 }
             }
@@ -1593,68 +1593,68 @@ namespace Selrivik.EbidFile.Dict
             if (gclb == "建筑工程")
             {
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "设计业绩";
-                pfbzInfo.SystemLowerLimit = 0;
-                pfbzInfo.SystemUpperLimit = 2;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "设计业绩";
+                pfbzInfo.ReviewFactorScoreMin = 0;
+                pfbzInfo.ReviewFactorScoreMax = 2;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "项目设计组人员及业绩";
-                pfbzInfo.SystemLowerLimit = 1;
-                pfbzInfo.SystemUpperLimit = 4;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "项目设计组人员及业绩";
+                pfbzInfo.ReviewFactorScoreMin = 1;
+                pfbzInfo.ReviewFactorScoreMax = 4;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "BIM业绩及人员业绩";
-                pfbzInfo.SystemLowerLimit = 0;
-                pfbzInfo.SystemUpperLimit = 2;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "BIM业绩及人员业绩";
+                pfbzInfo.ReviewFactorScoreMin = 0;
+                pfbzInfo.ReviewFactorScoreMax = 2;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "投标人的服务承诺";
-                pfbzInfo.SystemLowerLimit = 2;
-                pfbzInfo.SystemUpperLimit = 4;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "投标人的服务承诺";
+                pfbzInfo.ReviewFactorScoreMin = 2;
+                pfbzInfo.ReviewFactorScoreMax = 4;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "设计费报价";
-                pfbzInfo.SystemLowerLimit = 2;
-                pfbzInfo.SystemUpperLimit = 8;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "设计费报价";
+                pfbzInfo.ReviewFactorScoreMin = 2;
+                pfbzInfo.ReviewFactorScoreMax = 8;
                 _SwbPfxzList.Add(pfbzInfo);
             }
             else if (gclb == "市政公用工程")
             {
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "设计业绩";
-                pfbzInfo.SystemLowerLimit = 1;
-                pfbzInfo.SystemUpperLimit = 3;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "设计业绩";
+                pfbzInfo.ReviewFactorScoreMin = 1;
+                pfbzInfo.ReviewFactorScoreMax = 3;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "项目设计组人员及业绩";
-                pfbzInfo.SystemLowerLimit = 1;
-                pfbzInfo.SystemUpperLimit = 5;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "项目设计组人员及业绩";
+                pfbzInfo.ReviewFactorScoreMin = 1;
+                pfbzInfo.ReviewFactorScoreMax = 5;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "投标人的服务承诺";
-                pfbzInfo.SystemLowerLimit = 1;
-                pfbzInfo.SystemUpperLimit = 4;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "投标人的服务承诺";
+                pfbzInfo.ReviewFactorScoreMin = 1;
+                pfbzInfo.ReviewFactorScoreMax = 4;
                 _SwbPfxzList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "设计费报价";
-                pfbzInfo.SystemLowerLimit = 2;
-                pfbzInfo.SystemUpperLimit = 8;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "设计费报价";
+                pfbzInfo.ReviewFactorScoreMin = 2;
+                pfbzInfo.ReviewFactorScoreMax = 8;
                 _SwbPfxzList.Add(pfbzInfo);
             }
 
@@ -1663,18 +1663,18 @@ namespace Selrivik.EbidFile.Dict
             if (!string.IsNullOrEmpty(dataVersion) && Helper.CheckHelper.FileVersionDb(dataVersion, "U_Ver1_3_2022") >= 0)
             {
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCategory = "详细评审";
-                pfbzInfo.SystemCode = "信用得分";
-                pfbzInfo.SystemLowerLimit = 0;
-                pfbzInfo.SystemUpperLimit = 5;
+                pfbzInfo.ClauseCategory = "详细评审";
+                pfbzInfo.ReviewFactor = "信用得分";
+                pfbzInfo.ReviewFactorScoreMin = 0;
+                pfbzInfo.ReviewFactorScoreMax = 5;
                 if (Helper.CheckHelper.FileVersionDb(dataVersion, "U_Ver1_6_2022") >= 0)
-                    pfbzInfo.SystemRemark = "信用得分=信用分*5%。（信用分计取以“递交投标文件截止之日”的信用分为准，联合体投标人信用分=各境内单位信用分的算术平均值）评分分值计算保留小数点后两位，小数点后第三位“四舍五入”。";
+                    pfbzInfo.ReviewFactorRemark = "信用得分=信用分*5%。（信用分计取以“递交投标文件截止之日”的信用分为准，联合体投标人信用分=各境内单位信用分的算术平均值）评分分值计算保留小数点后两位，小数点后第三位“四舍五入”。";
                 else
-                    pfbzInfo.SystemRemark = "信用得分=信用分*5%。（联合体投标人信用分=各境内单位信用分的算术平均值）评分分值计算保留小数点后两位，小数点后第三位“四舍五入”。";
+                    pfbzInfo.ReviewFactorRemark = "信用得分=信用分*5%。（联合体投标人信用分=各境内单位信用分的算术平均值）评分分值计算保留小数点后两位，小数点后第三位“四舍五入”。";
                 // Only this entry has subitem text and subitem limits, which
                 // CheckCommercialDesignScores compares from U_Ver1_6 on.
-                pfbzInfo.SecondaryLowerLimit = 0;
-                pfbzInfo.SecondaryUpperLimit = 5;
+                pfbzInfo.SubItemScoreMin = 0;
+                pfbzInfo.SubItemScoreMax = 5;
                 _SwbPfxzList.Add(pfbzInfo);
             }
         }

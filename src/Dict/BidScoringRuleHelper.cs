@@ -66,53 +66,53 @@ namespace Selrivik.EbidFile.Dict
                     // Every row must carry all five columns. First throws
                     // InvalidOperationException when a column code is absent, and reading Value
                     // throws NullReferenceException on a column without the code attribute.
-                    pfbzInfo.BandCode = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000901").Value;
-                    pfbzInfo.BandCategory = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000902").Value;
-                    pfbzInfo.SystemCode = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000903").Value;
+                    pfbzInfo.ClauseNo = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000901").Value;
+                    pfbzInfo.ClauseCategory = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000902").Value;
+                    pfbzInfo.ReviewFactor = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000903").Value;
                     // decimal.Parse uses the current culture and throws FormatException on an
                     // empty or non-numeric value, which aborts the whole validation.
-                    pfbzInfo.SystemLowerLimit = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000904").Value);
-                    pfbzInfo.SystemUpperLimit = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000905").Value);
+                    pfbzInfo.ReviewFactorScoreMin = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000904").Value);
+                    pfbzInfo.ReviewFactorScoreMax = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02000905").Value);
 
                     // Sums are added before the standard lookup. On an early return they are
                     // discarded, so totals are reported only when every row matched.
-                    psysfzxxSum += pfbzInfo.SystemLowerLimit;
-                    psysfzsxSum += pfbzInfo.SystemUpperLimit;
+                    psysfzxxSum += pfbzInfo.ReviewFactorScoreMin;
+                    psysfzsxSum += pfbzInfo.ReviewFactorScoreMax;
 
                     org_PfbzInfo = null;
 
                     //设计方案评审
-                    if (pfbzInfo.BandCode == "4.2")
+                    if (pfbzInfo.ClauseNo == "4.2")
                     {
-                        org_PfbzInfo = _JsbPfxzJzsList.FirstOrDefault(c => c.BandCode == pfbzInfo.BandCode);
+                        org_PfbzInfo = _JsbPfxzJzsList.FirstOrDefault(c => c.ClauseNo == pfbzInfo.ClauseNo);
                         if (org_PfbzInfo == null)
                         {
-                            sb.AppendLine(string.Format("    在建筑师团队综合评估法技术标评分细则表中未找到条款号为“{0}”的评审标准", pfbzInfo.BandCode));
+                            sb.AppendLine(string.Format("    在建筑师团队综合评估法技术标评分细则表中未找到条款号为“{0}”的评审标准", pfbzInfo.ClauseNo));
                             // Returns at the first clause that has no standard entry. Later rows
                             // are not checked and the score-total checks below are skipped, so the
                             // result holds only the messages gathered so far.
                             return sb.ToString();
                         }
 
-                        if (pfbzInfo.BandCategory != org_PfbzInfo.BandCategory)
-                            sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.BandCode, pfbzInfo.BandCategory, org_PfbzInfo.BandCategory));
+                        if (pfbzInfo.ClauseCategory != org_PfbzInfo.ClauseCategory)
+                            sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ClauseNo, pfbzInfo.ClauseCategory, org_PfbzInfo.ClauseCategory));
                     }
                     else
                     {
                         // Factor texts are unique within the standard technical table, so the
                         // first match is the only one.
-                        org_PfbzInfo = _JsbPfxzJzsList.FirstOrDefault(c => c.SystemCode == pfbzInfo.SystemCode);
+                        org_PfbzInfo = _JsbPfxzJzsList.FirstOrDefault(c => c.ReviewFactor == pfbzInfo.ReviewFactor);
                         if (org_PfbzInfo == null)
                         {
-                            sb.AppendLine(string.Format("    在建筑师团队综合评估法技术标评分细则表中未找到评审因素为“{0}”的评审标准", pfbzInfo.SystemCode));
+                            sb.AppendLine(string.Format("    在建筑师团队综合评估法技术标评分细则表中未找到评审因素为“{0}”的评审标准", pfbzInfo.ReviewFactor));
                             return sb.ToString();
                         }
 
-                        if (pfbzInfo.BandCategory != org_PfbzInfo.BandCategory)
-                            sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.BandCategory, org_PfbzInfo.BandCategory));
+                        if (pfbzInfo.ClauseCategory != org_PfbzInfo.ClauseCategory)
+                            sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory, org_PfbzInfo.ClauseCategory));
 
-                        if (pfbzInfo.BandCode != org_PfbzInfo.BandCode)
-                            sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款号“{1}”与应用文本中对应评审标准的条款号“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.BandCode, org_PfbzInfo.BandCode));
+                        if (pfbzInfo.ClauseNo != org_PfbzInfo.ClauseNo)
+                            sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款号“{1}”与应用文本中对应评审标准的条款号“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ClauseNo, org_PfbzInfo.ClauseNo));
                     }
                 }
             }
@@ -158,44 +158,44 @@ namespace Selrivik.EbidFile.Dict
                 foreach (XElement xe_dataRow in xElment.Elements("数据行子目"))
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001101").Value;
-                    pfbzInfo.BandCategory = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001102").Value;
-                    pfbzInfo.SystemCode = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001103").Value;
-                    pfbzInfo.SystemLowerLimit = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001104").Value);
-                    pfbzInfo.SystemUpperLimit = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001105").Value);
+                    pfbzInfo.ClauseNo = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001101").Value;
+                    pfbzInfo.ClauseCategory = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001102").Value;
+                    pfbzInfo.ReviewFactor = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001103").Value;
+                    pfbzInfo.ReviewFactorScoreMin = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001104").Value);
+                    pfbzInfo.ReviewFactorScoreMax = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001105").Value);
 
-                    psysfzxxSum += pfbzInfo.SystemLowerLimit;
-                    psysfzsxSum += pfbzInfo.SystemUpperLimit;
+                    psysfzxxSum += pfbzInfo.ReviewFactorScoreMin;
+                    psysfzsxSum += pfbzInfo.ReviewFactorScoreMax;
 
                     org_PfbzInfo = null;
 
                     //设计方案评审
-                    if (pfbzInfo.BandCode == "4.2" || pfbzInfo.BandCode == "5")
+                    if (pfbzInfo.ClauseNo == "4.2" || pfbzInfo.ClauseNo == "5")
                     {
-                        org_PfbzInfo = _JsbPfxzJsList.FirstOrDefault(c => c.BandCode == pfbzInfo.BandCode);
+                        org_PfbzInfo = _JsbPfxzJsList.FirstOrDefault(c => c.ClauseNo == pfbzInfo.ClauseNo);
                         if (org_PfbzInfo == null)
                         {
-                            sb.AppendLine(string.Format("    在设计方案综合评估法技术标评分细则表中未找到条款号为“{0}”的评审标准", pfbzInfo.BandCode));
+                            sb.AppendLine(string.Format("    在设计方案综合评估法技术标评分细则表中未找到条款号为“{0}”的评审标准", pfbzInfo.ClauseNo));
                             return sb.ToString();
                         }
 
-                        if (pfbzInfo.BandCategory != org_PfbzInfo.BandCategory)
-                            sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.BandCode, pfbzInfo.BandCategory, org_PfbzInfo.BandCategory));
+                        if (pfbzInfo.ClauseCategory != org_PfbzInfo.ClauseCategory)
+                            sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ClauseNo, pfbzInfo.ClauseCategory, org_PfbzInfo.ClauseCategory));
                     }
                     else
                     {
-                        org_PfbzInfo = _JsbPfxzJsList.FirstOrDefault(c => c.SystemCode == pfbzInfo.SystemCode);
+                        org_PfbzInfo = _JsbPfxzJsList.FirstOrDefault(c => c.ReviewFactor == pfbzInfo.ReviewFactor);
                         if (org_PfbzInfo == null)
                         {
-                            sb.AppendLine(string.Format("    在设计方案综合评估法技术标评分细则表中未找到评审因素为“{0}”的评审标准", pfbzInfo.SystemCode));
+                            sb.AppendLine(string.Format("    在设计方案综合评估法技术标评分细则表中未找到评审因素为“{0}”的评审标准", pfbzInfo.ReviewFactor));
                             return sb.ToString();
                         }
 
-                        if (pfbzInfo.BandCategory != org_PfbzInfo.BandCategory)
-                            sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.BandCategory, org_PfbzInfo.BandCategory));
+                        if (pfbzInfo.ClauseCategory != org_PfbzInfo.ClauseCategory)
+                            sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ClauseCategory, org_PfbzInfo.ClauseCategory));
 
-                        if (pfbzInfo.BandCode != org_PfbzInfo.BandCode)
-                            sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款号“{1}”与应用文本中对应评审标准的条款号“{2}”不一致", pfbzInfo.SystemCode, pfbzInfo.BandCode, org_PfbzInfo.BandCode));
+                        if (pfbzInfo.ClauseNo != org_PfbzInfo.ClauseNo)
+                            sb.AppendLine(string.Format("    评审因素为“{0}”的评审标准的条款号“{1}”与应用文本中对应评审标准的条款号“{2}”不一致", pfbzInfo.ReviewFactor, pfbzInfo.ClauseNo, org_PfbzInfo.ClauseNo));
                     }
                 }
             }
@@ -241,48 +241,48 @@ namespace Selrivik.EbidFile.Dict
                 foreach (XElement xe_dataRow in xElment.Elements("数据行子目"))
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001001").Value;
-                    pfbzInfo.BandCategory = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001002").Value;
-                    pfbzInfo.SystemCode = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001003").Value;
-                    pfbzInfo.SecondaryLowerLimit = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001005").Value);
-                    pfbzInfo.SecondaryUpperLimit = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001006").Value);
+                    pfbzInfo.ClauseNo = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001001").Value;
+                    pfbzInfo.ClauseCategory = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001002").Value;
+                    pfbzInfo.ReviewFactor = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001003").Value;
+                    pfbzInfo.SubItemScoreMin = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001005").Value);
+                    pfbzInfo.SubItemScoreMax = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001006").Value);
 
                     // Business rows are matched by clause number, not factor text. Each factor
                     // text appears on two clauses in the standard table, so clause number is the
                     // only unique key. The factor text is then compared instead.
-                    org_PfbzInfo = _SwbPfxzJzsList.FirstOrDefault(c => c.BandCode == pfbzInfo.BandCode);
+                    org_PfbzInfo = _SwbPfxzJzsList.FirstOrDefault(c => c.ClauseNo == pfbzInfo.ClauseNo);
                     if (org_PfbzInfo == null)
                     {
-                        sb.AppendLine(string.Format("    在商务标评分细则表中未找到条款号为“{0}”的评审标准", pfbzInfo.BandCode));
+                        sb.AppendLine(string.Format("    在商务标评分细则表中未找到条款号为“{0}”的评审标准", pfbzInfo.ClauseNo));
                         return sb.ToString();
                     }
 
-                    if (pfbzInfo.BandCategory != org_PfbzInfo.BandCategory)
-                        sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.BandCode, pfbzInfo.BandCategory, org_PfbzInfo.BandCategory));
+                    if (pfbzInfo.ClauseCategory != org_PfbzInfo.ClauseCategory)
+                        sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ClauseNo, pfbzInfo.ClauseCategory, org_PfbzInfo.ClauseCategory));
 
-                    if (pfbzInfo.SystemCode != org_PfbzInfo.SystemCode)
-                        sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的评审因素“{1}”与应用文本中对应评审标准的评审因素“{2}”不一致", pfbzInfo.BandCode, pfbzInfo.SystemCode, org_PfbzInfo.SystemCode));
+                    if (pfbzInfo.ReviewFactor != org_PfbzInfo.ReviewFactor)
+                        sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的评审因素“{1}”与应用文本中对应评审标准的评审因素“{2}”不一致", pfbzInfo.ClauseNo, pfbzInfo.ReviewFactor, org_PfbzInfo.ReviewFactor));
 
-                    xfxfzxxSum += pfbzInfo.SecondaryLowerLimit;
-                    xfxfzsxSum += pfbzInfo.SecondaryUpperLimit;
+                    xfxfzxxSum += pfbzInfo.SubItemScoreMin;
+                    xfxfzsxSum += pfbzInfo.SubItemScoreMax;
 
                     // Each factor maps to a pair: index 0 is the running sum of lower limits and
                     // index 1 the running sum of upper limits. The first row of a factor creates
                     // the pair with its lower limit and a zero upper sum.
-                    if (psysFzsxSumList.Keys.Contains(pfbzInfo.SystemCode))
+                    if (psysFzsxSumList.Keys.Contains(pfbzInfo.ReviewFactor))
                     {
-                        psysFzsxSumList[pfbzInfo.SystemCode][0] += pfbzInfo.SecondaryLowerLimit;
+                        psysFzsxSumList[pfbzInfo.ReviewFactor][0] += pfbzInfo.SubItemScoreMin;
                     }
                     else
                     {
-                        psysFzsxSumList.Add(pfbzInfo.SystemCode, new List<decimal> { pfbzInfo.SecondaryLowerLimit, 0 });
+                        psysFzsxSumList.Add(pfbzInfo.ReviewFactor, new List<decimal> { pfbzInfo.SubItemScoreMin, 0 });
                     }
 
                     // The branch above has always created the key by this point, so every row adds
                     // its upper limit exactly once.
-                    if (psysFzsxSumList.Keys.Contains(pfbzInfo.SystemCode))
+                    if (psysFzsxSumList.Keys.Contains(pfbzInfo.ReviewFactor))
                     {
-                        psysFzsxSumList[pfbzInfo.SystemCode][1] += pfbzInfo.SecondaryUpperLimit;
+                        psysFzsxSumList[pfbzInfo.ReviewFactor][1] += pfbzInfo.SubItemScoreMax;
                     }
                 }
             }
@@ -333,40 +333,40 @@ namespace Selrivik.EbidFile.Dict
                 foreach (XElement xe_dataRow in xElment.Elements("数据行子目"))
                 {
                     pfbzInfo = new LimitBandInfo();
-                    pfbzInfo.BandCode = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001201").Value;
-                    pfbzInfo.BandCategory = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001202").Value;
-                    pfbzInfo.SystemCode = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001203").Value;
-                    pfbzInfo.SecondaryLowerLimit = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001204").Value);
-                    pfbzInfo.SecondaryUpperLimit = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001205").Value);
+                    pfbzInfo.ClauseNo = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001201").Value;
+                    pfbzInfo.ClauseCategory = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001202").Value;
+                    pfbzInfo.ReviewFactor = xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001203").Value;
+                    pfbzInfo.SubItemScoreMin = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001204").Value);
+                    pfbzInfo.SubItemScoreMax = decimal.Parse(xe_dataRow.Elements("数据列子目").First(p => p.Attribute("数据列代码").Value == "BP02001205").Value);
 
-                    org_PfbzInfo = _SwbPfxzJsList.FirstOrDefault(c => c.BandCode == pfbzInfo.BandCode);
+                    org_PfbzInfo = _SwbPfxzJsList.FirstOrDefault(c => c.ClauseNo == pfbzInfo.ClauseNo);
                     if (org_PfbzInfo == null)
                     {
-                        sb.AppendLine(string.Format("    在设计方案综合评估法商务标评分细则表中未找到条款号为“{0}”的评审标准", pfbzInfo.BandCode));
+                        sb.AppendLine(string.Format("    在设计方案综合评估法商务标评分细则表中未找到条款号为“{0}”的评审标准", pfbzInfo.ClauseNo));
                         return sb.ToString();
                     }
 
-                    if (pfbzInfo.BandCategory != org_PfbzInfo.BandCategory)
-                        sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.BandCode, pfbzInfo.BandCategory, org_PfbzInfo.BandCategory));
+                    if (pfbzInfo.ClauseCategory != org_PfbzInfo.ClauseCategory)
+                        sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的条款分类“{1}”与应用文本中对应评审标准的条款分类“{2}”不一致", pfbzInfo.ClauseNo, pfbzInfo.ClauseCategory, org_PfbzInfo.ClauseCategory));
 
-                    if (pfbzInfo.SystemCode != org_PfbzInfo.SystemCode)
-                        sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的评审因素“{1}”与应用文本中对应评审标准的评审因素“{2}”不一致", pfbzInfo.BandCode, pfbzInfo.SystemCode, org_PfbzInfo.SystemCode));
+                    if (pfbzInfo.ReviewFactor != org_PfbzInfo.ReviewFactor)
+                        sb.AppendLine(string.Format("    条款号为“{0}”的评审标准的评审因素“{1}”与应用文本中对应评审标准的评审因素“{2}”不一致", pfbzInfo.ClauseNo, pfbzInfo.ReviewFactor, org_PfbzInfo.ReviewFactor));
 
-                    xfxfzxxSum += pfbzInfo.SecondaryLowerLimit;
-                    xfxfzsxSum += pfbzInfo.SecondaryUpperLimit;
+                    xfxfzxxSum += pfbzInfo.SubItemScoreMin;
+                    xfxfzsxSum += pfbzInfo.SubItemScoreMax;
 
-                    if (psysFzsxSumList.Keys.Contains(pfbzInfo.SystemCode))
+                    if (psysFzsxSumList.Keys.Contains(pfbzInfo.ReviewFactor))
                     {
-                        psysFzsxSumList[pfbzInfo.SystemCode][0] += pfbzInfo.SecondaryLowerLimit;
+                        psysFzsxSumList[pfbzInfo.ReviewFactor][0] += pfbzInfo.SubItemScoreMin;
                     }
                     else
                     {
-                        psysFzsxSumList.Add(pfbzInfo.SystemCode, new List<decimal> { pfbzInfo.SecondaryLowerLimit, 0 });
+                        psysFzsxSumList.Add(pfbzInfo.ReviewFactor, new List<decimal> { pfbzInfo.SubItemScoreMin, 0 });
                     }
 
-                    if (psysFzsxSumList.Keys.Contains(pfbzInfo.SystemCode))
+                    if (psysFzsxSumList.Keys.Contains(pfbzInfo.ReviewFactor))
                     {
-                        psysFzsxSumList[pfbzInfo.SystemCode][1] += pfbzInfo.SecondaryUpperLimit;
+                        psysFzsxSumList[pfbzInfo.ReviewFactor][1] += pfbzInfo.SubItemScoreMax;
                     }
                 }
             }
@@ -412,65 +412,65 @@ namespace Selrivik.EbidFile.Dict
             if (_gclb == "其他试点项目")
             {
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "1";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "对项目的理解和项目重点难点分析";
+                pfbzInfo.ClauseNo = "1";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "对项目的理解和项目重点难点分析";
                 _JsbPfxzJzsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "2";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "责任建筑师团队组成方案";
+                pfbzInfo.ClauseNo = "2";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "责任建筑师团队组成方案";
                 _JsbPfxzJzsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "3";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "类似项目服务工作及效果介绍";
+                pfbzInfo.ClauseNo = "3";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "类似项目服务工作及效果介绍";
                 _JsbPfxzJzsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "4.1";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "建筑师责任制管理服务方案（含责任建筑师确保能投入充足驻场时间和精力履行项目管理职责等）";
+                pfbzInfo.ClauseNo = "4.1";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "建筑师责任制管理服务方案（含责任建筑师确保能投入充足驻场时间和精力履行项目管理职责等）";
                 _JsbPfxzJzsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "4.2";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "专项服务方案";
+                pfbzInfo.ClauseNo = "4.2";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "专项服务方案";
                 _JsbPfxzJzsList.Add(pfbzInfo);
             }
             else if (_gclb == "浦东新区项目")
             {
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "1";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "对项目的理解和项目重点难点分析";
+                pfbzInfo.ClauseNo = "1";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "对项目的理解和项目重点难点分析";
                 _JsbPfxzJzsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "2";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "责任建筑师团队组成方案";
+                pfbzInfo.ClauseNo = "2";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "责任建筑师团队组成方案";
                 _JsbPfxzJzsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "3";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "类似项目服务工作及效果介绍";
+                pfbzInfo.ClauseNo = "3";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "类似项目服务工作及效果介绍";
                 _JsbPfxzJzsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "4.1";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "建筑师责任制管理服务方案（含责任建筑师确保能投入充足驻场时间和精力履行项目管理职责等）";
+                pfbzInfo.ClauseNo = "4.1";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "建筑师责任制管理服务方案（含责任建筑师确保能投入充足驻场时间和精力履行项目管理职责等）";
                 _JsbPfxzJzsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "4.2";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "专项服务方案";
+                pfbzInfo.ClauseNo = "4.2";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "专项服务方案";
                 _JsbPfxzJzsList.Add(pfbzInfo);
             }
         }
@@ -491,79 +491,79 @@ namespace Selrivik.EbidFile.Dict
             if (_gclb == "其他试点项目")
             {
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "1";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "对项目的理解和项目重点难点分析";
+                pfbzInfo.ClauseNo = "1";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "对项目的理解和项目重点难点分析";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "2";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "责任建筑师团队组成方案";
+                pfbzInfo.ClauseNo = "2";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "责任建筑师团队组成方案";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "3";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "类似项目服务工作及效果介绍";
+                pfbzInfo.ClauseNo = "3";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "类似项目服务工作及效果介绍";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "4.1";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "建筑师责任制管理服务方案（含责任建筑师确保能投入充足驻场时间和精力履行项目管理职责等）";
+                pfbzInfo.ClauseNo = "4.1";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "建筑师责任制管理服务方案（含责任建筑师确保能投入充足驻场时间和精力履行项目管理职责等）";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "4.2";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "专项服务方案";
+                pfbzInfo.ClauseNo = "4.2";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "专项服务方案";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 //设计方案评审
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "5";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "设计方案评审";
+                pfbzInfo.ClauseNo = "5";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "设计方案评审";
                 _JsbPfxzJsList.Add(pfbzInfo);
             }
             else if (_gclb == "浦东新区项目")
             {
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "1";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "对项目的理解和项目重点难点分析";
+                pfbzInfo.ClauseNo = "1";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "对项目的理解和项目重点难点分析";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "2";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "责任建筑师团队组成方案";
+                pfbzInfo.ClauseNo = "2";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "责任建筑师团队组成方案";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "3";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "类似项目服务工作及效果介绍";
+                pfbzInfo.ClauseNo = "3";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "类似项目服务工作及效果介绍";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "4.1";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "建筑师责任制管理服务方案（含责任建筑师确保能投入充足驻场时间和精力履行项目管理职责等）";
+                pfbzInfo.ClauseNo = "4.1";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "建筑师责任制管理服务方案（含责任建筑师确保能投入充足驻场时间和精力履行项目管理职责等）";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "4.2";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "专项服务方案";
+                pfbzInfo.ClauseNo = "4.2";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "专项服务方案";
                 _JsbPfxzJsList.Add(pfbzInfo);
 
                 //设计方案评审
                 pfbzInfo = new LimitBandInfo();
-                pfbzInfo.BandCode = "5";
-                pfbzInfo.BandCategory = "技术标详细评审";
-                pfbzInfo.SystemCode = "设计方案评审";
+                pfbzInfo.ClauseNo = "5";
+                pfbzInfo.ClauseCategory = "技术标详细评审";
+                pfbzInfo.ReviewFactor = "设计方案评审";
                 _JsbPfxzJsList.Add(pfbzInfo);
             }
         }
@@ -580,33 +580,33 @@ namespace Selrivik.EbidFile.Dict
             LimitBandInfo pfbzInfo = null;
 
             pfbzInfo = new LimitBandInfo();
-            pfbzInfo.BandCode = "1";
-            pfbzInfo.BandCategory = "商务标详细评审";
-            pfbzInfo.SystemCode = "责任建筑师及其团队成员";
+            pfbzInfo.ClauseNo = "1";
+            pfbzInfo.ClauseCategory = "商务标详细评审";
+            pfbzInfo.ReviewFactor = "责任建筑师及其团队成员";
             // The 20 on each entry matches the per-factor upper total checked in
             // ValidateArchitectBusinessCriteria.
-            pfbzInfo.SystemUpperLimit = 20;
+            pfbzInfo.ReviewFactorScoreMax = 20;
             _SwbPfxzJzsList.Add(pfbzInfo);
 
             pfbzInfo = new LimitBandInfo();
-            pfbzInfo.BandCode = "2";
-            pfbzInfo.BandCategory = "商务标详细评审";
-            pfbzInfo.SystemCode = "责任建筑师及其团队成员";
-            pfbzInfo.SystemUpperLimit = 20;
+            pfbzInfo.ClauseNo = "2";
+            pfbzInfo.ClauseCategory = "商务标详细评审";
+            pfbzInfo.ReviewFactor = "责任建筑师及其团队成员";
+            pfbzInfo.ReviewFactorScoreMax = 20;
             _SwbPfxzJzsList.Add(pfbzInfo);
 
             pfbzInfo = new LimitBandInfo();
-            pfbzInfo.BandCode = "3";
-            pfbzInfo.BandCategory = "商务标详细评审";
-            pfbzInfo.SystemCode = "责任建筑师及其团队所依托的设计企业";
-            pfbzInfo.SystemUpperLimit = 20;
+            pfbzInfo.ClauseNo = "3";
+            pfbzInfo.ClauseCategory = "商务标详细评审";
+            pfbzInfo.ReviewFactor = "责任建筑师及其团队所依托的设计企业";
+            pfbzInfo.ReviewFactorScoreMax = 20;
             _SwbPfxzJzsList.Add(pfbzInfo);
 
             pfbzInfo = new LimitBandInfo();
-            pfbzInfo.BandCode = "4";
-            pfbzInfo.BandCategory = "商务标详细评审";
-            pfbzInfo.SystemCode = "责任建筑师及其团队所依托的设计企业";
-            pfbzInfo.SystemUpperLimit = 20;
+            pfbzInfo.ClauseNo = "4";
+            pfbzInfo.ClauseCategory = "商务标详细评审";
+            pfbzInfo.ReviewFactor = "责任建筑师及其团队所依托的设计企业";
+            pfbzInfo.ReviewFactorScoreMax = 20;
             _SwbPfxzJzsList.Add(pfbzInfo);
         }
         #endregion
@@ -622,33 +622,33 @@ namespace Selrivik.EbidFile.Dict
             LimitBandInfo pfbzInfo = null;
 
             pfbzInfo = new LimitBandInfo();
-            pfbzInfo.BandCode = "1";
-            pfbzInfo.BandCategory = "商务标详细评审";
-            pfbzInfo.SystemCode = "责任建筑师及其团队成员";
+            pfbzInfo.ClauseNo = "1";
+            pfbzInfo.ClauseCategory = "商务标详细评审";
+            pfbzInfo.ReviewFactor = "责任建筑师及其团队成员";
             // The 15 on each entry matches the per-factor upper total checked in
             // ValidateDesignPlanBusinessCriteria.
-            pfbzInfo.SystemUpperLimit = 15;
+            pfbzInfo.ReviewFactorScoreMax = 15;
             _SwbPfxzJsList.Add(pfbzInfo);
 
             pfbzInfo = new LimitBandInfo();
-            pfbzInfo.BandCode = "2";
-            pfbzInfo.BandCategory = "商务标详细评审";
-            pfbzInfo.SystemCode = "责任建筑师及其团队成员";
-            pfbzInfo.SystemUpperLimit = 15;
+            pfbzInfo.ClauseNo = "2";
+            pfbzInfo.ClauseCategory = "商务标详细评审";
+            pfbzInfo.ReviewFactor = "责任建筑师及其团队成员";
+            pfbzInfo.ReviewFactorScoreMax = 15;
             _SwbPfxzJsList.Add(pfbzInfo);
 
             pfbzInfo = new LimitBandInfo();
-            pfbzInfo.BandCode = "3";
-            pfbzInfo.BandCategory = "商务标详细评审";
-            pfbzInfo.SystemCode = "责任建筑师及其团队所依托的设计企业";
-            pfbzInfo.SystemUpperLimit = 15;
+            pfbzInfo.ClauseNo = "3";
+            pfbzInfo.ClauseCategory = "商务标详细评审";
+            pfbzInfo.ReviewFactor = "责任建筑师及其团队所依托的设计企业";
+            pfbzInfo.ReviewFactorScoreMax = 15;
             _SwbPfxzJsList.Add(pfbzInfo);
 
             pfbzInfo = new LimitBandInfo();
-            pfbzInfo.BandCode = "4";
-            pfbzInfo.BandCategory = "商务标详细评审";
-            pfbzInfo.SystemCode = "责任建筑师及其团队所依托的设计企业";
-            pfbzInfo.SystemUpperLimit = 15;
+            pfbzInfo.ClauseNo = "4";
+            pfbzInfo.ClauseCategory = "商务标详细评审";
+            pfbzInfo.ReviewFactor = "责任建筑师及其团队所依托的设计企业";
+            pfbzInfo.ReviewFactorScoreMax = 15;
             _SwbPfxzJsList.Add(pfbzInfo);
         }
         #endregion

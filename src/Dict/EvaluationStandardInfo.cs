@@ -10,14 +10,14 @@ namespace Selrivik.EbidFile.Dict
     {   
         public string ItemCode {get;set;}
         public string ItemCategory {get;set;}
-        public string EvaluationSystem {get;set;}
+        public string ReviewFactor {get;set;}
         public string EvaluationMethod {get;set;}
-        public string EvaluationSystemNote {get;set;}
+        public string ReviewStandard {get;set;}
         /// <summary>
         /// Score bounds are decimal, so fractional scores keep exact values.
         /// </summary>
         public decimal ScoreMinimum {get;set;}
         public decimal ScoreMaximum {get;set;}
-        public int RankCount {get;set;}
+        public int MatchCount {get;set;}
     }
 }

@@ -5,29 +5,29 @@ namespace Selrivik.EbidFile.Dict
     /// </summary>
     public class LimitBandInfo
     {
-        public string BandCode { get; set; }
+        public string ClauseNo { get; set; }
 
-        public string BandCategory { get; set; }
+        public string ClauseCategory { get; set; }
 
 
         /// <summary>
         /// 评审因素
         /// </summary>
-        public string SystemCode { get; set; }
-        public string SystemRemark { get; set; }
+        public string ReviewFactor { get; set; }
+        public string ReviewFactorRemark { get; set; }
         public string BasisDocumentNo { get; set; }
         /// <summary>
-        /// Nothing here checks that SystemLowerLimit stays at or below SystemUpperLimit; callers
+        /// Nothing here checks that ReviewFactorScoreMin stays at or below ReviewFactorScoreMax; callers
         /// must keep that order themselves.
         /// </summary>
-        public decimal SystemLowerLimit { get; set; }
-        public decimal SystemUpperLimit { get; set; }
+        public decimal ReviewFactorScoreMin { get; set; }
+        public decimal ReviewFactorScoreMax { get; set; }
 
         /// <summary>
-        /// Secondary limits are separate from the System pair and are never derived from it.
+        /// The sub-item limits are separate from the review factor's and are never derived from them.
         /// </summary>
-        public decimal SecondaryLowerLimit { get; set; }
-        public decimal SecondaryUpperLimit { get; set; }
+        public decimal SubItemScoreMin { get; set; }
+        public decimal SubItemScoreMax { get; set; }
 
 
     }
