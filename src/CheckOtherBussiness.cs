@@ -1996,8 +1996,8 @@ namespace Selrivik.EbidFile
             // even when every value turns out to be valid.
             Data columnData = CheckHelper.GetColumnValidateData(code, validateConfig, out errorInfo);
             if (!string.IsNullOrEmpty(errorInfo)) errMsg.AppendLine(errorInfo);
-            List<XElement> lstgheck = dataList.Where(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == code).ToList();
-            foreach (var item in lstgheck)
+            List<XElement> matches = dataList.Where(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == code).ToList();
+            foreach (var item in matches)
             {
                 if (!string.IsNullOrEmpty(item.Value))
                 {
@@ -2040,7 +2040,7 @@ namespace Selrivik.EbidFile
         private static void CheckJgdmzAndXydmForSjb(string sjbCode, string sjlCode, List<XElement> dataList, ValidateConfig validateConfig, StringBuilder errMsg)
         {
             List<XElement> lstTable = dataList.Where(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == sjbCode).ToList();
-            List<XElement> lstgheck = null;
+            List<XElement> matches = null;
             Data columnData = null;
             string errorInfo = "";
             columnData = CheckHelper.GetTableColumnValidateData(sjbCode, sjlCode, validateConfig, out errorInfo);
@@ -2052,8 +2052,8 @@ namespace Selrivik.EbidFile
                 {
                     foreach (var row in item.Elements("数据行子目"))
                     {
-                        lstgheck = row.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == sjlCode).ToList();
-                        foreach (var item2 in lstgheck)
+                        matches = row.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == sjlCode).ToList();
+                        foreach (var item2 in matches)
                         {
                             if (!string.IsNullOrEmpty(item2.Value))
                             {
@@ -2214,8 +2214,8 @@ namespace Selrivik.EbidFile
             // zjhmCode is length-checked, not only the one paired with it.
             if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == zjlbCode && c.Value == "身份证") > 0)
             {
-                List<XElement> lstgheck = dataList.Where(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == zjhmCode).ToList();
-                foreach (var item in lstgheck)
+                List<XElement> matches = dataList.Where(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == zjhmCode).ToList();
+                foreach (var item in matches)
                 {
                     if (!string.IsNullOrEmpty(item.Value))
                     {
@@ -2246,7 +2246,7 @@ namespace Selrivik.EbidFile
             bool returnValue = true;
             string identityPattern = @"^[\S\s]{18}$";
             List<XElement> lstTable = dataList.Where(c => c.Name == "数据表子目" && c.Attribute("数据表代码").Value == sjbCode).ToList();
-            List<XElement> lstgheck = null;
+            List<XElement> matches = null;
             Data columnData = null;
             string errorInfo = "";
             foreach (var item in lstTable)
@@ -2257,8 +2257,8 @@ namespace Selrivik.EbidFile
                     {
                         if (row.Elements("数据列子目").Count(c => c.Attribute("数据列代码").Value == zjlbCode && c.Value == "身份证") > 0)
                         {
-                            lstgheck = row.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == zjhmCode).ToList();
-                            foreach (var item2 in lstgheck)
+                            matches = row.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == zjhmCode).ToList();
+                            foreach (var item2 in matches)
                             {
                                 if (!string.IsNullOrEmpty(item2.Value))
                                 {

@@ -274,7 +274,7 @@ namespace Selrivik.EbidFile
                                 }
                             }
 
-                            bool needCheckR3Payover = true;
+                            bool listsMatch = true;
 
                             // The lists count as equal only when they have the same length and
                             // every row of each side matches exactly one row of the other on all
@@ -287,7 +287,7 @@ namespace Selrivik.EbidFile
                                 {
                                     if (tbFxbjInfoList.Count(c => c.xh == item.xh && c.mc == item.mc && c.dw == item.dw && c.sl == item.sl && c.bjbh==item.bjbh && c.bdmc == item.bdmc && c.bgxh == item.bgxh) != 1)
                                     {
-                                        needCheckR3Payover = false;
+                                        listsMatch = false;
                                         break;
                                     }
                                 }
@@ -295,14 +295,14 @@ namespace Selrivik.EbidFile
                                 {
                                     if (zbFxbjInfoList.Count(c => c.xh == item.xh && c.mc == item.mc && c.dw == item.dw && c.sl == item.sl && c.bjbh == item.bjbh && c.bdmc == item.bdmc && c.bgxh == item.bgxh) != 1)
                                     {
-                                        needCheckR3Payover = false;
+                                        listsMatch = false;
                                         break;
                                     }
                                 }
                             }
                             else
-                                needCheckR3Payover = false;
-                            if (!needCheckR3Payover)
+                                listsMatch = false;
+                            if (!listsMatch)
                             {
                                 msgSB.AppendLine("数据表【分项报价表（RT01070020）】须按招标文件中的材料/设备需求一览表报价，即：此表中“序号”“材料/设备名称”“单位”“数量”“报建编号”“标段名称”“表格序号”七列的值应与招标文件材料/设备需求一览表中对应的值相同。");
                                 err = false;
@@ -365,7 +365,7 @@ namespace Selrivik.EbidFile
                             }
 
                          
-                            needCheckR3Payover = true;
+                            listsMatch = true;
                             // With centralized purchasing, the appendix must match the tender list
                             // one-to-one on serial number, project code and section name, and both
                             // price columns are required on every row.
@@ -377,7 +377,7 @@ namespace Selrivik.EbidFile
                                     {
                                         if (tbFxbjInfoList.Count(c => c.xh == item.xh && c.bjbh == item.bjbh && c.bdmc == item.bdmc) != 1)
                                         {
-                                            needCheckR3Payover = false;
+                                            listsMatch = false;
                                             break;
                                         }
                                     }
@@ -385,14 +385,14 @@ namespace Selrivik.EbidFile
                                     {
                                         if (zbFxbjInfoList.Count(c => c.xh == item.xh && c.bjbh == item.bjbh && c.bdmc == item.bdmc) != 1)
                                         {
-                                            needCheckR3Payover = false;
+                                            listsMatch = false;
                                             break;
                                         }
                                     }
                                 }
                                 else
-                                    needCheckR3Payover = false;
-                                if (!needCheckR3Payover)
+                                    listsMatch = false;
+                                if (!listsMatch)
                                 {
                                     msgSB.AppendLine("数据表【投标公函附录（RT01070038）】须按招标文件中集中采购招标项目清单一致，即：此表中“序号”“项目报建编号”“标段名称”三列的值应与招标文件集中采购招标项目清单中对应的值相同。");
                                     err = false;
@@ -504,7 +504,7 @@ namespace Selrivik.EbidFile
 
                             // Same one-to-one rule as above, but only on serial number, name, unit
                             // and quantity.
-                            bool needCheckR3Payover = true;
+                            bool listsMatch = true;
 
                             if (zbFxbjInfoList.Count == tbFxbjInfoList.Count)
                             {
@@ -512,7 +512,7 @@ namespace Selrivik.EbidFile
                                 {
                                     if (tbFxbjInfoList.Count(c => c.xh == item.xh && c.mc == item.mc && c.dw == item.dw && c.sl == item.sl) != 1)
                                     {
-                                        needCheckR3Payover = false;
+                                        listsMatch = false;
                                         break;
                                     }
                                 }
@@ -520,14 +520,14 @@ namespace Selrivik.EbidFile
                                 {
                                     if (zbFxbjInfoList.Count(c => c.xh == item.xh && c.mc == item.mc && c.dw == item.dw && c.sl == item.sl) != 1)
                                     {
-                                        needCheckR3Payover = false;
+                                        listsMatch = false;
                                         break;
                                     }
                                 }
                             }
                             else
-                                needCheckR3Payover = false;
-                            if (!needCheckR3Payover)
+                                listsMatch = false;
+                            if (!listsMatch)
                             {
                                 msgSB.AppendLine("数据表【分项报价表（RT01070020）】须按招标文件中的材料/设备需求一览表报价，即：此表中“序号”“分项名称”“单位”“数量”四列的值应与招标文件材料/设备需求一览表中对应的值相同。");
                                 err = false;

@@ -439,15 +439,15 @@ namespace Selrivik.EbidFile {
                                         // Every table carrying the code is searched. Break leaves
                                         // only the inner row loop, so later tables are still
                                         // scanned after a match, and the result is the same.
-                                        List<XElement> ele_airhclist = file.Element("正文").Elements("数据表子目").Where(c => c.Attribute("数据表代码").Value == tableCode).ToList();
-                                        foreach (var airhc in ele_airhclist)
+                                        List<XElement> tables = file.Element("正文").Elements("数据表子目").Where(c => c.Attribute("数据表代码").Value == tableCode).ToList();
+                                        foreach (var table in tables)
                                         {
-                                            if (airhc.Elements("数据行子目").Count() > 0)
+                                            if (table.Elements("数据行子目").Count() > 0)
                                             {
-                                                foreach (var airhcxsj in airhc.Elements("数据行子目"))
+                                                foreach (var row in table.Elements("数据行子目"))
                                                 {
-                                                    XElement c_6102040501 = airhcxsj.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == tableCode + "02").FirstOrDefault();
-                                                    if (c_6102040501 != null && c_6102040501.Value == name)
+                                                    XElement nameColumn = row.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == tableCode + "02").FirstOrDefault();
+                                                    if (nameColumn != null && nameColumn.Value == name)
                                                     {
                                                         flag = true;
                                                         break;
@@ -473,15 +473,15 @@ namespace Selrivik.EbidFile {
 
 
                                     Dictionary<string, int> dic_gsqydzf = new Dictionary<string, int>();
-                                    List<XElement> ele_airhclist = file.Element("正文").Elements("数据表子目").Where(c => c.Attribute("数据表代码").Value == "CT01020018").ToList();
-                                    foreach (var airhc in ele_airhclist)
+                                    List<XElement> tables = file.Element("正文").Elements("数据表子目").Where(c => c.Attribute("数据表代码").Value == "CT01020018").ToList();
+                                    foreach (var table in tables)
                                     {
-                                        if (airhc.Elements("数据行子目").Count() > 0)
+                                        if (table.Elements("数据行子目").Count() > 0)
                                         {
-                                            foreach (var airhcxsj in airhc.Elements("数据行子目"))
+                                            foreach (var row in table.Elements("数据行子目"))
                                             {
 
-                                                XElement c_CT0102001810 = airhcxsj.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CT0102001810").FirstOrDefault();
+                                                XElement c_CT0102001810 = row.Elements("数据列子目").Where(p => p.Attribute("数据列代码").Value == "CT0102001810").FirstOrDefault();
                                                 if (c_CT0102001810 != null && !string.IsNullOrEmpty(c_CT0102001810.Value))
                                                 {
                                                     if (dic_gsqydzf.Keys.Contains("1")) dic_gsqydzf["1"] += 1; else dic_gsqydzf.Add("1", 1);

@@ -266,11 +266,11 @@ namespace Selrivik.EbidFile
             string zwRegex_tb = "";//中华人民共和国交通运输部颁布的资质类别
 
             //施工企业资质等级定义
-            string zzDjList = "^(特级|一级|二级|三级|不分级)$";
+            string zzDjPattern = "^(特级|一级|二级|三级|不分级)$";
             //中华人民共和国交通部颁布的资质等级定义
-            string jtDjList = "^(甲级|乙级|不分级)$";
+            string jtDjPattern = "^(甲级|乙级|不分级)$";
 
-            string zzJgList = "非住建部";//中华人民共和国住房和城乡建设部
+            string otherQuaName = "非住建部";//中华人民共和国住房和城乡建设部
             bool isYgjProject = false;
 
             if (packInfo.PackageType == WjType.CZB) {
@@ -416,13 +416,13 @@ namespace Selrivik.EbidFile
                             if (el != null) {
                                 xmlzsgy_zgbm_dm = el.Value;
                                 //非暂估价项目发布机构不能为“非住建部”
-                                if (!isYgjProject && xmlzsgy_zgbm_dm == zzJgList) {
-                                    errMsg.AppendLine("数据表【投标人资质要求-资质要求（CZ07010025）】下的数据列【企业资质和人员资格标准发布机构名称（CZ0701002502）】验证不通过：总包项目本值不能为“" + zzJgList + "”");
+                                if (!isYgjProject && xmlzsgy_zgbm_dm == otherQuaName) {
+                                    errMsg.AppendLine("数据表【投标人资质要求-资质要求（CZ07010025）】下的数据列【企业资质和人员资格标准发布机构名称（CZ0701002502）】验证不通过：总包项目本值不能为“" + otherQuaName + "”");
                                     err = false;
                                 }
                                 //总包项目发布机构为住建部或交通部
-                                if ((!isYgjProject || (isYgjProject && xmlzsgy_zgbm_dm != zzJgList)) && xmlzsgy_zgbm_dm != "中华人民共和国住房和城乡建设部" && xmlzsgy_zgbm_dm != "中华人民共和国交通运输部") {
-                                    errMsg.AppendLine("数据表【投标人资质要求-资质要求（CZ07010025）】下的数据列【企业资质和人员资格标准发布机构名称（CZ0701002502）】验证不通过：数据格式：需必填 数据类型（string） 数据长度（100） 枚举：（中华人民共和国住房和城乡建设部、中华人民共和国交通运输部） 枚举值参见：H.3.3企业资质和人员资格标准发布机构名称定义。若为暂估价项目，且企业资质和人员资格标准发布机构不是住建部，则该项的值填为“" + zzJgList + "”。");
+                                if ((!isYgjProject || (isYgjProject && xmlzsgy_zgbm_dm != otherQuaName)) && xmlzsgy_zgbm_dm != "中华人民共和国住房和城乡建设部" && xmlzsgy_zgbm_dm != "中华人民共和国交通运输部") {
+                                    errMsg.AppendLine("数据表【投标人资质要求-资质要求（CZ07010025）】下的数据列【企业资质和人员资格标准发布机构名称（CZ0701002502）】验证不通过：数据格式：需必填 数据类型（string） 数据长度（100） 枚举：（中华人民共和国住房和城乡建设部、中华人民共和国交通运输部） 枚举值参见：H.3.3企业资质和人员资格标准发布机构名称定义。若为暂估价项目，且企业资质和人员资格标准发布机构不是住建部，则该项的值填为“" + otherQuaName + "”。");
                                     err = false;
                                 }
                             }
@@ -434,7 +434,7 @@ namespace Selrivik.EbidFile
                                 // against the construction categories and grades 特级 to 不分级. For a
                                 // provisional-price project, the category must also belong to the
                                 // "zycb" group.
-                                if (xmlzsgy_zgbm_dm != zzJgList) {
+                                if (xmlzsgy_zgbm_dm != otherQuaName) {
                                     if (xmlzsgy_zgbm_dm == "中华人民共和国交通运输部") {
                                         if (!CheckHelper.IsMatch(xmlzsgy_lb_dm, zwRegex_tb)) {
                                             errMsg.AppendLine("数据表【投标人资质要求-资质要求（CZ07010025）】下数据列【类别（CZ0701002503）】检验失败，数据格式：需必填 数据类型（string） 数据长度（100） 枚举：（" + string.Join("、", lstJz) + "） 枚举值参见：H.3.4 中华人民共和国交通运输部颁布的资质类别定义。");
@@ -452,15 +452,15 @@ namespace Selrivik.EbidFile
                             el = tb.Elements(WordConfig.xmlName_lieshuzib).FirstOrDefault(p => p.Attribute(WordConfig.xmlAttribute_lieshuzibdm).Value == "CZ0701002504");
                             if (el != null) {
                                 xmlzsgy_dj_dm = el.Value;
-                                if (xmlzsgy_zgbm_dm != zzJgList) {
+                                if (xmlzsgy_zgbm_dm != otherQuaName) {
                                     if (xmlzsgy_zgbm_dm == "中华人民共和国交通运输部") {
-                                        if (!CheckHelper.IsMatch(xmlzsgy_dj_dm, jtDjList)) {
+                                        if (!CheckHelper.IsMatch(xmlzsgy_dj_dm, jtDjPattern)) {
                                             errMsg.AppendLine("数据表【投标人资质要求-资质要求（CZ07010025）】下数据列【等级（CZ0701002504）】检验失败，数据格式：需必填 数据类型（string） 数据长度（10） 枚举：（甲级、乙级、不分级） 枚举值参见：H.3.5中华人民共和国交通运输部颁布的资质等级定义。");
                                             err = false;
                                         }
                                     }
                                     else {
-                                        if (!CheckHelper.IsMatch(xmlzsgy_dj_dm, zzDjList)) {
+                                        if (!CheckHelper.IsMatch(xmlzsgy_dj_dm, zzDjPattern)) {
                                             errMsg.AppendLine("数据表【投标人资质要求-资质要求（CZ07010025）】下数据列【等级（CZ0701002504）】检验失败，数据格式：需必填 数据类型（string） 数据长度（10） 枚举：（特级、一级、二级、三级、不分级） 枚举值参见：H.3.5施工企业资质等级定义。");
                                             err = false;
                                         }
@@ -470,7 +470,7 @@ namespace Selrivik.EbidFile
                             // The final combined check needs body, category and grade to exist
                             // together in the standard. Missing columns are passed as empty
                             // strings.
-                            if (xmlzsgy_zgbm_dm != zzJgList) {
+                            if (xmlzsgy_zgbm_dm != otherQuaName) {
                                 if (!szZz.FindZZ(xmlzsgy_zgbm_dm, xmlzsgy_lb_dm, xmlzsgy_dj_dm, true))
                                 {
                                     errMsg.AppendLine("数据表【投标人资质要求-资质要求（CZ07010025）】下的数据列【企业资质和人员资格标准发布机构名称（CZ0701002502）】、【类别（CZ0701002503）】、【等级（CZ0701002504）】对应关系不符合企业资质标准");

@@ -269,7 +269,7 @@ namespace Selrivik.EbidFile
             #region 变量声明
             //资质条件类别
             string zzlb_jzgc = @"^(建筑工程|公路工程|铁路工程|民航机场工程|港口与航道工程|水利水电工程|市政公用工程|通信与广电工程|矿业工程|机电工程)$";
-            string zzlb_room = "";
+            string zzlbPattern = "";
             string zzlb = "";
             string dj = @"^(特级|一级|二级|三级|不分级)$";
             string dj_Jt = @"^(甲级|乙级|不分级)$";
@@ -355,7 +355,7 @@ namespace Selrivik.EbidFile
                 // The category lists become anchored regexes, so only whole-value matches pass. A
                 // name containing regex metacharacters would change the pattern.
                 zzlb = @"^(" + string.Join("|", lstzbjgmc_jzgc) + ")$";
-                zzlb_room = @"^(" + string.Join("|", lstzbjgmc_gl) + ")$";
+                zzlbPattern = @"^(" + string.Join("|", lstzbjgmc_gl) + ")$";
 
                 bool isSfbh = false;
                 if (dataList.Count(c => c.Name == "数据项子目" && c.Attribute("数据项代码").Value == "CZ02010124" && c.Value == "是") > 0)
@@ -404,7 +404,7 @@ namespace Selrivik.EbidFile
                             {
                                 if (fbjgmc == "中华人民共和国交通运输部")
                                 {
-                                    if (!Helper.CheckHelper.IsMatch(flb, zzlb_room))
+                                    if (!Helper.CheckHelper.IsMatch(flb, zzlbPattern))
                                     {
                                         errMsg.AppendLine("数据表【投标企业资质条件-资质条件（CZ02010025）】下数据列【类别（CZ0201002503）】检验失败，数据格式：需必填 数据类型（string） 数据长度（100） 枚举：（" + string.Join("、", lstzbjgmc_gl) + "） 枚举值参见：C.3.5 中华人民共和国交通运输部颁布的资质类别定义。");
                                         err = false;

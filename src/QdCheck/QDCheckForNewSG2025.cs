@@ -246,16 +246,16 @@ namespace Selrivik.EbidFile.QdCheck
                                     blnSkipRead = true;
                                     string strXML = step.ToString();
                                     var subSteps = step.Elements();
-                                    var setfetyPlace = subSteps.FirstOrDefault(c => c.Name == "措施项目清单构成明细子目-金额");
-                                    if (setfetyPlace != null)
+                                    var amountElement = subSteps.FirstOrDefault(c => c.Name == "措施项目清单构成明细子目-金额");
+                                    if (amountElement != null)
                                     {
                                         // An item's amount counts toward the safety-measure
                                         // subtotal only when its flag text is exactly "true". It
                                         // always counts toward the measure total once the amount
                                         // element is present.
                                         if (subSteps.Any(c => c.Name == "措施项目清单构成明细子目-是否安全文明施工项目" && c.Value == "true"))
-                                            dblCSHJ = ConvertType.Convert2Double(setfetyPlace.Value);
-                                        dblMoney = ConvertType.Convert2Double(setfetyPlace.Value);
+                                            dblCSHJ = ConvertType.Convert2Double(amountElement.Value);
+                                        dblMoney = ConvertType.Convert2Double(amountElement.Value);
                                     }
                                     dicCalcTotal["措施项目中安全文明施工措施合计"] += dblCSHJ;
                                     dicCalcTotal["措施项目合计"] += dblMoney;
