@@ -450,7 +450,7 @@ namespace Selrivik.EbidFile
                 // 工程量清单单价分析表 QD050033
                 wlnamesList.Clear();
                 // qdInfos must be filled before the QD050033 rows are read, because each analysis
-                // row is looked up in it by GUID.
+                // row is looked up in it by its 对应清单项的GUID (QD05003313).
                 IEnumerable<XElement> qdRows = GetSjhs(dataList, "QD050019");
                 List<GclqdInfo> qdInfos = new List<GclqdInfo>();
                 if (qdRows != null)
@@ -458,9 +458,9 @@ namespace Selrivik.EbidFile
                     foreach (XElement qdRow in qdRows)
                     {
                         GclqdInfo info = new GclqdInfo();
-                        info.GUID = GetSjlElementByCode("QD05003301", qdRow.Elements("数据列子目"));
-                        info.Bm = GetSjlElementByCode("QD05003303", qdRow.Elements("数据列子目"));
-                        info.Mc = GetSjlElementByCode("QD05003304", qdRow.Elements("数据列子目"));
+                        info.GUID = GetSjlElementByCode("QD05001901", qdRow.Elements("数据列子目"));
+                        info.Bm = GetSjlElementByCode("QD05001903", qdRow.Elements("数据列子目"));
+                        info.Mc = GetSjlElementByCode("QD05001904", qdRow.Elements("数据列子目"));
                         info.TableCode = "QD050019";
                         qdInfos.Add(info);
                     }
@@ -526,10 +526,11 @@ namespace Selrivik.EbidFile
                                 }
                             }
 
-                            // Code and name are compared only when the row's GUID matches a
-                            // collected entry. Rows without a match skip this check but still get
+                            // Code and name are compared only when the row's 对应清单项的GUID matches
+                            // a collected entry. Rows without a match skip this check but still get
                             // the fee checks below.
-                            GclqdInfo qdInfo = qdInfos.FirstOrDefault(x => x.GUID == guid);
+                            string qdGuid = GetSjlElementByCode("QD05003313", row.Elements("数据列子目"));
+                            GclqdInfo qdInfo = qdInfos.FirstOrDefault(x => x.GUID == qdGuid);
                             if (qdInfo != null)
                             {
                                 if (code != qdInfo.Bm) wlnamesList.Add(string.Format("{0},{1}", "QD05003303", guid));
