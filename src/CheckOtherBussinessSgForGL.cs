@@ -749,9 +749,8 @@ namespace Selrivik.EbidFile
 
                 //拟委任的项目负责人资历表（CT07020014）
                 el = dataList.Where(c => c.Name == WordConfig.xmlName_shuzib && c.Attribute(WordConfig.xmlAttribute_shuzibdm).Value == "CT07020014").FirstOrDefault();
-                // Assumes the leader table is present in a bid. When the element is missing, this
-                // throws.
-                if (el.Elements(WordConfig.xmlName_hangzib).Count() > 0) {
+                // When the leader table is missing, its rules are skipped.
+                if (el != null && el.Elements(WordConfig.xmlName_hangzib).Count() > 0) {
                     string zwRegex_tb1 = "^(建筑工程|公路工程|铁路工程|民航机场工程|港口与航道工程|水利水电工程|市政公用工程|通信与广电工程|矿业工程|机电工程)$";//项目经理建造师专业
                     string zwRegex_tb2 = "^(建筑工程|公路工程|水利水电工程|矿业工程|市政公用工程|机电工程)$";//项目经理建造师专业
                     foreach (XElement hang in el.Elements(WordConfig.xmlName_hangzib).ToList()) {
@@ -1900,10 +1899,8 @@ namespace Selrivik.EbidFile
 
             //投标文件且有合计数据项时，校验合计
             if (!sfzb && !string.IsNullOrEmpty(hjTableCode) && (dic == null || dic.Count == 0)) {
-                // Assumes the summary item exists and is numeric whenever hjTableCode is given. A
-                // missing element or an empty or non-numeric value throws here.
-                decimal slje = decimal.Parse(dataList.FirstOrDefault(p => p.Name == WordConfig.xmlName_sjx && p.Attribute(WordConfig.xmlAttribute_sjxdm).Value == hjTableCode).Value);
-                if (slje != total) {
+                // A missing summary item, or an empty or non-numeric value, skips the comparison.
+                if (decimal.TryParse(dataList.FirstOrDefault(p => p.Name == WordConfig.xmlName_sjx && p.Attribute(WordConfig.xmlAttribute_sjxdm).Value == hjTableCode)?.Value, out decimal slje) && slje != total) {
                     dataItem = CheckHelper.GetColumnValidateData(hjTableCode, validateConfig, out tbmcdm);
                     if (!string.IsNullOrEmpty(tbmcdm)) {
                         sbMsg.AppendLine(tbmcdm);
@@ -2401,17 +2398,18 @@ namespace Selrivik.EbidFile
 
                         if (!string.IsNullOrEmpty(packInfo.verInfo.dataVersion)) {
                             // From data version 7.4 on, the bid guarantee flag must be "是" when
-                            // the tender requires a deposit, and must not be "是" otherwise.
+                            // the tender requires a deposit, and must not be "是" otherwise. A
+                            // missing flag counts as not "是".
                             if (Selrivik.EbidFile.Helper.CheckHelper.FileVersionDb(packInfo.verInfo.dataVersion, "C_Ver7_4_2022") >= 0) {
                                 el = root.Element(WordConfig.xmlName_zw).Elements(WordConfig.xmlName_sjx).FirstOrDefault(c => c.Attribute(WordConfig.xmlAttribute_sjxdm).Value == "CT07010027");
                                 if (sfsf) {
-                                    if (el.Value != "是") {
+                                    if (el?.Value != "是") {
                                         sbMsg.AppendLine("当招标文件【是否设置投标保证金（CZ07020050）】的值为“是”时，数据项【是否为投标保函（CT07010027）】的值为“是”。");
                                         err = false;
                                     }
                                 }
                                 else {
-                                    if (el.Value == "是") {
+                                    if (el?.Value == "是") {
                                         sbMsg.AppendLine("当招标文件【是否设置投标保证金（CZ07020050）】的值不为“否”时，数据项【是否为投标保函（CT07010027）】的值为“否”。");
                                         err = false;
                                     }

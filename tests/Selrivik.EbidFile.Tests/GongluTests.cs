@@ -224,6 +224,7 @@ namespace Selrivik.EbidFile.Tests
         [InlineData(null, null, null, GlZb, "数据项名称=\"是否设置投标保证金\">是<", "数据项名称=\"是否设置投标保证金\">否<", "数据项【是否为投标保函（CT07010027）】的值为“否”。")]
         [InlineData(GlTb, ">伍仟壹佰元整<", ">伍仟元整<", null, null, null, "数据项【投标报价（大写）（CT07040023）】检验失败")]
         [InlineData(GlTbqd, ">保险费<", ">工程保险费<", null, null, null, "子目名称：工程保险费")]
+        [InlineData(GlTbqd, "数据项名称=\"第100章 总则-金额（元）\">100<", "数据项名称=\"第100章 总则-金额（元）\"><", null, null, null, "数据项【第100章 总则-金额（元）（QD070001）】检验失败")]
         [InlineData(GlTbqd, LastRow, GlRoadTable, null, null, null, "投标工程量清单表数据表【第200章 路基（QD070015）】下存在数据，但对应招标工程量清单表数据表下无数据")]
         [InlineData(GlTbqd, LastRow, GlExtraRow, null, null, null, "投标工程量清单数据表【第100章 总则（QD070014）】下的数据列【GUID（QD07001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”不在对应招标工程量清单数据表下")]
         [InlineData(null, null, null, GlZbqd, LastRow, GlExtraRow, "招标工程量清单数据表【第100章 总则（QD070014）】下的数据列【GUID（QD07001401）】的值“6f1c2a9e-0c55-4f0e-9a51-5b3b1d7e0002”在对应投标工程量清单数据表下未找到")]
